@@ -1,0 +1,12 @@
+namespace NORVARIO.SelfCare.App.Enums
+{
+    /// <summary>
+    /// Postpaid is 0 and the default value.
+    /// </summary>
+    public enum PackagePlan
+    {
+        Postpaid,
+        Prepaid,
+        PostpaidLineUsername
+    }
+}

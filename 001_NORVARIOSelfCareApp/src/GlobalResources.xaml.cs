@@ -1,0 +1,15 @@
+using Xamarin.Forms.Xaml;
+
+namespace NORVARIO.SelfCare.App
+{
+    [XamlFilePath("GlobalResources.xaml")]
+    public partial class GlobalResources : Xamarin.Forms.ResourceDictionary
+    {
+        public GlobalResources()
+        {
+            // Populates this dictionary from GlobalResources.xaml; entries are empty until it
+            // runs.
+            InitializeComponent();
+        }
+    }
+}

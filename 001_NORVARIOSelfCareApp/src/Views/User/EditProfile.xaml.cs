@@ -1,0 +1,11 @@
+using NORVARIO.SelfCare.App.Domain;
+
+using Xamarin.Forms.Xaml;
+
+namespace NORVARIO.SelfCare.App.Views.User
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class EditProfile : CyvotorBaseContentPage
+    {
+    }
+}

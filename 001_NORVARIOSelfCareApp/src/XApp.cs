@@ -1,0 +1,139 @@
+using NORVARIO.SelfCare.App.Domain.User;
+using NORVARIO.SelfCare.App.Domain.VocSurvey;
+using NORVARIO.SelfCare.App.Services;
+using Bravinor.A1.SelfCare.Model.App;
+using Bravinor.A1.SelfCare.Model.Subscriptions;
+using Microsoft.AppCenter;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
+using Plugin.Fingerprint;
+using Plugin.Fingerprint.Abstractions;
+using Prism.Ioc;
+using Prism.Unity;
+using System;
+using System.Collections.Generic;
+using NORVARIO.SelfCare.App.Domain.System;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+using Bravinor.A1.SelfCare.Model;
+using System.Reflection;
+using System.Threading.Tasks;
+using Unity;
+using Unity.Lifetime;
+using Prism;
+
+namespace NORVARIO.SelfCare.App
+{
+    public class XApp : PrismApplication
+    {
+        public static ActiveUserProfile UserProfile;
+
+        public static AppConfiguration ApplicationConfig = null;
+        public static List<Ban> Subscriptions = null;
+        public static string DeviceScreen = "undefined";
+
+        /// <summary>
+        /// Created once per process, so every launch gets a new identifier.
+        /// </summary>
+        public static readonly string UUID = $"{Guid.NewGuid()}";
+
+        public static bool SupportsDarkTheme = false;
+
+        public static VocSurvey VocSurvey;
+
+        public static bool ShowAppPrizeContestDialog = false;
+
+        public static string SelectedServerType;
+        public static readonly Dictionary<string, string> ServiceUris = new Dictionary<string, string>()
+                                                        {
+                                                            { "PROD", "https://portal.example/api/" },
+                                                            { "PREPROD", "https://portal.example/api_preprod/" },
+                                                            { "TEST", "https://test.portal.example/api/" },
+                                                            { "SIM", "https://test.portal.example/api/" }
+                                                        };
+
+        public static Version AppVersion;
+
+        private static LoggerService _loggerService;
+
+        public static List<InAppSearchEntry> InAppSearchList;
+
+        public static Theme CurrentTheme { get; set; } = Theme.Default;
+
+        public XApp(IPlatformInitializer initializer = null) : base(initializer)
+        {
+            // Sets the static Color.Accent property by reflection, so the accent change is
+            // process-wide and happens before any page is built.
+            typeof(Color)
+                .GetRuntimeProperty("Accent")
+                .SetValue(null, Color.Transparent);
+        }
+
+        protected override async void OnStart()
+        {
+            Console.WriteLine($"TESTDBG: OnStart");
+            AppCenter.Start("ios=<ios-app-secret>;android=<android-app-secret>", typeof(Analytics), typeof(Crashes));
+
+            await NavigationService.NavigateAsync("PreLoginChecks");
+        }
+
+        protected override void OnInitialized()
+        {
+            // Only Theme.Default gets the light resources, and every other theme value falls
+            // through to the dark set.
+            if (CurrentTheme == Theme.Default)
+            {
+                Resources = new GlobalResources();
+                return;
+            }
+
+            Resources = new GlobalResourcesDark();
+        }
+
+        public static async Task<FingerprintAvailability> GetFingerprintAvailabilitySafe()
+        {
+            try
+            {
+                return await CrossFingerprint.Current.GetAvailabilityAsync();
+            }
+            catch (Exception e)
+            {
+                // _loggerService is not assigned in this class, so this line depends on it being
+                // set elsewhere.
+                _loggerService.Error(e, "Workaround try/catch for failed Fingerprint query!");
+            }
+            // Reached only when the query throws, so callers get Unknown instead of an exception.
+            return FingerprintAvailability.Unknown;
+        }
+
+        public void ActiveServiceUriUpdated()
+        {
+            // Throws KeyNotFoundException if SelectedServerType is null or not one of the
+            // ServiceUris keys, and it must be set before this call. The same URI is written to
+            // both shared storage and Preferences so both stores hold the same server.
+            DependencyService.Get<ISharedStorageService>().SaveToSharedStorage("keyServiceUri", ServiceUris[SelectedServerType]);
+            Preferences.Set("WidgetServiceUriKey", ServiceUris[SelectedServerType]);
+        }
+
+        public void ResetSelfcareServiceInstance()
+        {
+            var logger = new LoggerService();
+            var selfcareService = new SelfCareService(logger);
+            // Registers the new instance as a named singleton, under "SelfCareService", replacing
+            // the service for later resolves of that name.
+            Container.GetContainer().RegisterInstance(typeof(ISelfCareService), "SelfCareService", selfcareService, new SingletonLifetimeManager());
+            // The logger gets its service after the service was built with that logger, so the two
+            // refer to each other.
+            logger.SelfCareService = selfcareService;
+        }
+
+        /// <summary>
+        /// restoreProfile is not read, so both values clear every cache the same way.
+        /// </summary>
+        public void PurgeCache(bool restoreProfile)
+        {
+            Container.Resolve<ISelfCareService>().InvalidateAllCaches();
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using Java.Lang;
+using Plugin.CurrentActivity;
+using AndroidX.Core.App;
+using AndroidX.Core.Content;
+using Android.Content.PM;
+using System.Threading.Tasks;
+using NORVARIO.SelfCare.App.Domain;
+using NORVARIO.SelfCare.App.Services;
+
+namespace NORVARIO.SelfCare.App.Droid.Services
+{
+    public class FirebaseDataService : IFirebaseDataService
+    {
+        public async Task<string> GetFirebaseInstanceIdAsync()
+        {
+            await Task.Yield();
+            // Returns whatever OnNewToken last stored. This can be empty before the first token
+            // arrives.
+            return Helpers.Settings.FirebaseToken;
+        }
+
+        public async Task<bool> AreNotificationsEnabled()
+        {
+            await Task.Yield();
+            bool areNotificationsEnabled = AndroidX.Core.App.NotificationManagerCompat.From(Android.App.Application.Context).AreNotificationsEnabled();
+            return areNotificationsEnabled;
+        }
+
+        public async Task CheckNotificationPermissions()
+        {
+            await Task.Yield();
+            // POST_NOTIFICATIONS is a runtime permission only from API 33. Earlier versions grant
+            // it at install.
+            if ((int)Android.OS.Build.VERSION.SdkInt >= 33)
+            {
+                if (AndroidX.Core.Content.ContextCompat.CheckSelfPermission(CrossCurrentActivity.Current.AppContext, Android.Manifest.Permission.PostNotifications) != Permission.Granted)
+                {
+                    // The answer arrives in the activity's OnRequestPermissionsResult under this
+                    // request code, not as this method's result.
+                    ActivityCompat.RequestPermissions(CrossCurrentActivity.Current.Activity, new string[] { Android.Manifest.Permission.PostNotifications }, Constants.Request_Post_Notifications);
+                    return;
+                }
+            }
+        }
+    }
+}

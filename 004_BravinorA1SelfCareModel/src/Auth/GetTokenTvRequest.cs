@@ -1,0 +1,23 @@
+using Bravinor.A1.SelfCare.Model;
+using Newtonsoft.Json;
+
+namespace Bravinor.A1.SelfCare.Model.Auth
+{
+    public class GetTokenTvRequest
+    {
+        public const string SecurityTokenNotPresent = "SecurityTokenNotPresent";
+        public const string SecurityTokenInvalid = "SecurityTokenInvalid";
+
+        #region Properties
+        public string SecurityToken { get; set; }
+        #endregion
+
+        #region Operations
+        public override string ToString()
+        {
+            // Quotes around the token make an empty or whitespace value visible in the output.
+            return "SecurityToken: '" + SecurityToken + "'.";
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,6 @@
+namespace Bravinor.A1.SelfCare.Model
+{
+    public class OkResponse
+    {
+    }
+}

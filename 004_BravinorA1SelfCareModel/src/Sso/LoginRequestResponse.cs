@@ -1,0 +1,7 @@
+namespace Bravinor.A1.SelfCare.Model.Sso
+{
+    public class LoginRequestResponse
+    {
+        public string LoginUrl { get; set; }
+    }
+}

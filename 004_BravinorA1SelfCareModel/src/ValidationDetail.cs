@@ -1,0 +1,7 @@
+namespace Bravinor.A1.SelfCare.Model
+{
+    public class ValidationDetail
+    {
+        public string ErrorMessage { get; set; }
+    }
+}
