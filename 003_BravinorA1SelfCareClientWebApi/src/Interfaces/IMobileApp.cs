@@ -17,7 +17,7 @@ namespace Bravinor.A1.SelfCare.Client.WebApi.Interfaces
         /// <summary>
         /// App notifications also come from INotifications, which uses a query request.
         /// </summary>
-        Task<List<Notifications>> GetAppNotificationsAsync();
+        Task<List<Model.App.Notifications>> GetAppNotificationsAsync();
 
         /// <summary>
         /// Kept for existing callers. New code should send logs through IWebApiClient.

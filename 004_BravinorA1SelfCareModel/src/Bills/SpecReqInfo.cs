@@ -1,5 +1,3 @@
-using Bravinor.A1.SelfCare.Model.Payments;
-
 namespace Bravinor.A1.SelfCare.Model.Bills
 {
     /// <summary>

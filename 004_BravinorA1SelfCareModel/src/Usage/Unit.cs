@@ -23,6 +23,20 @@ namespace Bravinor.A1.SelfCare.Model.Usage
         [EnumMember(Value = "enot")]
         enot,
         [EnumMember(Value = "DayInMonth")]
-        DayInMonth
+        DayInMonth,
+        [EnumMember(Value = "GB")]
+        GB,
+        [EnumMember(Value = "G")]
+        G,
+        [EnumMember(Value = "M")]
+        M,
+        [EnumMember(Value = "KB")]
+        KB,
+        /// <summary>
+        /// Other names for existing units; each shares the value of the one it names.
+        /// </summary>
+        Minutes = min,
+        Min = min,
+        SMS_MMS = SMSMMS
 	}
 }

@@ -8,6 +8,16 @@ namespace Bravinor.A1.SelfCare.Model.UserAccount
     {
         BillEmail,
         SubscriberEmail,
-        UserEmail
+        UserEmail,
+
+        /// <summary>
+        /// Other names for the three targets; each shares the value of the one it names.
+        /// </summary>
+        BillEmailAddress = BillEmail,
+        SubscriberEmailAddress = SubscriberEmail,
+        UserEmailAddress = UserEmail,
+        Invoice = BillEmail,
+        Subscriber = SubscriberEmail,
+        User = UserEmail
     }
 }

@@ -8,6 +8,10 @@ namespace Bravinor.A1.SelfCare.Model.UserAccount
         /// <summary>
         /// Set explicitly to 99 so it stays fixed while earlier members get added.
         /// </summary>
-        RegistrationNotAvailableForServiceType = 99
+        RegistrationNotAvailableForServiceType = 99,
+        /// <summary>
+        /// Same as SmsCode.
+        /// </summary>
+        SMS = SmsCode
     }
 }

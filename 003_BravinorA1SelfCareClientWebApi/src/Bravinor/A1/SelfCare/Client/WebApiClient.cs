@@ -508,7 +508,7 @@ namespace Bravinor.A1.SelfCare.Client
 
 		public INotifications Notifications()
 		{
-			return new Notifications(this);
+			return new WebApi.Notifications(this);
 		}
 
 		public IPushNotificationMappings PushNotifications()

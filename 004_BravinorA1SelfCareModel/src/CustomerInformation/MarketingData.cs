@@ -1,0 +1,9 @@
+namespace Bravinor.A1.SelfCare.Model.CustomerInformation
+{
+    /// <summary>
+    /// Answer of GET Customer/MarketingData.
+    /// </summary>
+    public class MarketingData
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bravinor.A1.SelfCare.Model
+{
+    /// <summary>
+    /// The identity part of a phone setting (PhoneSettingsBaseRequest).
+    /// </summary>
+    public interface IPhoneSettingsBase
+    {
+    }
+}

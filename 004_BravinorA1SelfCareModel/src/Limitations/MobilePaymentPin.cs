@@ -1,0 +1,10 @@
+namespace Bravinor.A1.SelfCare.Model.Limitations
+{
+    /// <summary>
+    /// The PIN protection of mobile payments.
+    /// </summary>
+    [PhoneSettingsType(PhoneSettingsType.MobilePaymentPin)]
+    public class MobilePaymentPin : PhoneSettingsBaseModel
+    {
+    }
+}

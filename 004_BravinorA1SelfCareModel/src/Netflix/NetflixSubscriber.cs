@@ -1,0 +1,9 @@
+namespace Bravinor.A1.SelfCare.Model.Netflix
+{
+    /// <summary>
+    /// Answer of GET Netflix/subscriber.
+    /// </summary>
+    public class NetflixSubscriber
+    {
+    }
+}
