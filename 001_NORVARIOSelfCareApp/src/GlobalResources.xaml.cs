@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App
 {
-    [XamlFilePath("GlobalResources.xaml")]
     public partial class GlobalResources : Xamarin.Forms.ResourceDictionary
     {
         public GlobalResources()

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App
 {
-    [Xamarin.Forms.Xaml.XamlFilePath("GlobalResourcesDark.xaml")]
     [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class GlobalResourcesDark : ResourceDictionary
     {

@@ -25,13 +25,18 @@ using Prism;
 
 namespace NORVARIO.SelfCare.App
 {
-    public class XApp : PrismApplication
+    public partial class XApp : PrismApplication
     {
         public static ActiveUserProfile UserProfile;
 
         public static AppConfiguration ApplicationConfig = null;
         public static List<Ban> Subscriptions = null;
         public static string DeviceScreen = "undefined";
+
+        /// <summary>
+        /// Name of the intent extra with which a widget's setup button opens the app (the widget id).
+        /// </summary>
+        public const string WidgetSetupExtra = "WidgetSetupExtra";
 
         /// <summary>
         /// Created once per process, so every launch gets a new identifier.
@@ -52,6 +57,11 @@ namespace NORVARIO.SelfCare.App
                                                             { "TEST", "https://test.portal.example/api/" },
                                                             { "SIM", "https://test.portal.example/api/" }
                                                         };
+
+        /// <summary>
+        /// Address of the survey service, beside the API's addresses above.
+        /// </summary>
+        public static string VocSurveyUri = "https://survey.example/digi";
 
         public static Version AppVersion;
 
@@ -91,6 +101,30 @@ namespace NORVARIO.SelfCare.App
             Resources = new GlobalResourcesDark();
         }
 
+        /// <summary>
+        /// Registers the app's own services and every page under the name the code navigates by.
+        /// The platform initializer registers the platform services (analytics and the like).
+        /// </summary>
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            _loggerService = new LoggerService();
+            containerRegistry.RegisterInstance<ILoggerService>(_loggerService);
+            containerRegistry.RegisterSingleton<Helpers.SafeAreas>();
+
+            // The service is built for the selected server by ResetSelfcareServiceInstance (first
+            // from PreLoginChecks) under the name "SelfCareService"; an unnamed resolve always
+            // hands out the instance registered there last.
+            Container.GetContainer().RegisterFactory<ISelfCareService>(
+                container => container.Resolve<ISelfCareService>(nameof(SelfCareService)));
+
+            RegisterPages(containerRegistry);
+        }
+
+        /// <summary>
+        /// Registers every page for navigation (XApp.Pages.cs).
+        /// </summary>
+        partial void RegisterPages(IContainerRegistry containerRegistry);
+
         public static async Task<FingerprintAvailability> GetFingerprintAvailabilitySafe()
         {
             try
@@ -126,6 +160,7 @@ namespace NORVARIO.SelfCare.App
             // The logger gets its service after the service was built with that logger, so the two
             // refer to each other.
             logger.SelfCareService = selfcareService;
+            _loggerService.SelfCareService = selfcareService;
         }
 
         /// <summary>

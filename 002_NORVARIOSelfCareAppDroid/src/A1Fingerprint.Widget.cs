@@ -1,4 +1,5 @@
 using Android.Appwidget;
+using Android.App;
 using Android.Content;
 using System;
 using System.Linq;
@@ -100,10 +101,10 @@ namespace NORVARIO.SelfCare.App.Droid
             // work.
             appWidgetManager.UpdateAppWidget(widgetId, _remoteViews);
 
+            AccountOverviewResponse response = null;
             try
             {
                 var mode = 0;
-                AccountOverviewResponse response = null;
                 object error = null;
 
                 try

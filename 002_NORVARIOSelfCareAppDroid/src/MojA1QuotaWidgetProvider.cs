@@ -128,7 +128,7 @@ namespace NORVARIO.SelfCare.App.Droid
                     // Cache keys combine the username and the widget id. A different login
                     // therefore never reads another user's cached answer, and each widget keeps
                     // its own copy.
-                    var cachedResponse = Preferences.Get($"WidgetCachedResponseKey-{Helpers.Settings.Username}-{widgetId}", string.Empty);
+                    var cachedResponse = Preferences.Get($"WidgetCachedResponseKey-{App.Helpers.Settings.Username}-{widgetId}", string.Empty);
                     if (!string.IsNullOrWhiteSpace(cachedResponse))
                     {
                         // MaxDepth 4 must match the serializer settings used when the cache is
@@ -136,7 +136,7 @@ namespace NORVARIO.SelfCare.App.Droid
                         // general catch then ends the update.
                         response = JsonConvert.DeserializeObject<AccountOverviewResponse>(cachedResponse, new JsonSerializerSettings { MaxDepth = 4 });
 
-                        var cachedTime = Preferences.Get($"WidgetCacheTimeKey-{Helpers.Settings.Username}-{widgetId}", 0L);
+                        var cachedTime = Preferences.Get($"WidgetCacheTimeKey-{App.Helpers.Settings.Username}-{widgetId}", 0L);
 
                         // cachedTime is in ticks. Bind shows it as the "as of" date instead of the
                         // current time.
@@ -146,14 +146,14 @@ namespace NORVARIO.SelfCare.App.Droid
                     }
 
 
-                    if (!string.IsNullOrWhiteSpace(Helpers.Settings.Username) && !string.IsNullOrWhiteSpace(Helpers.Settings.Password))
+                    if (!string.IsNullOrWhiteSpace(App.Helpers.Settings.Username) && !string.IsNullOrWhiteSpace(App.Helpers.Settings.Password))
                     {
-                        var service = Preferences.Get($"WidgetServiceKey-{Helpers.Settings.Username}-{widgetId}", null);
+                        var service = Preferences.Get($"WidgetServiceKey-{App.Helpers.Settings.Username}-{widgetId}", null);
                         // An empty or unknown stored value falls back to Mobile rather than
                         // failing.
-                        var serviceType = Enum.TryParse(Preferences.Get($"WidgetServiceTypeKey-{Helpers.Settings.Username}-{widgetId}", string.Empty), out SubscriberServiceType type) ? type : SubscriberServiceType.Mobile;
-                        var ban = Preferences.Get($"WidgetServiceBanKey-{Helpers.Settings.Username}-{widgetId}", null);
-                        var ben = Preferences.Get($"WidgetServiceBenKey-{Helpers.Settings.Username}-{widgetId}", null);
+                        var serviceType = Enum.TryParse(Preferences.Get($"WidgetServiceTypeKey-{App.Helpers.Settings.Username}-{widgetId}", string.Empty), out SubscriberServiceType type) ? type : SubscriberServiceType.Mobile;
+                        var ban = Preferences.Get($"WidgetServiceBanKey-{App.Helpers.Settings.Username}-{widgetId}", null);
+                        var ben = Preferences.Get($"WidgetServiceBenKey-{App.Helpers.Settings.Username}-{widgetId}", null);
 
                         // An empty stored URI makes the Uri constructor throw. That exception
                         // lands in the general catch, which returns without an alert.
@@ -170,8 +170,8 @@ namespace NORVARIO.SelfCare.App.Droid
                                 ServiceType = serviceType,
                                 Ban = ban,
                                 Ben = ben,
-                                Username = Helpers.Settings.Username,
-                                Password = Helpers.Settings.Password
+                                Username = App.Helpers.Settings.Username,
+                                Password = App.Helpers.Settings.Password
                             }
                         ).ConfigureAwait(false);
 
@@ -285,8 +285,8 @@ namespace NORVARIO.SelfCare.App.Droid
 
             // Serialized with the same MaxDepth the read path uses. The time is local DateTime
             // ticks, which Bind turns back into a DateTime.
-            Preferences.Set($"WidgetCachedResponseKey-{Helpers.Settings.Username}-{widgetId}", JsonConvert.SerializeObject(response, new JsonSerializerSettings { MaxDepth = 4 }));
-            Preferences.Set($"WidgetCacheTimeKey-{Helpers.Settings.Username}-{widgetId}", DateTime.Now.Ticks);
+            Preferences.Set($"WidgetCachedResponseKey-{App.Helpers.Settings.Username}-{widgetId}", JsonConvert.SerializeObject(response, new JsonSerializerSettings { MaxDepth = 4 }));
+            Preferences.Set($"WidgetCacheTimeKey-{App.Helpers.Settings.Username}-{widgetId}", DateTime.Now.Ticks);
             appWidgetManager.UpdateAppWidget(widgetId, remoteViews);
         }
 

@@ -10,7 +10,6 @@ using Android.Net;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using AndroidX.Core.Content.Res;
 using Bravinor.A1.SelfCare.Client;
 using Bravinor.A1.SelfCare.Client.WebApi.Interfaces;
 using Bravinor.A1.SelfCare.Model;

@@ -6,7 +6,6 @@ namespace NORVARIO.SelfCare.App.Droid {
 	/// <summary>
 	///  Wrapper class containing all the resource ids used in this project
 	///  </summary>
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.0.99")]
 	public partial class Resource {
 
 		public partial class Color {

@@ -2,7 +2,6 @@
 
 namespace NORVARIO.SelfCare.App.Droid
 {
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.0.99")]
 	public partial class Resource
 	{
 		public partial class Style

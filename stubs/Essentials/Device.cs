@@ -151,6 +151,12 @@ namespace Xamarin.Essentials
     public static class AppInfo
     {
         /// <summary>
+        /// The installed app's version: here the version of the program the phone stand-in runs.
+        /// </summary>
+        public static Version Version =>
+            System.Reflection.Assembly.GetEntryAssembly()?.GetName().Version ?? new Version(1, 0);
+
+        /// <summary>
         /// Opens the phone's settings page of the app.
         /// </summary>
         public static void ShowSettingsUI()

@@ -1,5 +1,4 @@
 using Prism.Mvvm;
-using NORVARIO.SelfCare.App.Resources;
 using Bravinor.A1.SelfCare.Model.Autocomplete;
 using Prism.Services;
 

@@ -1,4 +1,3 @@
-using NORVARIO.SelfCare.App.Pages;
 
 namespace NORVARIO.SelfCare.App.Domain
 {
@@ -56,5 +55,11 @@ namespace NORVARIO.SelfCare.App.Domain
         public const string PackageGroupFastMile = "KOMBO_FM";
 
         public const int PushNotificationFirebaseKeyResendAfterDays = 0;
+
+        /// <summary>
+        /// Request code of the notification permission request (Android 13 and later).
+        /// </summary>
+        public const int Request_Post_Notifications = 1001;
+    
     }
 }

@@ -7,6 +7,13 @@ namespace NORVARIO.SelfCare.App.Enums
     {
         NoAccess,
         CanView,
-        CanEditAndView
+        CanEditAndView,
+
+        /// <summary>
+        /// The names the consent pages use for the same three levels.
+        /// </summary>
+        None = NoAccess,
+        ReadOnly = CanView,
+        ReadWrite = CanEditAndView
     }
 }

@@ -3,10 +3,15 @@ using NORVARIO.SelfCare.App.Extensions;
 namespace NORVARIO.SelfCare.App.Enums
 {
     /// <summary>
-    /// Only one member, so its value is 0.
+    /// One channel: both names have the value 0.
     /// </summary>
     public enum SmsData
     {
-        SmsReceived
+        SmsReceived,
+
+        /// <summary>
+        /// The name the SMS receiver sends under; the same channel as SmsReceived.
+        /// </summary>
+        OtpCode = SmsReceived
     }
 }

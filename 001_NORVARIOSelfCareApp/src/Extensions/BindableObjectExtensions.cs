@@ -14,13 +14,23 @@ namespace NORVARIO.SelfCare.App.Extensions
         }
 
         /// <summary>
-        /// Returns the same object cast to T, so the call can be chained in builder style. It
-        /// throws if the object is not a T.
+        /// Returns the same object, so the call can be chained in builder style.
         /// </summary>
-        public static T Bind<T>(this BindableObject bindableObject, BindableProperty bindableProperty, Binding binding) where T : BindableObject
+        public static T Bind<T>(this T bindableObject, BindableProperty bindableProperty, Binding binding) where T : BindableObject
         {
             bindableObject.SetBinding(bindableProperty, binding);
-            return (T) bindableObject;
+            return bindableObject;
+        }
+
+        /// <summary>
+        /// Binds the property to the path on the binding context (or on source) and returns the
+        /// same object, for builder-style chains.
+        /// </summary>
+        public static T Bind<T>(this T bindableObject, BindableProperty bindableProperty, string path,
+            BindingMode mode = BindingMode.Default, IValueConverter converter = null, object source = null) where T : BindableObject
+        {
+            bindableObject.SetBinding(bindableProperty, new Binding(path, mode, converter, source: source));
+            return bindableObject;
         }
 
         /// <summary>

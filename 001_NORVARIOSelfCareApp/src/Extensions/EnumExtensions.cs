@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using NORVARIO.SelfCare.App.Annotations;
-using NORVARIO.SelfCare.App.Resources;
 
 namespace NORVARIO.SelfCare.App.Extensions
 {
@@ -31,7 +30,7 @@ namespace NORVARIO.SelfCare.App.Extensions
             return Enum.GetValues(typeof(TEnum)).Cast<Enum>().Select(val => val.GetAttribute<EnumValueDataAttribute>()).ToList();
         }
 
-        public static EnumValueDataAttribute GetEnumAttribute(Enum value)
+        public static EnumValueDataAttribute GetEnumAttribute(this Enum value)
         {
             return value.GetAttribute<EnumValueDataAttribute>();
         }

@@ -13,6 +13,11 @@ namespace NORVARIO.SelfCare.App.Helpers
         /// <summary>
         /// Info text will be displayed under the element
         /// </summary>
-        Under
+        Under,
+
+        /// <summary>
+        /// Info text above the element, the same position as Over
+        /// </summary>
+        Top = Over
     }
 }

@@ -187,5 +187,46 @@ namespace NORVARIO.SelfCare.App.Helpers
             get => (NightMode)Preferences.Get(NightModeKey, (int)NightMode.Auto);
             set => Preferences.Set(NightModeKey, (int)value);
         }
+
+        private const string WidgetVpnEndpointKey = "WidgetVpnEndpointKey";
+        private const string WidgetVpnPortKey = "WidgetVpnPortKey";
+        private const string LastBroadcastedVpnStateKey = "LastBroadcastedVpnStateKey";
+        private const string A1VpnDataKey = "A1VpnDataKey";
+
+        /// <summary>
+        /// The VPN endpoint the VPN widgets connect to; empty until set.
+        /// </summary>
+        public static string WidgetVpnEndpoint
+        {
+            get => Preferences.Get(WidgetVpnEndpointKey, string.Empty);
+            set => Preferences.Set(WidgetVpnEndpointKey, value);
+        }
+
+        /// <summary>
+        /// The port of the VPN endpoint; empty until set.
+        /// </summary>
+        public static string WidgetVpnPort
+        {
+            get => Preferences.Get(WidgetVpnPortKey, string.Empty);
+            set => Preferences.Set(WidgetVpnPortKey, value);
+        }
+
+        /// <summary>
+        /// The tunnel state last broadcast to the VPN widgets (true when up).
+        /// </summary>
+        public static bool LastBroadcastedVpnState
+        {
+            get => Preferences.Get(LastBroadcastedVpnStateKey, false);
+            set => Preferences.Set(LastBroadcastedVpnStateKey, value);
+        }
+
+        /// <summary>
+        /// The app's VPN data sent with a VPN toggle request, stored as JSON; empty until set.
+        /// </summary>
+        public static System.Collections.Generic.Dictionary<string, string> A1VpnData
+        {
+            get => Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, string>>(Preferences.Get(A1VpnDataKey, "{}"));
+            set => Preferences.Set(A1VpnDataKey, Newtonsoft.Json.JsonConvert.SerializeObject(value));
+        }
     }
 }

@@ -1,7 +1,5 @@
 using NORVARIO.SelfCare.App.Domain.User;
-using NORVARIO.SelfCare.App.ExceptionHandler;
 using Bravinor.A1.SelfCare.Client;
-using Bravinor.A1.SelfCare.Client.Client;
 using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.Usage;
 using System;
@@ -92,7 +90,7 @@ namespace NORVARIO.SelfCare.App.Services
                     _client.Token = null;
                 }
 
-                response.Result = await this.Fetch(() => _client.UserAccount().SendSmsVerificationCodeAsync(request), _policyRetry3XAndLog, nameof(SendSmsVerificationCodeAsync));
+                response.Result = await this.Fetch(() => _client.SendOneTimeVerificationCodeAsync(request), _policyRetry3XAndLog, nameof(SendSmsVerificationCodeAsync));
 
                 // The limited token, when present, replaces the client token so that the follow-up
                 // verification call is authorised with it. When it is absent, the current token

@@ -169,6 +169,36 @@ namespace NORVARIO.SelfCare.App.Services
             return response;
         }
 
+        /// <summary>
+        /// The preview of a change to the given postpaid plan (fees, documents, whether the change
+        /// is possible). Like the migration fee it depends on packageId, so it is not cached.
+        /// </summary>
+        public async Task<Model<PortalChangeRequestModel>> GetPackageChangePreviewData(string packageId)
+        {
+            var response = new Model<PortalChangeRequestModel>();
+            try
+            {
+                var requestBase = GetRequestBase();
+
+                var request = new PortalChangeRequest
+                {
+                    Id = packageId,
+                    Ban = requestBase.Ban,
+                    ServiceType = requestBase.ServiceType,
+                    Ben = requestBase.Ben,
+                    Service = requestBase.Service
+                };
+
+                response.Result = await Fetch(() => _client.Packages().GetPortalChangeRequestAsync(request), _policyRetry3XAndLog, nameof(GetPackageChangePreviewData));
+            }
+            catch (Exception exception)
+            {
+                response = HandleExceptions<PortalChangeRequestModel>(exception, nameof(GetPackageChangePreviewData));
+            }
+
+            return response;
+        }
+
         public async Task<Model<AppVersion>> GetAppVersionsAsync()
         {
             var response = new Model<AppVersion>();

@@ -388,6 +388,33 @@ namespace NORVARIO.SelfCare.App.Services
             return response;
         }
 
+        /// <summary>
+        /// A document of a package change (pre-contract information or the contract summary) by
+        /// its id from the change preview.
+        /// </summary>
+        public async Task<Model<Stream>> GetPortalChangeDocumentAsync(string eId)
+        {
+            var response = new Model<Stream>();
+            try
+            {
+                // Only the document id is sent, as for the SEPA documents.
+                response.Result = await Fetch(() => _client
+                    .Documents()
+                    .GetPortalChangeDocumentAsync(new Bravinor.A1.SelfCare.Model.Packages.PortalChangeDocumentRequest()
+                    {
+                        Eid = eId
+                    }),
+                _policyRetry3XAndLog,
+                nameof(GetPortalChangeDocumentAsync));
+            }
+            catch (Exception ex)
+            {
+                response = HandleExceptions<Stream>(ex, nameof(GetPortalChangeDocumentAsync));
+            }
+
+            return response;
+        }
+
         public async Task<Model<OrderResult>> PutBillType(BillTypeModel billTypeModel)
         {
             var response = new Model<OrderResult>();

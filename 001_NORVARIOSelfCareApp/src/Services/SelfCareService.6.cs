@@ -3,7 +3,7 @@ using Bravinor.A1.SelfCare.Client;
 using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.App;
 using Bravinor.A1.SelfCare.Model.Campaigns;
-using Bravinor.A1.SelfCare.Model.NetworkLocation;
+using Bravinor.A1.SelfCare.Model.CustomerInformation;
 using Bravinor.A1.SelfCare.Model.PaymentOrders;
 using Bravinor.A1.SelfCare.Model.TopUps;
 using Bravinor.A1.SelfCare.Model.UserAccount;
@@ -554,6 +554,32 @@ namespace NORVARIO.SelfCare.App.Services
             catch (Exception ex)
             {
                 response = HandleExceptions<bool>(ex, "ResetPasswordAsync");
+            }
+
+            return response;
+        }
+
+        /// <summary>
+        /// Deletes the logged-in user's account after the server checked the password. Result is
+        /// true only when the call completes; a wrong password comes back as the server's error
+        /// code (WrongUsernamePassword).
+        /// </summary>
+        public async Task<Model<bool>> DeleteUserAsync(string password)
+        {
+            var response = new Model<bool> { Result = true };
+            try
+            {
+                await Invoke(
+                    () => _client.UserAccount().DeleteUserAsync(new DeleteAccountRequest
+                    {
+                        Password = password
+                    }),
+                    _policyRetry3XAndLog,
+                    nameof(DeleteUserAsync));
+            }
+            catch (Exception exception)
+            {
+                response = HandleExceptions<bool>(exception, nameof(DeleteUserAsync));
             }
 
             return response;

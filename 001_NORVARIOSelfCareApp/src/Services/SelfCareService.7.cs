@@ -10,7 +10,6 @@ using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.Auth;
 using Bravinor.A1.SelfCare.Model.Autocomplete;
 using Bravinor.A1.SelfCare.Model.Bills.Discounts;
-using Bravinor.A1.SelfCare.Model.Call;
 using Bravinor.A1.SelfCare.Model.Common;
 using Bravinor.A1.SelfCare.Model.Consents;
 using Bravinor.A1.SelfCare.Model.CustomerInformation;

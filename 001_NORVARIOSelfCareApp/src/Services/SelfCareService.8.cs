@@ -12,7 +12,6 @@ using Bravinor.A1.SelfCare.Model.ParentalControl;		// BlockDataResponse
 
 using Polly;
 using CacheManager.Core;                                // ICacheManager<>, CacheItem<>, ExpirationMode
-using XApp = NORVARIO.SelfCare.App.Xamarin.App;
 
 namespace NORVARIO.SelfCare.App.Services
 {
@@ -39,7 +38,7 @@ namespace NORVARIO.SelfCare.App.Services
                 // Each method returns a Model; on failure the whole model is replaced by what
                 // HandleExceptions builds, so a caller reads failure from the model and does not
                 // catch exceptions.
-                response = HandleExceptions<string>(ex, nameof(ChangeUsageBarring), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(ChangeUsageBarring), doNotLogNotFound: false);
             }
 
             return response;
@@ -61,7 +60,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<List<string>>(ex, nameof(GetSlavesForMaster), suppressException: false);
+                response = HandleExceptions<List<string>>(ex, nameof(GetSlavesForMaster), doNotLogNotFound: false);
             }
 
             return response;
@@ -94,7 +93,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(SetSlavesForMaster), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(SetSlavesForMaster), doNotLogNotFound: false);
             }
 
             return response;
@@ -114,7 +113,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<List<TimeBlock>>(ex, nameof(GetTimeBlock), suppressException: false);
+                response = HandleExceptions<List<TimeBlock>>(ex, nameof(GetTimeBlock), doNotLogNotFound: false);
             }
 
             return response;
@@ -140,7 +139,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(AddTimeBlock), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(AddTimeBlock), doNotLogNotFound: false);
             }
 
             return response;
@@ -158,7 +157,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<BlockDataResponse>(ex, nameof(GetBlockDataOption), suppressException: false);
+                response = HandleExceptions<BlockDataResponse>(ex, nameof(GetBlockDataOption), doNotLogNotFound: false);
             }
 
             return response;
@@ -188,7 +187,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(SetBlockDataOption), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(SetBlockDataOption), doNotLogNotFound: false);
             }
 
             return response;
@@ -206,7 +205,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<List<DomainFilter>>(ex, nameof(GetDomainFiltering), suppressException: false);
+                response = HandleExceptions<List<DomainFilter>>(ex, nameof(GetDomainFiltering), doNotLogNotFound: false);
             }
 
             return response;
@@ -236,7 +235,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(SetDomainFiltering), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(SetDomainFiltering), doNotLogNotFound: false);
             }
 
             return response;
@@ -258,7 +257,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<Bravinor.A1.SelfCare.Model.PeriodicalNotifcations.PeriodicalNotification>(ex, nameof(GetPeriodicalNotifications),suppressException: false);
+                response = HandleExceptions<Bravinor.A1.SelfCare.Model.PeriodicalNotifcations.PeriodicalNotification>(ex, nameof(GetPeriodicalNotifications),doNotLogNotFound: false);
             }
 
             return response;
@@ -280,7 +279,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(DeletePeriodicalNotificationsAsync), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(DeletePeriodicalNotificationsAsync), doNotLogNotFound: false);
             }
 
             return response;
@@ -309,7 +308,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(InsertPeriodicalNotificationsAsync), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(InsertPeriodicalNotificationsAsync), doNotLogNotFound: false);
             }
 
             return response;
@@ -338,7 +337,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(UpdatePeriodicalNotificationsAsync), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(UpdatePeriodicalNotificationsAsync), doNotLogNotFound: false);
             }
 
             return response;
@@ -371,7 +370,7 @@ namespace NORVARIO.SelfCare.App.Services
             catch (Exception ex)
             {
                 response = HandleExceptions<Bravinor.A1.SelfCare.Model.AdvertismentCampaigns.AdvertisementCampaignsResponse>(ex,
-                                                                    nameof(GetAdvertisingCampaigns), suppressException: false);
+                                                                    nameof(GetAdvertisingCampaigns), doNotLogNotFound: false);
             }
 
             return response;
@@ -392,7 +391,7 @@ namespace NORVARIO.SelfCare.App.Services
             catch (Exception ex)
             {
                 response = HandleExceptions<Bravinor.A1.SelfCare.Model.AdvertismentCampaigns.AdvertisementCampaignDetailed>(ex,
-                                                                    nameof(GetAdvertisingCampaignDetails), suppressException: false);
+                                                                    nameof(GetAdvertisingCampaignDetails), doNotLogNotFound: false);
             }
 
             return response;
@@ -415,7 +414,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(SetPushNotificationMappingAsync), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(SetPushNotificationMappingAsync), doNotLogNotFound: false);
             }
 
             return response;
@@ -434,7 +433,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(SetPushNotificationToClickedAsync), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(SetPushNotificationToClickedAsync), doNotLogNotFound: false);
             }
 
             return response;
@@ -458,7 +457,7 @@ namespace NORVARIO.SelfCare.App.Services
             catch (Exception ex)
             {
                 response = HandleExceptions<List<Bravinor.A1.SelfCare.Model.Options.TvProgramSetsOptionModel>>(ex, 
-                                                                        nameof(GetTvProgramSetsAsync), suppressException: false);
+                                                                        nameof(GetTvProgramSetsAsync), doNotLogNotFound: false);
             }
 
             return response;
@@ -489,7 +488,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<string>(ex, nameof(UpdateTvProgramSet), suppressException: false);
+                response = HandleExceptions<string>(ex, nameof(UpdateTvProgramSet), doNotLogNotFound: false);
             }
 
             return response;
@@ -512,7 +511,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<HboModel>(ex, nameof(GetHboGoCode), suppressException: false);
+                response = HandleExceptions<HboModel>(ex, nameof(GetHboGoCode), doNotLogNotFound: false);
             }
 
             return response;
@@ -572,7 +571,7 @@ namespace NORVARIO.SelfCare.App.Services
 
                 // Every failure, including the cached 451, reaches the caller through
                 // HandleExceptions; the early return above is the only path that gives null.
-                response = HandleExceptions<VocSurvey>(ex, nameof(GetVocSurvey), suppressException: false);
+                response = HandleExceptions<VocSurvey>(ex, nameof(GetVocSurvey), doNotLogNotFound: false);
             }
 
             return response;
@@ -593,7 +592,7 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<bool>(ex, nameof(PutVocMetadata), suppressException: false);
+                response = HandleExceptions<bool>(ex, nameof(PutVocMetadata), doNotLogNotFound: false);
             }
 
             return response;
@@ -612,10 +611,27 @@ namespace NORVARIO.SelfCare.App.Services
             }
             catch (Exception ex)
             {
-                response = HandleExceptions<bool>(ex, nameof(PostVocSurvey), suppressException: false);
+                response = HandleExceptions<bool>(ex, nameof(PostVocSurvey), doNotLogNotFound: false);
             }
 
             return response;
+        }
+
+        /// <summary>
+        /// The customer dismissed the survey box: no survey is requested for the next three hours.
+        /// It uses the same cache marker as a 451 from the survey service, so GetVocSurvey answers
+        /// from the cache without a call until the marker expires. An existing marker is kept.
+        /// </summary>
+        public Task<Model<bool>> PauseVocSurvey()
+        {
+            const string cacheKey = nameof(GetVocSurvey);
+
+            if (!_cacheManager.Exists(cacheKey))
+            {
+                _cacheManager.Add(new CacheItem<object>(cacheKey, true, ExpirationMode.Absolute, TimeSpan.FromHours(3)));
+            }
+
+            return Task.FromResult(new Model<bool> { Result = true });
         }
         #endregion
 
@@ -635,7 +651,42 @@ namespace NORVARIO.SelfCare.App.Services
             catch (Exception ex)
             {
                 response = HandleExceptions<List<Bravinor.A1.SelfCare.Model.Options.OptionModel>>(ex, 
-                                                                            nameof(GetDiscount), suppressException: false);
+                                                                            nameof(GetDiscount), doNotLogNotFound: false);
+            }
+
+            return response;
+        }
+
+        /// <summary>
+        /// Activates the discount offer with the promotion code the customer entered. An unknown
+        /// code comes back as the server's error code (PromotionCodeNotFound). After a successful
+        /// activation the cached discounts are out of date and are dropped.
+        /// </summary>
+        public async Task<Model<OrderResult>> ActivateDiscount(string promotionCode, string offerId)
+        {
+            var response = new Model<OrderResult>();
+
+            try
+            {
+                var requestBase = GetRequestBase();
+                var request = new ActivateOptionDiscountRequest
+                {
+                    OfferId = offerId,
+                    PromotionCode = promotionCode,
+                    Ban = requestBase.Ban,
+                    Ben = requestBase.Ben,
+                    Service = requestBase.Service,
+                    ServiceType = requestBase.ServiceType
+                };
+
+                response.Result = await Fetch(() => _client.Options().ActivateDiscountOptionAsync(request),
+                    _policyRetry3XAndLog, nameof(ActivateDiscount));
+
+                InvalidateCache(nameof(GetDiscount));
+            }
+            catch (Exception ex)
+            {
+                response = HandleExceptions<OrderResult>(ex, nameof(ActivateDiscount), doNotLogNotFound: false);
             }
 
             return response;

@@ -1,4 +1,3 @@
-using NORVARIO.SelfCare.App.Constants;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Enums;
 using NORVARIO.SelfCare.App.Extensions;

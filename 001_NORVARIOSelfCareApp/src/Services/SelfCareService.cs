@@ -7,41 +7,19 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using NORVARIO.SelfCare.App.Commons.Constants;
-using NORVARIO.SelfCare.App.Commons.Enums;
-using NORVARIO.SelfCare.App.Commons.Helpers;
 using NORVARIO.SelfCare.App.Domain;
-using NORVARIO.SelfCare.App.Domain.BussinessPartners;
-using NORVARIO.SelfCare.App.Domain.CancelRequest;
-using NORVARIO.SelfCare.App.Domain.Configuration;
-using NORVARIO.SelfCare.App.Domain.Dashboard;
-using NORVARIO.SelfCare.App.Domain.Forms;
 using NORVARIO.SelfCare.App.Domain.Invoices;
-using NORVARIO.SelfCare.App.Domain.Location;
-using NORVARIO.SelfCare.App.Domain.Logs;
 using NORVARIO.SelfCare.App.Domain.Offices;
-using NORVARIO.SelfCare.App.Domain.TicketCareRequest;
-using NORVARIO.SelfCare.App.Domain.UserProfile;
-using NORVARIO.SelfCare.App.Domain.UserProfile.UserData;
-using NORVARIO.SelfCare.App.Domain.UserProfile.UserData.Notifications;
 using NORVARIO.SelfCare.App.Domain.VocSurvey;
 using NORVARIO.SelfCare.App.Enums;
 using NORVARIO.SelfCare.App.Exceptions;
 using NORVARIO.SelfCare.App.Localization;
-using NORVARIO.SelfCare.App.Services.Visit;
-using NORVARIO.SelfCare.App.Validators;
-using NORVARIO.SelfCare.App.Views.LoginPage;
 using CacheManager.Core;
 using Bravinor.A1.SelfCare.Client;
 using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.App;
-using Bravinor.A1.SelfCare.Model.Customer;
 using Bravinor.A1.SelfCare.Model.Options;
-using Bravinor.A1.SelfCare.Model.Security;
-using Bravinor.A1.SelfCare.Model.SelfCare;
 using Bravinor.A1.SelfCare.Model.Subscriptions;
-using Bravinor.A1.SelfCare.Model.Usages;
-using Bravinor.A1.SelfCare.Model.Users;
 using ModernHttpClient;
 using Newtonsoft.Json;
 using Polly;
@@ -49,7 +27,6 @@ using Polly.Wrap;
 using Refit;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using LogOnRequest = Bravinor.A1.SelfCare.Model.Security.LogOnRequest;
 using LogEvent = Bravinor.A1.SelfCare.Model.Logs.LogEvent;
 using LogRequest = Bravinor.A1.SelfCare.Model.Logs.LogRequest;
 
@@ -297,7 +274,7 @@ namespace NORVARIO.SelfCare.App.Services
             // A count of 1 makes this semaphore a mutex for the token re-login in the retry
             // policy.
             _semaphore = new SemaphoreSlim(1);
-            _vocSurveyClient = RestService.For<IVocSurveyClient>("https://survey.example/digi");
+            _vocSurveyClient = RestService.For<IVocSurveyClient>(XApp.VocSurveyUri);
             ((XApp)Application.Current).ActiveServiceUriUpdated();
 
             // Retries on any exception with waits of 1, 2, 4, 8, 16 and 32 seconds: up to 7

@@ -25,6 +25,16 @@ namespace NORVARIO.SelfCare.App.ViewModels
         protected readonly ILoggerService _loggerService;
         protected readonly IEventAggregator _eventAggregator;
 
+        /// <summary>
+        /// Trace category of a page being opened.
+        /// </summary>
+        protected const string PageVisit = "PageVisit";
+
+        /// <summary>
+        /// Trace category of an action on a page.
+        /// </summary>
+        protected const string PageAction = "PageAction";
+
         public bool ExcludePageFromAnalytics;
         protected bool BlockDoubleTapRequest;
 
@@ -202,7 +212,13 @@ namespace NORVARIO.SelfCare.App.ViewModels
 
         /// <summary>
         /// Used for validation of generic responses - handling of basic errors and empty responses.
-        /// Custom code can be provided through parameters.
+        /// Custom code can be provided through parameters. The pages name some of them differently:
+        /// onErrorNavigateTo is also navigationFailedDelegate, goToLanding or preExecuteAsync;
+        /// onEmptyResult is also onSuccessAsync, noContentDelegate, testNoResultFunc,
+        /// checkAdditionalError or preConditionCheck; onSuccess is also successDelegate;
+        /// showDialogOnError is also showPersistentIssue. handleResultAsync is an awaited success
+        /// handler, postExecute runs last on every path. ShowProgress is never changed here, which
+        /// setShowProgressOutside states for callers that manage it themselves.
         /// </summary>
         protected async Task ProcessResponse<T>(
             Model<T> response,
@@ -212,8 +228,26 @@ namespace NORVARIO.SelfCare.App.ViewModels
             Action<T> onSuccess = null,
             Action onErrorAnalytics = null,
             Action onSuccessAnalytics = null,
-            bool showDialogOnError = false)
+            bool showDialogOnError = false,
+            Func<Task> navigationFailedDelegate = null,
+            Func<Task> goToLanding = null,
+            Func<Task> preExecuteAsync = null,
+            Func<T, Task<bool>> onSuccessAsync = null,
+            Func<T, Task<bool>> noContentDelegate = null,
+            Func<T, Task<bool>> testNoResultFunc = null,
+            Func<T, Task<bool>> checkAdditionalError = null,
+            Func<T, Task<bool>> preConditionCheck = null,
+            Action<T> successDelegate = null,
+            Func<T, Task> handleResultAsync = null,
+            Action postExecute = null,
+            bool showPersistentIssue = false,
+            bool setShowProgressOutside = false)
         {
+            onErrorNavigateTo = onErrorNavigateTo ?? navigationFailedDelegate ?? goToLanding ?? preExecuteAsync;
+            onEmptyResult = onEmptyResult ?? onSuccessAsync ?? noContentDelegate ?? testNoResultFunc ?? checkAdditionalError ?? preConditionCheck;
+            onSuccess = onSuccess ?? successDelegate;
+            showDialogOnError = showDialogOnError || showPersistentIssue;
+
             // Order on error: dialog (custom or default), then optional navigation, then the error
             // callback. The dialog is awaited, so navigation happens only after it is dismissed.
             if (response.HasError)
@@ -264,6 +298,10 @@ namespace NORVARIO.SelfCare.App.ViewModels
                     try
                     {
                         onSuccess?.Invoke(response.Result);
+                        if (handleResultAsync != null)
+                        {
+                            await handleResultAsync.Invoke(response.Result);
+                        }
                         onSuccessAnalytics?.Invoke();
                     }
                     catch (Exception e)
@@ -273,6 +311,8 @@ namespace NORVARIO.SelfCare.App.ViewModels
                     }
                 }
             }
+
+            postExecute?.Invoke();
         }
 
         internal async void SetActiveScreen()

@@ -2,12 +2,10 @@ using System.ComponentModel;
 using Android.Content;
 using Android.Graphics.Drawables;
 using Android.Graphics;
-using Android.Views.Animations;
 using AndroidX.Core.Content;
 using Xamarin.Forms.Platform.Android;
 using AndroidX.Core.Graphics;
 using AColor = Android.Graphics.Color;
-using Android.Animation;
 using NORVARIO.SelfCare.App.CustomControls;
 
 namespace NORVARIO.SelfCare.App.Droid.Renderers

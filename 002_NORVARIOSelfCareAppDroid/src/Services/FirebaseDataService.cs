@@ -16,7 +16,7 @@ namespace NORVARIO.SelfCare.App.Droid.Services
             await Task.Yield();
             // Returns whatever OnNewToken last stored. This can be empty before the first token
             // arrives.
-            return Helpers.Settings.FirebaseToken;
+            return App.Helpers.Settings.FirebaseToken;
         }
 
         public async Task<bool> AreNotificationsEnabled()
@@ -37,7 +37,7 @@ namespace NORVARIO.SelfCare.App.Droid.Services
                 {
                     // The answer arrives in the activity's OnRequestPermissionsResult under this
                     // request code, not as this method's result.
-                    ActivityCompat.RequestPermissions(CrossCurrentActivity.Current.Activity, new string[] { Android.Manifest.Permission.PostNotifications }, Constants.Request_Post_Notifications);
+                    ActivityCompat.RequestPermissions(CrossCurrentActivity.Current.Activity, new string[] { Android.Manifest.Permission.PostNotifications }, Domain.Constants.Request_Post_Notifications);
                     return;
                 }
             }

@@ -16,7 +16,7 @@ namespace NORVARIO.SelfCare.App.Droid.Services
         {
             Log.Debug("FirebaseMessagingSvc", "Refreshed token received");
             // Stored for FirebaseDataService.GetFirebaseInstanceIdAsync.
-            Helpers.Settings.FirebaseToken = token;
+            App.Helpers.Settings.FirebaseToken = token;
             base.OnNewToken(token);
         }
 

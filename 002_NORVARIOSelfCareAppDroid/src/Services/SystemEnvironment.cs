@@ -9,7 +9,6 @@ using Android.Widget;
 using NORVARIO.SelfCare.App.Services;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using INotification = NORVARIO.SelfCare.App.Services.INotification;
 using ActivityCompat = AndroidX.Core.App.ActivityCompat;
 using Notification = Android.App.Notification;
 using Plugin.CurrentActivity;

@@ -13,6 +13,11 @@ namespace Bravinor.A1.SelfCare.Model.App
         public string PackageGroupId { get; set; }
 
         /// <summary>
+        /// Name of the package group, as shown over its packages.
+        /// </summary>
+        public string PackageGroupName { get; set; }
+
+        /// <summary>
         /// Names of the package properties shown for the group.
         /// </summary>
         public List<string> Properties { get; set; }

@@ -6,9 +6,9 @@ using System.Runtime.CompilerServices;
 
 namespace NORVARIO.SelfCare.App.Domain.Invoices
 {
-    public class CyvotorUnconfirmedPayment : System.ComponentModel.INotifyPropertyChanged
+    public class CyvotorUnconfirmedPayment : global::System.ComponentModel.INotifyPropertyChanged
     {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        public event global::System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         public string InvoiceNumber { get; set; }
         public string Amount { get; set; }
@@ -43,7 +43,7 @@ namespace NORVARIO.SelfCare.App.Domain.Invoices
             Amount = unconfirmedPayment.Amount.ToString("N2").Replace(".", ",") + " €";
             // Invariant culture keeps the day.month.year pattern with literal dots whatever the
             // device locale.
-            DueDate = unconfirmedPayment.DueDate.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            DueDate = unconfirmedPayment.DueDate.ToString("dd.MM.yyyy", global::System.Globalization.CultureInfo.InvariantCulture);
             Valutation = unconfirmedPayment.Valutation;
         }
 
@@ -55,7 +55,7 @@ namespace NORVARIO.SelfCare.App.Domain.Invoices
         [NotifyPropertyChangedInvocator]
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            PropertyChanged?.Invoke(this, new global::System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
     }
 }

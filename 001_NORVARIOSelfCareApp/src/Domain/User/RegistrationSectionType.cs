@@ -7,6 +7,11 @@ namespace NORVARIO.SelfCare.App.Domain.User
     {
         Form,
         SmsCode,
-        PukCode
+        PukCode,
+
+        /// <summary>
+        /// The mobile number is entered on the form.
+        /// </summary>
+        MobileNumber = Form
     }
 }

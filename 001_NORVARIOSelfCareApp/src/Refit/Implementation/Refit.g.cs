@@ -12,7 +12,6 @@ namespace Refit.Implementation
     using System.Xml.Serialization;
     using System.ComponentModel;
     using NORVARIO.SelfCare.AppRefitInternalGenerated;
-    using NORVARIO.SelfCare.App.Domain.BarDetails;
     using NORVARIO.SelfCare.App.Domain.VocSurvey;
     using NORVARIO.SelfCare.App.Services;
 

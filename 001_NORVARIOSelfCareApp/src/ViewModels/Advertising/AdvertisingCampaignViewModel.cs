@@ -1,20 +1,17 @@
 using Prism.Navigation;
 using Prism.Services;
 using Prism.Commands;
-using NORVARIO.SelfCare.App.Digger.Semver;
 using System;
 using NORVARIO.SelfCare.App.Services;
 using System.Threading.Tasks;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Localization.Advertising;
-using NORVARIO.SelfCare.App.Localization.Menu;
 using NORVARIO.SelfCare.App.Helpers;
 using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.Options;
 using Xamarin.Forms;
 using System.Linq;
-using NORVARIO.SelfCare.App.Localization.Authentification;
 using Bravinor.A1.SelfCare.Model.Auth;
 
 namespace NORVARIO.SelfCare.App.ViewModels.Advertising

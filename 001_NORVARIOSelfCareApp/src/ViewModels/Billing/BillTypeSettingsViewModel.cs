@@ -2,7 +2,6 @@ using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Enums;
 using NORVARIO.SelfCare.App.Services;
-using NORVARIO.SelfCare.App.Services.Settings;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
 using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.BillSettings;

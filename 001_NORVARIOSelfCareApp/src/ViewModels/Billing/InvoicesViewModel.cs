@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Prism.Commands;
 using NORVARIO.SelfCare.App.Domain;
-using NORVARIO.SelfCare.App.Domain.Base;
 using NORVARIO.SelfCare.App.Domain.Billing;
 using NORVARIO.SelfCare.App.Domain.System;
 using NORVARIO.SelfCare.App.Helpers;
@@ -83,7 +82,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
             {
                 await Task.Delay(100);
                 await _navigationService.NavigateAsync(
-                    NavigationBuilder.BuildNavigation(PageName: "ReconnectConfirmation"),
+                    NavigationBuilder.BuildNavigation(page: "ReconnectConfirmation"),
                     new NavigationParameters
                     {
                         { "UnconfirmedPayments", _unconfirmedPayments },
@@ -315,7 +314,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
 
                     await Task.Delay(100);
                     await _navigationService.NavigateAsync(
-                        NavigationBuilder.BuildNavigation(PageName: "PayInvoice"),
+                        NavigationBuilder.BuildNavigation(page: "PayInvoice"),
                         new NavigationParameters
                         {
                             { "RedirectUrl", result.RedirectUrl },

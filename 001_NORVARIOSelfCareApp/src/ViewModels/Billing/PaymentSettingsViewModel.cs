@@ -1,6 +1,5 @@
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Domain.System;
-using NORVARIO.SelfCare.App.Domain.ViewModels;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.SubcriptionEvents;

@@ -117,7 +117,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
                 if (string.IsNullOrEmpty(_transactionId) || string.IsNullOrEmpty(status))
                 {
                     _isError = true;
-                    IconSuccessOrFail = (Style)App.Current.Resources["Icon_Error"];
+                    IconSuccessOrFail = (Style)XApp.Current.Resources["Icon_Error"];
                     ConfirmationText = Localization.Billing.PaymentStatusResources.PaymentTechnicalError;
                 }
                 else
@@ -129,7 +129,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
                     {
                         case "processed":
                             _isError = false;
-                            IconSuccessOrFail = (Style)App.Current.Resources["Icon_CheckmarkFat"];
+                            IconSuccessOrFail = (Style)XApp.Current.Resources["Icon_CheckmarkFat"];
                             ConfirmationText = Localization.Billing.PaymentStatusResources.PaymentSucesfulMessage;
                             // A successful top-up reports the amount under "value", while bill
                             // payments and pending payments report it under "price".
@@ -152,7 +152,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
                         // success and, for top-ups, also show the invoice button.
                         case "awaitingconfirmation":
                             _isError = false;
-                            IconSuccessOrFail = (Style)App.Current.Resources["Icon_Warning"];
+                            IconSuccessOrFail = (Style)XApp.Current.Resources["Icon_Warning"];
                             ConfirmationText = Localization.Billing.PaymentStatusResources.AwaitingConfirmationMessage1 +
                                 Localization.Billing.PaymentStatusResources.AwaitingConfirmationMessage2 + Localization.Billing.PaymentStatusResources.AwaitingConfirmationMessage3 + $"številka transakcije: {_transactionId}";
                             if (_isTopUp)
@@ -173,12 +173,12 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
                             break;
                         case "aborted":
                             _isError = true;
-                            IconSuccessOrFail = (Style)App.Current.Resources["Icon_Error"];
+                            IconSuccessOrFail = (Style)XApp.Current.Resources["Icon_Error"];
                             ConfirmationText = Localization.Billing.PaymentStatusResources.PaymentNotSucesfulMessage;
                             break;
                         default:
                             _isError = true;
-                            IconSuccessOrFail = (Style)App.Current.Resources["Icon_Error"];
+                            IconSuccessOrFail = (Style)XApp.Current.Resources["Icon_Error"];
                             // failedReason is never null here, because a missing key yields an
                             // empty string, so the final else only runs for unrecognised reasons.
                             if (failedReason != null)

@@ -1,6 +1,5 @@
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization.Billing;
-using NORVARIO.SelfCare.App.Localization.Menu;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
 using Bravinor.A1.SelfCare.Model;

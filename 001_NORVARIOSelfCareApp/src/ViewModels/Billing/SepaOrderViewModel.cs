@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Localization.Billing;
-using NORVARIO.SelfCare.App.Localization.Menu;
 using NORVARIO.SelfCare.App.Services;
 using Bravinor.A1.SelfCare.Model.BillSettings;
 using Prism.Commands;

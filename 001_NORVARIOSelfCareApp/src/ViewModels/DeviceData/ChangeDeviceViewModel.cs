@@ -1,7 +1,6 @@
 using NORVARIO.SelfCare.App.Domain.Devices;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
-using Prism.AppModel;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;

@@ -1,6 +1,5 @@
 namespace NORVARIO.SelfCare.App.ViewModels.General
 {
-    using NORVARIO.SelfCare.App.Events.General;
     using NORVARIO.SelfCare.App.Helpers;
     using NORVARIO.SelfCare.App.Services;
     using NORVARIO.SelfCare.App.SubcriptionEvents;

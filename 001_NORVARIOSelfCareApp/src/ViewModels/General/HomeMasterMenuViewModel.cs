@@ -6,7 +6,6 @@ using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Domain.System;
 using NORVARIO.SelfCare.App.Domain.User;
 using NORVARIO.SelfCare.App.Enums;
-using NORVARIO.SelfCare.App.Events;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Localization.General;
@@ -247,11 +246,11 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             ActiveNumber = XApp.UserProfile.ActiveSubscriberService;
             if (XApp.UserProfile.User == UserType.BasicUser || XApp.UserProfile.User == UserType.User)
             {
-                var activeSubscriberPossibleSegregation = (from @group in XApp.Subscriptions.SelectMany(o => o.Bens)
+                var activeSubscriberPossibleSegregation = (from ban in XApp.Subscriptions from @group in ban.Bens
                     from customer in @group.Subscribers
                     select new
                     {
-                        BanNumber = @group.BanNumber,
+                        BanNumber = ban.BanNumber,
                         BenNumber = @group.BenNumber,
                         BenType = @group.BenType,
                         Subscriber = customer
@@ -261,11 +260,11 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                 // or prepaid lines. TV and fixed services do not count toward this.
                 IsArrowVisible = activeSubscriberPossibleSegregation.Count() > 1;
 
-                var activeSubscriber = (from @group in XApp.Subscriptions.SelectMany(o => o.Bens)
+                var activeSubscriber = (from ban in XApp.Subscriptions from @group in ban.Bens
                     from customer in @group.Subscribers
                     select new
                     {
-                        BanNumber = @group.BanNumber,
+                        BanNumber = ban.BanNumber,
                         BenNumber = @group.BenNumber,
                         BenType = @group.BenType,
                         Subscriber = customer
@@ -541,11 +540,11 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             {
                 if (XApp.Subscriptions != null)
                 {
-                    var customers = (from @group in XApp.Subscriptions.SelectMany(o => o.Bens)
+                    var customers = (from ban in XApp.Subscriptions from @group in ban.Bens
                                      from customer in @group.Subscribers
                                      select new
                                      {
-                                         BanNumber = @group.BanNumber,
+                                         BanNumber = ban.BanNumber,
                                          BenNumber = @group.BenNumber,
                                          BenType = @group.BenType,
                                          Subscriber = customer
@@ -688,11 +687,11 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             await Task.Delay(300);
             _loggerService.Trace("PageAction", $"[Page:HomeMasterMenu] UpdateActiveUserProfile[{ActiveNumber}]");
 
-            var activeSubscriber = (from @group in XApp.Subscriptions.SelectMany(o => o.Bens)
+            var activeSubscriber = (from ban in XApp.Subscriptions from @group in ban.Bens
                                     from customer in @group.Subscribers
                                     select new
                                     {
-                                        BanNumber = @group.BanNumber,
+                                        BanNumber = ban.BanNumber,
                                         BenNumber = @group.BenNumber,
                                         BenType = @group.BenType,
                                         Subscriber = customer

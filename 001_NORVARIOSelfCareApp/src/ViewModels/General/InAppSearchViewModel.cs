@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using XApp = NORVARIO.SelfCare.App.App;
 
 namespace NORVARIO.SelfCare.App.ViewModels.General
 {

@@ -8,7 +8,6 @@ using NORVARIO.SelfCare.App.Domain.Packages;
 using NORVARIO.SelfCare.App.Domain.Usage;
 using NORVARIO.SelfCare.App.Domain.User;
 using NORVARIO.SelfCare.App.Domain.VocSurvey;
-using NORVARIO.SelfCare.App.Domain.ZPP;
 using NORVARIO.SelfCare.App.Enums;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization;

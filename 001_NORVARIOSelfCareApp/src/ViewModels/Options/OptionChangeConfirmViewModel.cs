@@ -46,7 +46,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Options
         {
             _closeCommand = new DelegateCommand(CloseCommand_Execute);
 
-            this.loggerService.Trace("PageVisit", "OptionChangeConfirm");
+            this._loggerService.Trace("PageVisit", "OptionChangeConfirm");
         }
 
         #endregion

@@ -357,7 +357,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Options
                     return true;
                 },
                 successDelegate: result => FetchDisplayData(result.PackageId),
-                () => ShowProgress = false);
+                onErrorAnalytics: () => ShowProgress = false);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ namespace NORVARIO.SelfCare.App.ViewModels.Options
     using NORVARIO.SelfCare.App.Enums;
     using NORVARIO.SelfCare.App.Helpers;
     using NORVARIO.SelfCare.App.Localization;
-    using NORVARIO.SelfCare.App.Messages;
     using NORVARIO.SelfCare.App.Services;
     using Bravinor.A1.SelfCare.Model;
     using Bravinor.A1.SelfCare.Model.Auth;

@@ -1,6 +1,5 @@
 using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Services;
-using NORVARIO.SelfCare.App.Services.AnalyticsConstants;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
 using Prism.Commands;
 using Prism.Navigation;

@@ -7,7 +7,6 @@ using NORVARIO.SelfCare.App.Domain.System;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Services;
-using NORVARIO.SelfCare.App.Views.Payments;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;

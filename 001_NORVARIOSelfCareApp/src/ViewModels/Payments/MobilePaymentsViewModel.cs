@@ -1,10 +1,8 @@
 using System;
-using NORVARIO.SelfCare.App.Domain.Payments;
 using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Services;
 using System.Collections.ObjectModel;
 using System.Linq;
-using NORVARIO.SelfCare.App.Localization.Transactions;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;

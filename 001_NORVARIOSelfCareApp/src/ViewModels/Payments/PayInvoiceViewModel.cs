@@ -5,7 +5,6 @@ using NORVARIO.SelfCare.App.Domain.Invoices;
 using NORVARIO.SelfCare.App.Localization.Billing;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
-using NORVARIO.SelfCare.App.Views.Payments;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;

@@ -1,6 +1,5 @@
 using NORVARIO.SelfCare.App.Domain.Invoices;
 using NORVARIO.SelfCare.App.Localization;
-using NORVARIO.SelfCare.App.Localization.Invoices;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
 using Bravinor.A1.SelfCare.Model.Limitations;

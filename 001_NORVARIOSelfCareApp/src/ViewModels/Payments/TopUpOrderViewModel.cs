@@ -5,7 +5,6 @@ using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Services;
 using Prism.Commands;
-using Prism.Common;
 using Prism.Navigation;
 using Prism.Services;
 using System.Linq;

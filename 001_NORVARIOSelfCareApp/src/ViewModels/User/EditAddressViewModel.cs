@@ -294,7 +294,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
         /// null, the index is unchanged. Each address field is set individually, so a missing
         /// RegularAddress clears all four fields.
         /// </summary>
-        private void SetUserData(CompanyInfo companyInfo, PrivateInfo privateInfo, Address.AddressInfo regularAddress)
+        private void SetUserData(CompanyInfo companyInfo, PrivateInfo privateInfo, Bravinor.A1.SelfCare.Model.CustomerInformation.Address.AddressInfo regularAddress)
         {
             if (companyInfo != null)
             {

@@ -90,7 +90,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
             // Cancelling stores the disabled state explicitly, so the choice is recorded rather
             // than left unset.
             Settings.FingerprintAssistedLogin = Settings.FingerprintDisabled;
-            await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation(Enums.ViewName.HomeMasterDetail, useAnimation: true));
+            await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation(Enums.ViewName.HomeMasterDetail, isAbsolute: true));
         }
 
         private async void EnableCommand_Execute()
@@ -116,7 +116,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                         // Turning on biometric login also turns off auto login.
                         Settings.FingerprintAssistedLogin = Settings.FingerprintEnabled;
                         Settings.AutoLogin = false;
-                        await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation(Enums.ViewName.HomeMasterDetail, useAnimation: true));
+                        await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation(Enums.ViewName.HomeMasterDetail, isAbsolute: true));
                         // Only the Available case returns here; every other result and any
                         // exception fall through to the error dialog and then go home.
                         return;
@@ -163,7 +163,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
             // Whatever the failure reason, the user sees the same message and is sent home; the
             // setting is left as it was.
             await _dialogService.DisplayAlertAsync(string.Empty, "napaka pri vklopu prijave s prstnim odtisom. prosim, preveri nastavitve za prstni odtis na vaši napravi in opcijo vklopi v nastavitvah.", CommonResources.AlertButtonOk);
-            await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation(Enums.ViewName.HomeMasterDetail, useAnimation: true));
+            await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation(Enums.ViewName.HomeMasterDetail, isAbsolute: true));
         }
     }
 }

@@ -1,4 +1,3 @@
-using NORVARIO.SelfCare.App.Contract;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Domain.User;
 using NORVARIO.SelfCare.App.Enums;

@@ -1,4 +1,3 @@
-using NORVARIO.SelfCare.App.Contract;
 using NORVARIO.SelfCare.App.Localization.General;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.SubcriptionEvents;

@@ -3,12 +3,10 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
     using Bravinor.A1.SelfCare.Model;
     using Bravinor.A1.SelfCare.Model.Auth;
     using Bravinor.A1.SelfCare.Model.Subscriptions;
-    using Bravinor.A1.SelfCare.Model.User;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;
-    using NORVARIO.SelfCare.App.Domain.Client;
     using Xamarin.Forms;
     using Prism.Commands;
     using Prism.Navigation;
@@ -326,7 +324,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
 
             ShowProgress = false;
 
-            await this.ProcessResponse(result, async (response) =>
+            await this.ProcessResponse(result, handleResultAsync: async (response) =>
             {
                 _loggerService.Trace("PageAction", "[Page:Login] SmsVerificationPassed");
 
@@ -413,7 +411,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
             Settings.Username = Username;
             Settings.Password = Password;
 
-            var response = await _selfCareService.LoginUserAsyncV3(showIntroFlow: false);
+            var response = await _selfCareService.LoginUserAsyncV3(tokenExpiredMode: false);
 
             ShowProgress = false;
 
@@ -423,7 +421,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                 IsAutologinBlock = !IsAutologinLabel;
             }
 
-            await this.ProcessResponse(response, async (response) =>
+            await this.ProcessResponse(response, handleResultAsync: async (response) =>
             {
                 _loggerService.Trace("PageAction", "[Page:Login] LogginPassed");
 

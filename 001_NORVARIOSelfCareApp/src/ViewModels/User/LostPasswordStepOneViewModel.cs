@@ -1,4 +1,3 @@
-using NORVARIO.SelfCare.App.Domain.Extensions;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization.User;
 using NORVARIO.SelfCare.App.Services;

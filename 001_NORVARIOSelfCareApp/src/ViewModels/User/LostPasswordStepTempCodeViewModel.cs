@@ -4,7 +4,6 @@ using Prism.Services;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using NORVARIO.SelfCare.App.Services;
-using NORVARIO.SelfCare.App.Domain.Extensions;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization.User;
 

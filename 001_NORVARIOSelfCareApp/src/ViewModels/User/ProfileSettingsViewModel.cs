@@ -1,4 +1,3 @@
-using NORVARIO.SelfCare.App.CommandLogic.Common;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Helpers;
 using Bravinor.A1.SelfCare.Model.UserAccount;

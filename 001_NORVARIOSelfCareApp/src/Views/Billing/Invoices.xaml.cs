@@ -1,11 +1,9 @@
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Domain.Billing;
-using NORVARIO.SelfCare.App.Domain.Storage;
 using NORVARIO.SelfCare.App.Domain.User;
 using NORVARIO.SelfCare.App.Extensions;
 using NORVARIO.SelfCare.App.Helpers;
-using NORVARIO.SelfCare.App.Interfaces;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
 using NORVARIO.SelfCare.App.ViewModels.Billing;
 using Bravinor.A1.SelfCare.Model;
@@ -19,6 +17,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static NORVARIO.SelfCare.App.Extensions.GridExtensions;
 using Constants = NORVARIO.SelfCare.App.Domain.Constants;
+using Binding = Xamarin.Forms.Binding;
 
 namespace NORVARIO.SelfCare.App.Views.Billing
 {
@@ -175,7 +174,7 @@ namespace NORVARIO.SelfCare.App.Views.Billing
                                     : (Color) Application.Current.Resources["LabelErrorColor"]
                             }
                         }
-                    }, columnIndex: 0, rowIndex: 0)
+                    }, column: 0, row: 0)
                 }
             };
 
@@ -303,11 +302,11 @@ namespace NORVARIO.SelfCare.App.Views.Billing
                     CommandParameter = payment.BillId
                 };
                 payButton.Bind(CyvotorBaseButton.CommandProperty, new Binding(nameof(InvoicesViewModel.PayInvoiceCommand)));
-                bottomInfoGrid.Children.Add( new ViewWithGridPosition(view: payButton, columnIndex: 0, rowIndex: 0));
+                bottomInfoGrid.Children.Add( new ViewWithGridPosition(view: payButton, column: 0, row: 0));
             }
 
             // contentGrid defines only row 0, so the grid adds row 1 implicitly for this view.
-            contentGrid.Children.Add(new ViewWithGridPosition(view: bottomInfoGrid, columnIndex: 0, rowIndex: 1));
+            contentGrid.Children.Add(new ViewWithGridPosition(view: bottomInfoGrid, column: 0, row: 1));
 
             StackLayout residentialInnerFrame = new StackLayout()
             {
@@ -372,7 +371,7 @@ namespace NORVARIO.SelfCare.App.Views.Billing
                     }
                 };
 
-                bottomInfoGrid.Children.Add(new ViewWithGridPosition(view: expandTapBoxLayout, columnIndex: 1, rowIndex: 0));
+                bottomInfoGrid.Children.Add(new ViewWithGridPosition(view: expandTapBoxLayout, column: 1, row: 0));
             }
 
             return residentialFrame;

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 namespace NORVARIO.SelfCare.App.Views.Billing
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views\\Billing\\SepaOrderCompleted.xaml")]
     public partial class SepaOrderCompleted : CyvotorContentPage
     {
         public SepaOrderCompleted()

@@ -1,4 +1,5 @@
 using NORVARIO.SelfCare.App.Domain;
+using NORVARIO.SelfCare.App.Localization.Billing;
 using NORVARIO.SelfCare.App.ViewModels.Billing;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,11 +11,6 @@ namespace NORVARIO.SelfCare.App.Views.Billing
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SepaOrderDisclaimer : CyvotorBaseContentPage
     {
-        public SepaOrderDisclaimer()
-        {
-            InitializeComponent();
-        }
-
         private void InitializeComponent()
         {
             var layout = new StackLayout();
@@ -30,11 +26,11 @@ namespace NORVARIO.SelfCare.App.Views.Billing
             layout.Children.Add(CreateBoundLabel(nameof(SepaOrderDisclaimerViewModel.PaymentType)));
             layout.Children.Add(CreateBoundLabel(nameof(SepaOrderDisclaimerViewModel.DateAndCity)));
 
-            var generalConditionsButton = new Button();
+            var generalConditionsButton = new Button { Text = SepaResources.SepaOrderButtonConditions };
             generalConditionsButton.SetBinding(Button.CommandProperty, nameof(SepaOrderDisclaimerViewModel.GeneralConditionsCommand));
             layout.Children.Add(generalConditionsButton);
 
-            var confirmButton = new Button();
+            var confirmButton = new Button { Text = SepaResources.SepaOrderConfirmOrder };
             confirmButton.SetBinding(Button.CommandProperty, nameof(SepaOrderDisclaimerViewModel.SepaOrderConfirmCommand));
             layout.Children.Add(confirmButton);
 

@@ -1,5 +1,4 @@
 using NORVARIO.SelfCare.App.Domain;
-using NORVARIO.SelfCare.Model;
 
 using Xamarin.Essentials;
 using Xamarin.Forms;

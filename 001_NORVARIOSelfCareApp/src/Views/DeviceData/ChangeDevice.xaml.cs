@@ -1,6 +1,4 @@
-using NORVARIO.SelfCare.App.Resources.Traductions;
 using NORVARIO.SelfCare.App.ViewModels.DeviceData;
-using NORVARIO.SelfCare.App.ViewModels.Idp;
 using Prism.Events;
 using Prism.Navigation;
 using System;
@@ -10,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.DeviceData
 {
-    [XamlFilePath("Views\\DeviceData\\ChangeDevice.xaml")]
     public partial class ChangeDevice : CyvotorBaseContentPage, INavigatedAware
     {
         private readonly IEventAggregator _eventAggregator;

@@ -2,31 +2,29 @@ using System;
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Localization.DeviceData;
-using NORVARIO.SelfCare.App.Services.UserDialog;
-using NORVARIO.SelfCare.App.Style.Skins;
 using NORVARIO.SelfCare.App.ViewModels.DeviceData;
 using Prism.Mvvm;
-using Prism.Services;
-using Unity;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MessagingCenter = NORVARIO.SelfCare.App.Helpers.MessagingCenter;
 
 namespace NORVARIO.SelfCare.App.Views.DeviceData
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyDevice : CyvotorContentPage
     {
-        public MyDevice()
-        {
-            InitializeComponent();
-
-            // This runs after InitializeComponent, so this title and this background replace the
-            // ones InitializeComponent sets.
-            Title = MyDeviceResources.Title;
-            this.SetDynamicResource(BackgroundColorProperty, Skin.Current.PageBackgroundColor);
-
-        }
+        private StackLayout MainLayout;
+        private StackLayout MyDeviceDataFrame;
+        private StackLayout SimLayout;
+        private StackLayout Pin2Layout;
+        private StackLayout Puk1Layout;
+        private StackLayout Puk2Layout;
+        private Label MyDeviceName;
+        private Label MyDeviceNameError;
+        private Label SimCardNumber;
+        private Label Pin2;
+        private Label Puk1;
+        private Label Puk1LabelDesc;
+        private Label Puk2;
 
         /// <summary>
         /// MainLayout, SimLayout, MyDeviceDataFrame and both device-name labels start hidden. The

@@ -5,7 +5,6 @@ using NORVARIO.SelfCare.App.Localization.DeviceData;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
 using NORVARIO.SelfCare.App.ViewModels.DeviceData;
-using NORVARIO.SelfCare.Core;
 using Bravinor.A1.SelfCare.Model.Auth;
 using Prism.Events;
 using System;
@@ -22,6 +21,7 @@ namespace NORVARIO.SelfCare.App.Views.DeviceData
         public MyDevice(ILoggerService loggerService, IEventAggregator eventAggregator)
         {
             InitializeComponent();
+            Title = MyDeviceResources.Title;
             _eventAggregator = eventAggregator;
             _loggerService = loggerService;
         }

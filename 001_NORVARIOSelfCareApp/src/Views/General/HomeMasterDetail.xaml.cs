@@ -180,7 +180,7 @@ namespace NORVARIO.SelfCare.App.Views.General
                     page = new PackagesPage(_eventAggregator);
                     break;
                 case nameof(Options):
-                    page = new Options(_eventAggregator);
+                    page = new Options.Options(_eventAggregator);
                     break;
                 case nameof(MyDevice):
                     page = new MyDevice(_loggerService, _eventAggregator);

@@ -6,6 +6,11 @@ namespace NORVARIO.SelfCare.App.Views.General
 {
     public partial class HomeMasterMenu : CyvotorBaseContentPage
     {
+        public HomeMasterMenu()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Builds the menu in code; every binding here uses a relative path, so the rows only work
         /// once the page's BindingContext is a HomeMasterMenuViewModel.

@@ -14,16 +14,12 @@ using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Localization.General;
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Helpers;
-using NORVARIO.SelfCare.App.Services.Interfaces;
 using Bravinor.A1.SelfCare.Model.Auth;
 using Prism.Commands;
 using Bravinor.A1.SelfCare.Model.Campaigns;
-using static NORVARIO.SelfCare.App.Helpers.ServiceVisibilityHelper;
 using Prism.Unity;
 using Microsoft.AppCenter.Analytics;
-using NORVARIO.SelfCare.App.Services.Security;
 using Bravinor.A1.SelfCare.Model;
-using NORVARIO.SelfCare.App.Helpers.Enums;
 
 namespace NORVARIO.SelfCare.App.Views.General
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Domain;
-using NORVARIO.SelfCare.App.Events;
 using NORVARIO.SelfCare.App.Exceptions;
 using NORVARIO.SelfCare.App.Extensions;
 using NORVARIO.SelfCare.App.Helpers;

@@ -11,8 +11,6 @@ using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.ViewModels.General;
 using Prism.Events;
 using Xamarin.Forms;
-using Bravinor.A1.SelfCare.Model.Communication;
-using Bravinor.A1.SelfCare.Model.SubscriberManagement;
 using NORVARIO.SelfCare.App.Helpers;
 using Bravinor.A1.SelfCare.Model;
 

@@ -3,7 +3,6 @@ using NORVARIO.SelfCare.App.Extensions;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Localization;
 using NORVARIO.SelfCare.App.Localization.Packages;
-using NORVARIO.SelfCare.App.Settings;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
 using NORVARIO.SelfCare.App.ViewModels.Packages;
 using Prism.Events;
@@ -12,7 +11,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.Packages {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CurrentPackageDetails : CyvotorBaseContentPage {
 
         #region Inner methods

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using NORVARIO.SelfCare.App.Managers.Interfaces;
 using NORVARIO.SelfCare.App.Services;
 using FFImageLoading.Forms;
 using Prism.Mvvm;
@@ -15,9 +14,18 @@ using NORVARIO.SelfCare.App.CustomControls;
 
 namespace NORVARIO.SelfCare.App.Views.Packages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CurrentPackageDetails : CyvotorBaseContentPage
     {
+        private StackLayout ParentLayout;
+        private StackLayout MainLayout;
+        private StackLayout MainLayoutPremium;
+        private StackLayout ContentLayout;
+        private StackLayout PackageNameLayout;
+        private StackLayout PriceLayout;
+        private Label PackageName;
+        private Label PackagePrice;
+        private Label PriceLabel;
+
         /// <summary>
         /// Builds the page in code: a scroll view holding the package section, which starts hidden,
         /// and the premium section, whose visibility is bound to IsPremium. A spinner bound to

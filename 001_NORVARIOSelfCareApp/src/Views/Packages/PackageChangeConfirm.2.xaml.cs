@@ -14,6 +14,15 @@ namespace NORVARIO.SelfCare.App.Views.Packages
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PackageChangeConfirm : CyvotorBaseContentPage, INavigatedAware
     {
+        private StackLayout ParentLayout;
+        private ContentView PreContractView;
+        private Label RequiredFeeText;
+        private Span ChangeDialog;
+        private Span PackageType;
+        private Span PackageTo;
+        private Span PackageName;
+        private Span BundlePricingText;
+
         /// <summary>
         /// Builds the page in code; ParentLayout starts hidden. Overlay and spinner are added after
         /// content, so they draw on top and block taps while ShowProgress is true.

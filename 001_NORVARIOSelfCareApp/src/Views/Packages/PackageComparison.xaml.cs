@@ -26,7 +26,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.Packages
 {
-    [XamlFilePath("Views\\Packages\\PackageComparison.xaml")]
     public partial class PackageComparison : CyvotorBaseContentPage, INavigatedAware
     {
         private const string Infinity = "∞";

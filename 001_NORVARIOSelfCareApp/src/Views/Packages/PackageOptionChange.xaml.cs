@@ -2,7 +2,6 @@ using System;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Enums;
 using NORVARIO.SelfCare.App.ViewModels.Packages;
-using Prism.Common;
 using Prism.Navigation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -14,7 +14,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.Packages
 {
-    [XamlFilePath("Views\\Packages\\PackagesPage.xaml")]
     public partial class PackagesPage : CyvotorContentPage
     {
         private readonly IEventAggregator _eventAggregator;

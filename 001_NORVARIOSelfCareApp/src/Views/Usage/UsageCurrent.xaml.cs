@@ -12,7 +12,6 @@ using Model = Bravinor.A1.SelfCare.Model;
 
 namespace NORVARIO.SelfCare.App.Views.Usage
 {
-    [XamlFilePath("Views\\Usage\\UsageCurrent.xaml")]
     public partial class UsageCurrent : CyvotorContentPage
     {
         private readonly IEventAggregator _eventAggregator;

@@ -3,6 +3,7 @@ using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Localization;
 using Prism.Mvvm;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 
 namespace NORVARIO.SelfCare.App.Views.Usage
 {
@@ -17,7 +18,7 @@ namespace NORVARIO.SelfCare.App.Views.Usage
             SetDynamicResource(VisualElement.BackgroundColorProperty, "PageBackgroundColor");
             SetValue(ViewModelLocator.AutowireViewModelProperty, true);
             Title = CommonResources.TitlePastUsage;
-            SetBinding(MultiPage<ContentPage>.ItemsSourceProperty, "PastUsageList");
+            SetBinding(MultiPage<ContentPage>.ItemsSourceProperty, new Binding("PastUsageList"));
 
             var itemTemplateLoader = new PastUsageItemTemplate();
             var dataTemplate = new DataTemplate(itemTemplateLoader.LoadDataTemplate);
@@ -26,6 +27,8 @@ namespace NORVARIO.SelfCare.App.Views.Usage
             SetValue(MultiPage<ContentPage>.ItemTemplateProperty, dataTemplate);
 
             var usageMobilePastUsagePage = new ContentPage();
+            // UsagePast looks up "PageCrumbs" in every page it gets, so this one has a name scope too.
+            NameScope.SetNameScope(usageMobilePastUsagePage, new NameScope());
             usageMobilePastUsagePage.SetDynamicResource(VisualElement.BackgroundColorProperty, "PageBackgroundColor");
             var absoluteLayout = new AbsoluteLayout();
 

@@ -7,18 +7,16 @@
 
  namespace NORVARIO.SelfCare.App.Views.Usage
  {
-     [XamlCompilation(XamlCompilationOptions.Compile)]
      // ReSharper disable once RedundantExtendsListEntry
      public partial class UsagePast2 : Domain.CyvotorContentPage
      {
          /// <summary>
-         /// Builds the past-usage page in code; LeftChevron, RightChevron, UsageDetails and
-         /// PageCrumbs are only assigned once InitializeComponent has run.
+         /// Assigned when InitializeComponent has run.
          /// </summary>
-         public UsagePast2()
-         {
-             InitializeComponent();
-         }
+         private Label LeftChevron;
+         private Label RightChevron;
+         private CarouselViewControl UsageDetails;
+         private StackLayout PageCrumbs;
 
          /// <summary>
          /// The month header and carousel are hidden whenever NoData is true, so only the no-data
@@ -121,7 +119,7 @@
                  VerticalOptions = LayoutOptions.FillAndExpand
              };
              usageDetails.SetBinding(CarouselViewControl.ItemsSourceProperty, "PastUsageList");
-             usageDetails.SetValue(CarouselViewControl.ItemTemplateProperty, new DataTemplate(CreateUsageDetailsItem));
+             usageDetails.SetValue(CarouselViewControl.ItemTemplateProperty, CreatePastUsageOverviewTemplate());
              main.Children.Add(usageDetails);
 
              var pageCrumbs = new StackLayout

@@ -8,9 +8,17 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EditAddress : CyvotorBaseContentPage
     {
+        private CyvotorScrollView Sw;
+        private StackLayout MainLayout;
+        private StackLayout Panner;
+        private RelativeLayout RelativeBox;
+        private CyvotorBindableRadioGroup AddressTypeGroup;
+        private CyvotorEntry2 StreetNameEntry;
+        private CyvotorEntry2 HouseNumberEntry;
+        private CyvotorEntry2 PostCodeEntry;
+
         /// <summary>
         /// Builds the page in code; the suggestion list overlays the house number entry, 60 below
         /// street versus 70 spacing.
@@ -161,7 +169,7 @@ namespace NORVARIO.SelfCare.App.Views.User
             suggestionList.ItemSelected += ListView_OnItemSelected;
             suggestionList.SetBinding(IsVisibleProperty, new Binding("IsSuggestionListEmpty",
                 converter: (IValueConverter)Application.Current.Resources["NegatedConverter"]));
-            suggestionList.ItemTemplate = new DataTemplate(new SuggestionTemplate { root = this }.LoadDataTemplate);
+            suggestionList.ItemTemplate = CreateSuggestionTemplate();
             innerFrame.Children.Add(suggestionList);
 
             var notFoundLabel = new Label
@@ -217,6 +225,21 @@ namespace NORVARIO.SelfCare.App.Views.User
             rootLayout.Children.Add(activityIndicator);
 
             Content = rootLayout;
+        }
+
+        /// <summary>
+        /// One suggestion row: the street line with the post office under it.
+        /// </summary>
+        static DataTemplate CreateSuggestionTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var cell = new TextCell();
+                cell.SetBinding(TextCell.TextProperty, "MasterLine");
+                cell.SetBinding(TextCell.DetailProperty, "DetailLine");
+                cell.SetDynamicResource(TextCell.TextColorProperty, "LabelMainColor");
+                return cell;
+            });
         }
     }
 }

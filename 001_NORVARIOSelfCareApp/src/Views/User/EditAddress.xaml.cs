@@ -1,11 +1,9 @@
 using System;
 using NORVARIO.SelfCare.App.Domain;
-using NORVARIO.SelfCare.App.Resources;
 using NORVARIO.SelfCare.App.ViewModels.User;
 using Prism.Navigation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using EventArgs = NORVARIO.SelfCare.App.Helpers.EventArgs<bool>;
 using System.Threading.Tasks;
 
 namespace NORVARIO.SelfCare.App.Views.User

@@ -9,9 +9,15 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GdprConsents : CyvotorContentPage
     {
+        private DataTemplate AttributesTemplate;
+        private DataTemplate GdprDataTemplate;
+        private ContentView ConsentContent;
+        private CyvotorBobButton SaveButton;
+        private StackLayout ButtonArea;
+        private AbsoluteLayout AbsoluteTopLayout;
+
         /// <summary>
         /// Overlay and spinner are added after ButtonArea so they draw above it; both bind to
         /// ShowProgress, hiding together.
@@ -21,7 +27,7 @@ namespace NORVARIO.SelfCare.App.Views.User
             var resources = new ResourceDictionary();
 
             AttributesTemplate = new DataTemplate();
-            ((IDataTemplate)AttributesTemplate).LoadTemplate = new AttributesTemplateLoader
+            ((IDataTemplate)AttributesTemplate).LoadTemplate = new GdprItemTemplate
             {
                 parentValues = new object[] { AttributesTemplate, resources, this },
                 root = this
@@ -29,7 +35,7 @@ namespace NORVARIO.SelfCare.App.Views.User
             resources.Add("AttributesTemplate", AttributesTemplate);
 
             GdprDataTemplate = new DataTemplate();
-            ((IDataTemplate)GdprDataTemplate).LoadTemplate = new GdprDataTemplateLoader
+            ((IDataTemplate)GdprDataTemplate).LoadTemplate = new GdprItemTemplate
             {
                 parentValues = new object[] { GdprDataTemplate, resources, this },
                 root = this

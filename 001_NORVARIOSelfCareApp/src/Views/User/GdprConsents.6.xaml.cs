@@ -1,18 +1,24 @@
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.ViewModels;
-using Prism.AppModel;
 using Prism.Navigation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GdprConsents : CyvotorContentPage
     {
         private sealed partial class GdprItemTemplate
         {
+            /// <summary>
+            /// The template, the page's resources and the page, searched in this order for the
+            /// nested templates.
+            /// </summary>
+            internal object[] parentValues;
+
+            internal GdprConsents root;
+
             /// <summary>
             /// Builds the visual tree for one consent row. Every binding path is resolved against
             /// the row's binding context, so the item type must expose Description, HasSubItems,

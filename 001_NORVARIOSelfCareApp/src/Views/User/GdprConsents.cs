@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Prism.Events;
-using XApp = NORVARIO.SelfCare.App.App;
 using Xamarin.Forms;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Domain.User;

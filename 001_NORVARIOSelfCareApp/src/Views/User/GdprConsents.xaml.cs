@@ -14,7 +14,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GdprConsents : CyvotorContentPage
     {
         /// <summary>

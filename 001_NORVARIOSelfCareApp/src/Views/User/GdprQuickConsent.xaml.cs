@@ -2,7 +2,7 @@ using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.SubcriptionEvents;
 using NORVARIO.SelfCare.App.ViewModels.User;
-using NORVARIO.SelfCare.Model.Consents;
+using Bravinor.A1.SelfCare.Model.Consents;
 using Prism.Events;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -128,7 +128,7 @@ namespace NORVARIO.SelfCare.App.Views.User
 
                 var label = new Label
                 {
-                    Style = (Style) App.Current.Resources["LabelNormal"],
+                    Style = (Style) Application.Current.Resources["LabelNormal"],
                     FontSize = 14,
                     Margin = new Thickness(2, 0, 0, 0),
                     VerticalOptions = LayoutOptions.Center,
@@ -151,7 +151,7 @@ namespace NORVARIO.SelfCare.App.Views.User
             var stackLayout = new StackLayout { Spacing = 0 };
             var label = new Label
             {
-                Style = (Style) App.Current.Resources["LabelNormal"],
+                Style = (Style) Application.Current.Resources["LabelNormal"],
                 FontSize = 14
             };
 

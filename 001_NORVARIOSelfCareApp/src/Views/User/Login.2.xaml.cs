@@ -8,16 +8,9 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public class Login : CyvotorBaseContentPage
+    public partial class Login : CyvotorBaseContentPage
     {
         private CyvotorCheckbox RememberCredentialsCheckbox;
-
-        public Login()
-        {
-            InitializeComponent();
-            BindingContextChanged += OnBindingContextChanged;
-        }
 
         /// <summary>
         /// Runs on every BindingContext change, so a newly assigned LoginViewModel also gets the
@@ -108,7 +101,8 @@ namespace NORVARIO.SelfCare.App.Views.User
                     registrationButton
                 }
             };
-            loginLayout.Triggers.Add(HideWhen(typeof(StackLayout), nameof(LoginViewModel.IsAutologinBlock)));
+            // IsAutologinBlock is true while the form is to be shown (no automatic login running).
+            loginLayout.SetBinding(VisualElement.IsVisibleProperty, nameof(LoginViewModel.IsAutologinBlock));
             loginLayout.Triggers.Add(HideWhen(typeof(StackLayout), nameof(LoginViewModel.IsSmsVerificationRequested)));
 
             var autologinLabel = new Label { Text = "Logging in automatically...", HorizontalTextAlignment = TextAlignment.Center };

@@ -1,7 +1,6 @@
 using NORVARIO.SelfCare.App.Domain;
 using Xamarin.Forms;
 using Prism.Navigation;
-using Prism.AppModel;
 using Prism.Services;
 using System;
 using Xamarin.Forms.Xaml;
@@ -19,6 +18,7 @@ namespace NORVARIO.SelfCare.App.Views.User
             AssignTopMargin = true;
 
             InitializeComponent();
+            BindingContextChanged += OnBindingContextChanged;
         }
 
         private void RememberCredentialsLabel_OnTapped(object sender, EventArgs e)

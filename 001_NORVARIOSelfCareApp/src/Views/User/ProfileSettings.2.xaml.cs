@@ -1,48 +1,20 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.Essentials;
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.ViewModels.User;
-using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using Prism.Mvvm;
 
 namespace NORVARIO.SelfCare.App.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProfileSettings : NORVARIO.SelfCare.App.Domain.CyvotorContentPage
     {
         private CyvotorSwitch LoginSmsRequired;
         private CyvotorSwitch FingerprintAssistedLogin;
 
-        public ProfileSettings()
-        {
-            InitializeComponent();
-            #if __IOS__
-            // https://docs.microsoft.com/en-us/xamarin/xamarin-forms/platform/ios/safearea
-            On<iOS>().SetUseSafeArea(true);
-            #endif
-
-            #if __ANDROID__
-            CyvotorFaceIDSupportedCommand = new Prism.Commands.DelegateCommand(() => {
-                Device.BeginInvokeOnMainThread(async () => {
-                    await Xamarin.Essentials.Launcher.OpenAsync(new Uri("intent:#Intent;action=android.settings.APPLICATION_DETAILS_SETTINGS;package=com.a1.ro.selfcare;end"));
-                });
-            });
-            #else
-            CyvotorFaceIDSupportedCommand = new Prism.Commands.DelegateCommand(() => {
-                Device.BeginInvokeOnMainThread(() => {
-                    AppInfo.ShowSettingsUI();
-                });
-            });
-            #endif
-            OnPageLoaded();
-            LoginSmsRequired.Switched += OnLoginSmsRequiredSwitched;
-            FingerprintAssistedLogin.Switched += OnFingerprintAssistedLoginSwitched;
-        }
-
         private void InitializeComponent()
         {
+            SetValue(ViewModelLocator.AutowireViewModelProperty, true);
             var content = new StackLayout { Spacing = 0 };
 
             content.Children.Add(CreateActionItem("Edit profile", nameof(ProfileSettingsViewModel.ActionEditProfile)));

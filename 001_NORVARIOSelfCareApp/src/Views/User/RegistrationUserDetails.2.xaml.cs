@@ -2,12 +2,26 @@ using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.ViewModels.User;
 using Xamarin.Forms;
-using static NORVARIO.SelfCare.App.Application.XamarinExtensions;
+using NORVARIO.SelfCare.App.Localization;
+using NORVARIO.SelfCare.App.Localization.User;
 
 namespace NORVARIO.SelfCare.App.Views.User
 {
     public partial class RegistrationUserDetails : CyvotorContentPage
     {
+        private CyvotorEntry2 E1;
+        private CyvotorEntry2 E2;
+        private CyvotorEntry2 E3;
+        private CyvotorEntry2 E4;
+        private CyvotorEntry2 E5;
+        private CyvotorEntry2 E6;
+        private Label FirstnameError;
+        private Label LastnameError;
+        private Label UsernameError;
+        private Label PasswordError;
+        private Label Password2Error;
+        private Label EmailError;
+        private CyvotorBindableRadioGroup RadioGroupOptions;
 
         /// <summary>
         /// Builds the form in code; Grid stacks children in order, so OTP dialog and progress
@@ -15,13 +29,13 @@ namespace NORVARIO.SelfCare.App.Views.User
         /// </summary>
         private void InitializeComponent()
         {
-            E1 = new CyvotorEntry2();
+            E1 = new CyvotorEntry2 { Placeholder = RegistrationUserDetailsResources.FirstnamePlaceholder };
             E1.SetBinding(CyvotorEntry2.TextProperty, nameof(RegistrationUserDetailsViewModel.Firstname), BindingMode.TwoWay);
             FirstnameError = new Label();
             FirstnameError.SetBinding(Label.TextProperty, nameof(RegistrationUserDetailsViewModel.FirstnameErrorText));
             FirstnameError.SetBinding(VisualElement.IsVisibleProperty, nameof(RegistrationUserDetailsViewModel.FirstnameShowError));
 
-            E2 = new CyvotorEntry2();
+            E2 = new CyvotorEntry2 { Placeholder = RegistrationUserDetailsResources.LastnamePlaceholder };
             E2.SetBinding(CyvotorEntry2.TextProperty, nameof(RegistrationUserDetailsViewModel.Lastname), BindingMode.TwoWay);
             LastnameError = new Label();
             LastnameError.SetBinding(Label.TextProperty, nameof(RegistrationUserDetailsViewModel.LastnameErrorText));
@@ -30,25 +44,25 @@ namespace NORVARIO.SelfCare.App.Views.User
             RadioGroupOptions = new CyvotorBindableRadioGroup();
             RadioGroupOptions.SetBinding(CyvotorBindableRadioGroup.SelectedIndexProperty, nameof(RegistrationUserDetailsViewModel.SelectedOption), BindingMode.TwoWay);
 
-            E3 = new CyvotorEntry2();
+            E3 = new CyvotorEntry2 { Placeholder = RegistrationUserDetailsResources.UsernamePlaceholder };
             E3.SetBinding(CyvotorEntry2.TextProperty, nameof(RegistrationUserDetailsViewModel.Username), BindingMode.TwoWay);
             UsernameError = new Label();
             UsernameError.SetBinding(Label.TextProperty, nameof(RegistrationUserDetailsViewModel.UsernameErrorText));
             UsernameError.SetBinding(VisualElement.IsVisibleProperty, nameof(RegistrationUserDetailsViewModel.UsernameShowError));
 
-            E4 = new CyvotorEntry2 { IsPassword = true };
+            E4 = new CyvotorEntry2 { IsPassword = true, Placeholder = RegistrationUserDetailsResources.PasswordPlaceholder };
             E4.SetBinding(CyvotorEntry2.TextProperty, nameof(RegistrationUserDetailsViewModel.Password), BindingMode.TwoWay);
             PasswordError = new Label();
             PasswordError.SetBinding(Label.TextProperty, nameof(RegistrationUserDetailsViewModel.PasswordErrorText));
             PasswordError.SetBinding(VisualElement.IsVisibleProperty, nameof(RegistrationUserDetailsViewModel.PasswordShowError));
 
-            E5 = new CyvotorEntry2 { IsPassword = true };
+            E5 = new CyvotorEntry2 { IsPassword = true, Placeholder = RegistrationUserDetailsResources.Password2Placeholder };
             E5.SetBinding(CyvotorEntry2.TextProperty, nameof(RegistrationUserDetailsViewModel.Password2), BindingMode.TwoWay);
             Password2Error = new Label();
             Password2Error.SetBinding(Label.TextProperty, nameof(RegistrationUserDetailsViewModel.Password2ErrorText));
             Password2Error.SetBinding(VisualElement.IsVisibleProperty, nameof(RegistrationUserDetailsViewModel.Password2ShowError));
 
-            E6 = new CyvotorEntry2 { Keyboard = Keyboard.Email };
+            E6 = new CyvotorEntry2 { Keyboard = Keyboard.Email, Placeholder = RegistrationUserDetailsResources.EmailPlaceholder };
             E6.SetBinding(CyvotorEntry2.TextProperty, nameof(RegistrationUserDetailsViewModel.Email), BindingMode.TwoWay);
             EmailError = new Label();
             EmailError.SetBinding(Label.TextProperty, nameof(RegistrationUserDetailsViewModel.EmailErrorText));
@@ -60,10 +74,10 @@ namespace NORVARIO.SelfCare.App.Views.User
             var openOtpDialogButton = new Button();
             openOtpDialogButton.SetBinding(Button.CommandProperty, nameof(RegistrationUserDetailsViewModel.OpenOtpDialogCommand));
 
-            var createProfileButton = new Button();
+            var createProfileButton = new Button { Text = RegistrationUserDetailsResources.ButtonCreateProfile };
             createProfileButton.SetBinding(Button.CommandProperty, nameof(RegistrationUserDetailsViewModel.CreateProfileCommand));
 
-            var cancelButton = new Button();
+            var cancelButton = new Button { Text = CommonResources.ButtonCancel };
             cancelButton.SetBinding(Button.CommandProperty, nameof(RegistrationUserDetailsViewModel.CancelCommand));
 
             var form = new StackLayout
@@ -87,7 +101,7 @@ namespace NORVARIO.SelfCare.App.Views.User
                 }
             };
 
-            var closeOtpDialogButton = new Button();
+            var closeOtpDialogButton = new Button { Text = CommonResources.ButtonClose };
             closeOtpDialogButton.SetBinding(Button.CommandProperty, nameof(RegistrationUserDetailsViewModel.CloseOtpDialogCommand));
 
             var otpDialog = new ContentView

@@ -1,7 +1,6 @@
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.ViewModels.User;
-using Bravinor.A1.SelfCare.Model.Enums;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

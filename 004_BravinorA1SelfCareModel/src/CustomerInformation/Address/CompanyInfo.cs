@@ -1,4 +1,4 @@
-namespace Bravinor.A1.SelfCare.Model.CustomerInformation.Address
+namespace Bravinor.A1.SelfCare.Model.CustomerInformation
 {
     /// <summary>
     /// The company an address belongs to.

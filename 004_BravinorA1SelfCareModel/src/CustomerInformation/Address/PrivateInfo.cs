@@ -1,4 +1,4 @@
-namespace Bravinor.A1.SelfCare.Model.CustomerInformation.Address
+namespace Bravinor.A1.SelfCare.Model.CustomerInformation
 {
     /// <summary>
     /// The private person an address belongs to.

@@ -1,0 +1,11 @@
+using Prism.Events;
+
+namespace NORVARIO.SelfCare.App.SubcriptionEvents
+{
+    /// <summary>
+    /// Published when the e-bill info box is to be shown.
+    /// </summary>
+    public class EbillInfoboxEvent : PubSubEvent
+    {
+    }
+}

@@ -1,0 +1,523 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Input;
+using Xamarin.Forms;
+
+namespace SelfCare.Host
+{
+    /// <summary>
+    /// Reads the app's current page as text and acts on its elements the way a finger would. Call on the UI loop.
+    /// </summary>
+    public static class Screen
+    {
+        /// <summary>
+        /// The page in front: the top modal page, else the main page, through flyout, navigation and tabbed pages.
+        /// </summary>
+        public static Page CurrentPage()
+        {
+            Page page = Application.Current?.MainPage;
+            if (page == null)
+            {
+                return null;
+            }
+            Page modal = page.Navigation.ModalStack.LastOrDefault();
+            return Inner(modal ?? page);
+        }
+
+        /// <summary>
+        /// The flyout of the main page when it is open, else null.
+        /// </summary>
+        public static Page OpenFlyout()
+        {
+            return Application.Current?.MainPage is FlyoutPage flyout && flyout.IsPresented ? flyout.Flyout : null;
+        }
+
+        private static Page Inner(Page page)
+        {
+            while (true)
+            {
+                switch (page)
+                {
+                    case FlyoutPage flyout when flyout.Detail != null:
+                        page = flyout.Detail;
+                        break;
+                    case NavigationPage navigation when navigation.CurrentPage != null:
+                        page = navigation.CurrentPage;
+                        break;
+                    case TabbedPage tabbed when tabbed.CurrentPage != null:
+                        page = tabbed.CurrentPage;
+                        break;
+                    case CarouselPage carousel when carousel.CurrentPage != null:
+                        page = carousel.CurrentPage;
+                        break;
+                    default:
+                        return page;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The page as text: title, toolbar items, then its visible elements in order, one a line.
+        /// </summary>
+        public static string Render(Page page)
+        {
+            StringBuilder text = new StringBuilder();
+            text.AppendLine($"=== {page.GetType().Name}{(string.IsNullOrEmpty(page.Title) ? string.Empty : " — " + page.Title)}");
+            Dictionary<Element, string> names = Names(page);
+            foreach (ToolbarItem item in page.ToolbarItems)
+            {
+                text.AppendLine($"  [toolbar] {item.Text}");
+            }
+            if (page is ContentPage content && content.Content != null)
+            {
+                Walk(content.Content, 1, names, text);
+            }
+            else
+            {
+                foreach (Element child in Children(page))
+                {
+                    Walk(child, 1, names, text);
+                }
+            }
+            return text.ToString().TrimEnd();
+        }
+
+        private static void Walk(Element element, int depth, Dictionary<Element, string> names, StringBuilder text)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+            {
+                return;
+            }
+            string pad = new string(' ', depth * 2);
+            string name = names.TryGetValue(element, out string n) ? n + " " : string.Empty;
+            string tap = Tappable(element) ? " [tap]" : string.Empty;
+            switch (element)
+            {
+                case Label label:
+                    string labelText = LabelText(label);
+                    if (!string.IsNullOrWhiteSpace(labelText) || name.Length > 0)
+                    {
+                        text.AppendLine($"{pad}label {name}\"{labelText}\"{tap}");
+                    }
+                    return;
+                case Entry entry:
+                    text.AppendLine($"{pad}entry {name}\"{(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? new string('*', entry.Text.Length) : entry.Text)}\" ({entry.Placeholder}){(entry.IsEnabled ? string.Empty : " disabled")}");
+                    return;
+                case Editor editor:
+                    text.AppendLine($"{pad}editor {name}\"{editor.Text}\" ({editor.Placeholder})");
+                    return;
+                case Button button:
+                    text.AppendLine($"{pad}button {name}\"{button.Text}\"{(button.IsEnabled ? string.Empty : " disabled")}");
+                    return;
+                case ImageButton imageButton:
+                    text.AppendLine($"{pad}button {name}(image){(imageButton.IsEnabled ? string.Empty : " disabled")}");
+                    return;
+                case Switch toggle:
+                    text.AppendLine($"{pad}switch {name}{(toggle.IsToggled ? "on" : "off")}");
+                    return;
+                case CheckBox check:
+                    text.AppendLine($"{pad}checkbox {name}[{(check.IsChecked ? "x" : " ")}]");
+                    return;
+                case Picker picker:
+                    text.AppendLine($"{pad}picker {name}\"{picker.SelectedItem}\" ({picker.Title}): {string.Join(" | ", PickerItems(picker))}");
+                    return;
+                case DatePicker date:
+                    text.AppendLine($"{pad}date {name}{date.Date:dd.MM.yyyy}");
+                    return;
+                case ListView list:
+                    text.AppendLine($"{pad}list {name}");
+                    int row = 0;
+                    foreach (object item in Items(list.ItemsSource, list.IsGroupingEnabled))
+                    {
+                        text.AppendLine($"{pad}  [{row++}] {RowText(list.ItemTemplate, list, item)}");
+                    }
+                    return;
+                case CollectionView collection:
+                    text.AppendLine($"{pad}list {name}");
+                    int index = 0;
+                    foreach (object item in Items(collection.ItemsSource, collection.IsGrouped))
+                    {
+                        text.AppendLine($"{pad}  [{index++}] {RowText(collection.ItemTemplate, collection, item)}");
+                    }
+                    return;
+            }
+            bool? checkedState = CheckedState(element);
+            if (checkedState != null)
+            {
+                string label = element.GetType().GetProperty("Text")?.GetValue(element) as string;
+                text.AppendLine($"{pad}checkbox {name}[{(checkedState.Value ? "x" : " ")}] {label}".TrimEnd());
+                return;
+            }
+            if (tap.Length > 0)
+            {
+                string inner = string.Join(" ", Descendants(element).OfType<Label>().Select(LabelText).Where(t => !string.IsNullOrWhiteSpace(t)));
+                text.AppendLine(inner.Length > 0 ? $"{pad}tap {name}\"{inner}\"" : $"{pad}tap {name}({element.GetType().Name})");
+                return;
+            }
+            foreach (Element child in Children(element))
+            {
+                Walk(child, depth, names, text);
+            }
+        }
+
+        /// <summary>
+        /// An element of the page (or of the open flyout) by x:Name, else by its text; null when none.
+        /// </summary>
+        public static Element Find(Page page, string nameOrText)
+        {
+            foreach (Page root in new[] { page, OpenFlyout(), Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
+            {
+                KeyValuePair<Element, string> named = Names(root).FirstOrDefault(p => string.Equals(p.Value, nameOrText, StringComparison.OrdinalIgnoreCase));
+                if (named.Key != null)
+                {
+                    return named.Key;
+                }
+                foreach (ToolbarItem item in root.ToolbarItems)
+                {
+                    if (string.Equals(item.Text, nameOrText, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return item;
+                    }
+                }
+                Element byText = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && string.Equals(ElementText(e)?.Trim(), nameOrText, StringComparison.OrdinalIgnoreCase));
+                if (byText != null)
+                {
+                    return byText;
+                }
+                Element containing = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && ElementText(e)?.IndexOf(nameOrText, StringComparison.OrdinalIgnoreCase) >= 0);
+                if (containing != null)
+                {
+                    return containing;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A list of the page (or the open flyout) with a row whose text contains the text; the row index is returned
+        /// through row.
+        /// </summary>
+        public static Element FindRow(Page page, string text, out int row)
+        {
+            foreach (Page root in new[] { page, OpenFlyout() }.Where(p => p != null))
+            {
+                foreach (Element element in Descendants(root))
+                {
+                    List<object> items = element is ListView list ? Items(list.ItemsSource, list.IsGroupingEnabled).ToList()
+                        : element is CollectionView collection ? Items(collection.ItemsSource, collection.IsGrouped).ToList() : null;
+                    if (items == null)
+                    {
+                        continue;
+                    }
+                    DataTemplate template = element is ListView l ? l.ItemTemplate : ((CollectionView)element).ItemTemplate;
+                    for (int i = 0; i < items.Count; i++)
+                    {
+                        if (RowText(template, element, items[i]).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+                        {
+                            row = i;
+                            return element;
+                        }
+                    }
+                }
+            }
+            row = -1;
+            return null;
+        }
+
+        /// <summary>
+        /// Taps an element: a button's click, a toolbar or menu item, the tap gesture of the element or of the nearest
+        /// element around it. Returns false when nothing there takes a tap.
+        /// </summary>
+        public static bool Tap(Element element)
+        {
+            switch (element)
+            {
+                case Button button:
+                    if (!button.IsEnabled)
+                    {
+                        return false;
+                    }
+                    ((IButtonController)button).SendClicked();
+                    return true;
+                case ImageButton imageButton:
+                    ((IButtonController)imageButton).SendClicked();
+                    return true;
+                case MenuItem menuItem:
+                    ((IMenuItemController)menuItem).Activate();
+                    return true;
+                case Label label when label.FormattedText != null:
+                    foreach (Span span in label.FormattedText.Spans)
+                    {
+                        if (SendTaps(span.GestureRecognizers, label))
+                        {
+                            return true;
+                        }
+                    }
+                    break;
+            }
+            for (Element current = element; current != null; current = current.Parent)
+            {
+                if (current is View view && SendTaps(view.GestureRecognizers, view))
+                {
+                    return true;
+                }
+                if (current != element && (current is Button || current is ImageButton))
+                {
+                    return Tap(current);
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Sets the text of an entry or editor.
+        /// </summary>
+        public static bool Type(Element element, string text)
+        {
+            switch (element)
+            {
+                case Entry entry:
+                    entry.Text = text;
+                    return true;
+                case Editor editor:
+                    editor.Text = text;
+                    return true;
+                case SearchBar search:
+                    search.Text = text;
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Selects a picker item, or taps a row of a list.
+        /// </summary>
+        public static bool Pick(Element element, int index)
+        {
+            switch (element)
+            {
+                case Picker picker:
+                    if (index < 0 || index >= PickerItems(picker).Count)
+                    {
+                        return false;
+                    }
+                    picker.SelectedIndex = index;
+                    return true;
+                case ListView list:
+                    List<object> rows = Items(list.ItemsSource, list.IsGroupingEnabled).ToList();
+                    if (index < 0 || index >= rows.Count)
+                    {
+                        return false;
+                    }
+                    if (list.IsGroupingEnabled)
+                    {
+                        list.SelectedItem = rows[index];
+                        return true;
+                    }
+                    list.NotifyRowTapped(index, null);
+                    return true;
+                case CollectionView collection:
+                    List<object> items = Items(collection.ItemsSource, collection.IsGrouped).ToList();
+                    if (index < 0 || index >= items.Count)
+                    {
+                        return false;
+                    }
+                    collection.SelectedItem = items[index];
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Flips a switch or check box.
+        /// </summary>
+        public static bool Toggle(Element element)
+        {
+            switch (element)
+            {
+                case Switch toggle:
+                    toggle.IsToggled = !toggle.IsToggled;
+                    return true;
+                case CheckBox check:
+                    check.IsChecked = !check.IsChecked;
+                    return true;
+            }
+            PropertyInfo property = CheckedProperty(element);
+            if (property == null)
+            {
+                return false;
+            }
+            property.SetValue(element, !(bool)property.GetValue(element));
+            return true;
+        }
+
+        private static bool SendTaps(IList<IGestureRecognizer> recognizers, View view)
+        {
+            bool sent = false;
+            foreach (TapGestureRecognizer tap in recognizers.OfType<TapGestureRecognizer>())
+            {
+                MethodInfo send = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (send != null)
+                {
+                    send.Invoke(tap, new object[] { view });
+                }
+                else if (tap.Command?.CanExecute(tap.CommandParameter) == true)
+                {
+                    tap.Command.Execute(tap.CommandParameter);
+                }
+                sent = true;
+            }
+            return sent;
+        }
+
+        private static bool Tappable(Element element)
+        {
+            return element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                || element is Label label && label.FormattedText?.Spans.Any(s => s.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) == true;
+        }
+
+        private static PropertyInfo CheckedProperty(Element element)
+        {
+            PropertyInfo property = element.GetType().GetProperty("Checked") ?? element.GetType().GetProperty("IsChecked");
+            return property != null && property.PropertyType == typeof(bool) && property.CanWrite ? property : null;
+        }
+
+        private static bool? CheckedState(Element element)
+        {
+            PropertyInfo property = CheckedProperty(element);
+            return property == null ? (bool?)null : (bool)property.GetValue(element);
+        }
+
+        private static string LabelText(Label label)
+        {
+            return label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+        }
+
+        private static string ElementText(Element element)
+        {
+            switch (element)
+            {
+                case Label label:
+                    return LabelText(label);
+                case Button button:
+                    return button.Text;
+                case Entry entry:
+                    return entry.Placeholder;
+                default:
+                    return element.GetType().GetProperty("Text")?.PropertyType == typeof(string) ? element.GetType().GetProperty("Text").GetValue(element) as string : null;
+            }
+        }
+
+        private static List<string> PickerItems(Picker picker)
+        {
+            if (picker.ItemsSource == null)
+            {
+                return picker.Items.ToList();
+            }
+            List<string> items = new List<string>();
+            foreach (object item in picker.ItemsSource)
+            {
+                items.Add(picker.ItemDisplayBinding is Binding binding && binding.Path != null
+                    ? item?.GetType().GetProperty(binding.Path)?.GetValue(item)?.ToString()
+                    : item?.ToString());
+            }
+            return items;
+        }
+
+        private static IEnumerable<object> Items(IEnumerable source, bool grouped)
+        {
+            if (source == null)
+            {
+                yield break;
+            }
+            foreach (object item in source)
+            {
+                if (grouped && item is IEnumerable group && !(item is string))
+                {
+                    foreach (object inner in group)
+                    {
+                        yield return inner;
+                    }
+                }
+                else
+                {
+                    yield return item;
+                }
+            }
+        }
+
+        private static string RowText(DataTemplate template, BindableObject container, object item)
+        {
+            if (template is DataTemplateSelector selector)
+            {
+                template = selector.SelectTemplate(item, container);
+            }
+            object content = template?.CreateContent();
+            Element root = content is ViewCell cell ? cell.View : content as Element;
+            if (content is TextCell textCell)
+            {
+                textCell.BindingContext = item;
+                return $"{textCell.Text} {textCell.Detail}".Trim();
+            }
+            if (root == null)
+            {
+                return item?.ToString();
+            }
+            if (content is BindableObject bindable)
+            {
+                bindable.BindingContext = item;
+            }
+            root.BindingContext = item;
+            IEnumerable<string> texts = Descendants(root)
+                .Where(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible))
+                .Select(ElementText)
+                .Where(t => !string.IsNullOrWhiteSpace(t));
+            return string.Join(" | ", texts);
+        }
+
+        private static IEnumerable<Element> Ancestors(Element element, Element root)
+        {
+            for (Element current = element.Parent; current != null && current != root; current = current.Parent)
+            {
+                yield return current;
+            }
+        }
+
+        private static Dictionary<Element, string> Names(Element root)
+        {
+            Dictionary<Element, string> names = new Dictionary<Element, string>();
+            for (Type type = root.GetType(); type != null && type != typeof(Page); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    if (typeof(Element).IsAssignableFrom(field.FieldType) && field.GetValue(root) is Element element && !names.ContainsKey(element))
+                    {
+                        names[element] = field.Name;
+                    }
+                }
+            }
+            return names;
+        }
+
+        private static IEnumerable<Element> Children(Element element)
+        {
+            return ((IElementController)element).LogicalChildren;
+        }
+
+        private static IEnumerable<Element> Descendants(Element element)
+        {
+            foreach (Element child in Children(element))
+            {
+                yield return child;
+                foreach (Element inner in Descendants(child))
+                {
+                    yield return inner;
+                }
+            }
+        }
+    }
+}
