@@ -82,7 +82,6 @@ namespace NORVARIO.SelfCare.App
 
         protected override async void OnStart()
         {
-            Console.WriteLine($"TESTDBG: OnStart");
             AppCenter.Start("ios=<ios-app-secret>;android=<android-app-secret>", typeof(Analytics), typeof(Crashes));
 
             await NavigationService.NavigateAsync("PreLoginChecks");
