@@ -152,7 +152,8 @@ namespace SelfCare.Host
                 text.AppendLine($"{pad}checkbox {name}[{(checkedState.Value ? "x" : " ")}] {label}".TrimEnd());
                 return;
             }
-            if (tap.Length > 0)
+            // A tappable area that holds fields or buttons (a scroll view that closes a list on tap) shows its content.
+            if (tap.Length > 0 && !Descendants(element).Any(e => e is InputView || e is Button))
             {
                 string inner = string.Join(" ", Descendants(element).OfType<Label>().Select(LabelText).Where(t => !string.IsNullOrWhiteSpace(t)));
                 text.AppendLine(inner.Length > 0 ? $"{pad}tap {name}\"{inner}\"" : $"{pad}tap {name}({element.GetType().Name})");
@@ -183,12 +184,12 @@ namespace SelfCare.Host
                         return item;
                     }
                 }
-                Element byText = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && string.Equals(ElementText(e)?.Trim(), nameOrText, StringComparison.OrdinalIgnoreCase));
+                Element byText = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible) && string.Equals(ElementText(e)?.Trim(), nameOrText, StringComparison.OrdinalIgnoreCase));
                 if (byText != null)
                 {
                     return byText;
                 }
-                Element containing = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && ElementText(e)?.IndexOf(nameOrText, StringComparison.OrdinalIgnoreCase) >= 0);
+                Element containing = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible) && ElementText(e)?.IndexOf(nameOrText, StringComparison.OrdinalIgnoreCase) >= 0);
                 if (containing != null)
                 {
                     return containing;
@@ -230,7 +231,7 @@ namespace SelfCare.Host
 
         /// <summary>
         /// Taps an element: a button's click, a toolbar or menu item, the tap gesture of the element or of the nearest
-        /// element around it. Returns false when nothing there takes a tap.
+        /// element around it, else the first button inside it. Returns false when nothing there takes a tap.
         /// </summary>
         public static bool Tap(Element element)
         {
@@ -258,6 +259,12 @@ namespace SelfCare.Host
                         }
                     }
                     break;
+            }
+            // A control built around a button (a layout holding it) takes the tap on that button, not on an area around it.
+            Button inner = element is View own && own.GestureRecognizers.Count == 0 ? Descendants(element).OfType<Button>().FirstOrDefault() : null;
+            if (inner != null)
+            {
+                return Tap(inner);
             }
             for (Element current = element; current != null; current = current.Parent)
             {
@@ -349,6 +356,15 @@ namespace SelfCare.Host
             PropertyInfo property = CheckedProperty(element);
             if (property == null)
             {
+                // A label beside a switch or check box (the finger taps the box of that row): the only one in the row.
+                for (Element row = element.Parent; row != null && !(row is Page); row = row.Parent)
+                {
+                    List<Element> boxes = Descendants(row).Where(e => e is Switch || e is CheckBox || CheckedProperty(e) != null).ToList();
+                    if (boxes.Count > 0)
+                    {
+                        return boxes.Count == 1 && Toggle(boxes[0]);
+                    }
+                }
                 return false;
             }
             property.SetValue(element, !(bool)property.GetValue(element));

@@ -42,6 +42,7 @@ namespace NORVARIO.SelfCare.App.Droid
             DependencyService.Register<IFontScale, FontScale>();
             DependencyService.Register<IBackgroundColor, BackgroundColor>();
             DependencyService.Register<IImageResource, ImageResource>();
+            DependencyService.Register<INotifyWidget, NotifyWidget>();
         }
     }
 }

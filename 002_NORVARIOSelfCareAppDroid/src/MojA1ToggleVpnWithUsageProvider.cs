@@ -398,8 +398,8 @@ namespace NORVARIO.SelfCare.App.Droid
                 // where the tunnel state is received.
                 if (!string.IsNullOrWhiteSpace(Settings.Username)
                        && !string.IsNullOrWhiteSpace(Settings.Password)
-                       && !string.IsNullOrWhiteSpace("WidgetVpnEndpointKey")
-                       && !string.IsNullOrWhiteSpace("WidgetVpnPortKey"))
+                       && !string.IsNullOrWhiteSpace(Settings.WidgetVpnEndpoint)
+                       && !string.IsNullOrWhiteSpace(Settings.WidgetVpnPort))
                 {
                     bool isTunnelUp = Settings.LastBroadcastedVpnState;
                     widgetView.SetInt(Resource.Id.MojA1Vpn_widget_btnVpnImage, "setBackgroundResource", isTunnelUp ? Resource.Drawable.vpn_active : Resource.Drawable.vpn_default);

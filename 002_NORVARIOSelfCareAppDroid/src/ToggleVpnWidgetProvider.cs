@@ -52,10 +52,10 @@ namespace NORVARIO.SelfCare.App.Droid
                 int[] appWidgetIds = intent.Extras.GetIntArray(AppWidgetManager.ExtraAppwidgetIds);
                 try
                 {
-                    if (string.IsNullOrWhiteSpace(Helpers.Settings.Username) == false
-                        && string.IsNullOrWhiteSpace(Helpers.Settings.Password) == false
-                        && string.IsNullOrWhiteSpace(Helpers.Settings.WidgetVpnEndpoint) == false
-                        && string.IsNullOrWhiteSpace(Helpers.Settings.WidgetVpnPort) == false)
+                    if (string.IsNullOrWhiteSpace(App.Helpers.Settings.Username) == false
+                        && string.IsNullOrWhiteSpace(App.Helpers.Settings.Password) == false
+                        && string.IsNullOrWhiteSpace(App.Helpers.Settings.WidgetVpnEndpoint) == false
+                        && string.IsNullOrWhiteSpace(App.Helpers.Settings.WidgetVpnPort) == false)
                     {
                         // Shows the spinner on every instance before the network call. The final
                         // look arrives later through a TunnelState or ErrorCode broadcast.
@@ -67,8 +67,8 @@ namespace NORVARIO.SelfCare.App.Droid
                         }
                         // The requested state is the negation of the last state saved from a
                         // TunnelState broadcast, not a live reading of the tunnel.
-                        var currentTunnelState = Helpers.Settings.LastBroadcastedVpnState;
-                        var appVpnData = Helpers.Settings.A1VpnData;
+                        var currentTunnelState = App.Helpers.Settings.LastBroadcastedVpnState;
+                        var appVpnData = App.Helpers.Settings.A1VpnData;
 
                         // An empty stored address makes the Uri constructor throw, which the last
                         // catch turns into the generic alert. When the 60-second timeout expires,
@@ -77,8 +77,8 @@ namespace NORVARIO.SelfCare.App.Droid
                         var result = await Client.Widgets().ToggleVpnDataAsync(new ToggleVpnDataRequest
                         {
                             AppVpnData = appVpnData,
-                            Username = Helpers.Settings.Username,
-                            Password = Helpers.Settings.Password,
+                            Username = App.Helpers.Settings.Username,
+                            Password = App.Helpers.Settings.Password,
                             RequestedState = !currentTunnelState
                         }).ConfigureAwait(false);
 
@@ -184,7 +184,7 @@ namespace NORVARIO.SelfCare.App.Droid
                     {
                         var tunnelState = intent.GetBooleanExtra("TunnelState", false);
                         // Persisted so the next tap and BuildRemoteViews start from this state.
-                        Helpers.Settings.LastBroadcastedVpnState = tunnelState;
+                        App.Helpers.Settings.LastBroadcastedVpnState = tunnelState;
                         remoteViews.SetInt(Resource.Id.btnIcon, "setBackgroundResource", tunnelState == true ? Resource.Drawable.icon_vpn_toggle_active : Resource.Drawable.icon_vpn_toggle_inactive);
                         if (tunnelState == true)
                         {
@@ -274,12 +274,12 @@ namespace NORVARIO.SelfCare.App.Droid
 
             try
             {
-                if (string.IsNullOrWhiteSpace(Helpers.Settings.Username) == false
-                    && string.IsNullOrWhiteSpace(Helpers.Settings.Password) == false
-                    && string.IsNullOrWhiteSpace(Helpers.Settings.WidgetVpnEndpoint) == false
-                    && string.IsNullOrWhiteSpace(Helpers.Settings.WidgetVpnPort) == false)
+                if (string.IsNullOrWhiteSpace(App.Helpers.Settings.Username) == false
+                    && string.IsNullOrWhiteSpace(App.Helpers.Settings.Password) == false
+                    && string.IsNullOrWhiteSpace(App.Helpers.Settings.WidgetVpnEndpoint) == false
+                    && string.IsNullOrWhiteSpace(App.Helpers.Settings.WidgetVpnPort) == false)
                 {
-                    var currentTunnelState = Helpers.Settings.LastBroadcastedVpnState;
+                    var currentTunnelState = App.Helpers.Settings.LastBroadcastedVpnState;
                     widgetView.SetInt(Resource.Id.btnIcon, "setBackgroundResource", currentTunnelState == true ? Resource.Drawable.icon_vpn_toggle_active : Resource.Drawable.icon_vpn_toggle_inactive);
                     if (currentTunnelState == true)
                     {

@@ -1,7 +1,9 @@
 // Stand-in for Android.Appwidget of Mono.Android (not served here): written from the Android head's callers.
-// The manager keeps the widget ids per provider and the views each widget shows.
+// The manager keeps the widget ids per provider and the views each widget shows. Like the home screen, it keeps the
+// placed widgets and their ids in the phone's folder, so an id is never handed out twice to a phone whose app data stays.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Android.Content;
 using Android.StandIn;
@@ -34,6 +36,7 @@ namespace Android.Appwidget
         private readonly Dictionary<string, List<int>> _ids = new Dictionary<string, List<int>>();
         private readonly Dictionary<int, RemoteViews> _views = new Dictionary<int, RemoteViews>();
         private int _nextId = 1;
+        private string _file;
 
         /// <summary>
         /// The manager.
@@ -50,6 +53,7 @@ namespace Android.Appwidget
         {
             lock (_ids)
             {
+                Load();
                 return _ids.TryGetValue(provider.ClassName, out List<int> ids) ? ids.ToArray() : new int[0];
             }
         }
@@ -99,12 +103,14 @@ namespace Android.Appwidget
             int id;
             lock (_ids)
             {
+                Load();
                 id = _nextId++;
                 if (!_ids.TryGetValue(name, out List<int> ids))
                 {
                     _ids[name] = ids = new List<int>();
                 }
                 ids.Add(id);
+                File.WriteAllLines(_file, new[] { _nextId.ToString() }.Concat(_ids.Select(p => p.Key + " " + string.Join(" ", p.Value))));
             }
             Phone.SendBroadcast(new Intent(Android.App.Application.Context, provider)
                 .SetAction(ActionAppwidgetUpdate)
@@ -112,6 +118,29 @@ namespace Android.Appwidget
             return id;
         }
 
+        // Reads the placed widgets of the phone's folder once per folder: the first line is the next id, then one
+        // line a provider with its ids.
+        private void Load()
+        {
+            string file = Path.Combine(Phone.Folder, "appwidgets.txt");
+            if (_file == file)
+            {
+                return;
+            }
+            _file = file;
+            _ids.Clear();
+            _nextId = 1;
+            if (!File.Exists(file))
+            {
+                return;
+            }
+            string[] lines = File.ReadAllLines(file);
+            _nextId = int.Parse(lines[0]);
+            foreach (string[] words in lines.Skip(1).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 1))
+            {
+                _ids[words[0]] = words.Skip(1).Select(int.Parse).ToList();
+            }
+        }
     }
 
     /// <summary>

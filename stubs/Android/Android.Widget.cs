@@ -97,10 +97,15 @@ namespace Android.Widget
         /// </summary>
         public RemoteViews Copy()
         {
+            // Taken under the lock: the app may still be setting views from another thread, which the platform
+            // tolerates when it takes its copy.
             RemoteViews copy = new RemoteViews(PackageName, LayoutId);
-            foreach (KeyValuePair<int, ViewRecord> pair in _views)
+            lock (_views)
             {
-                copy._views[pair.Key] = pair.Value.Copy();
+                foreach (KeyValuePair<int, ViewRecord> pair in _views)
+                {
+                    copy._views[pair.Key] = pair.Value.Copy();
+                }
             }
             return copy;
         }
@@ -176,11 +181,14 @@ namespace Android.Widget
 
         private ViewRecord View(int viewId)
         {
-            if (!_views.TryGetValue(viewId, out ViewRecord record))
+            lock (_views)
             {
-                _views[viewId] = record = new ViewRecord();
+                if (!_views.TryGetValue(viewId, out ViewRecord record))
+                {
+                    _views[viewId] = record = new ViewRecord();
+                }
+                return record;
             }
-            return record;
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Java.Lang
     /// <summary>
     /// Base of every platform object; here a plain .NET object.
     /// </summary>
-    public class Object : IDisposable
+    public partial class Object : IDisposable
     {
         /// <summary>
         /// Releases the object (nothing to release on the stand-in phone).
@@ -28,7 +28,7 @@ namespace Java.Lang
     /// <summary>
     /// A platform exception.
     /// </summary>
-    public class Exception : System.Exception
+    public partial class Exception : System.Exception
     {
         /// <summary>
         /// Creates the exception with its message.

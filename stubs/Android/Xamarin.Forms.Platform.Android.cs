@@ -78,11 +78,30 @@ namespace Xamarin.Forms
 
     /// <summary>
     /// What the platform does for the pages it shows: marks their elements platform-enabled (so alerts and layout
-    /// run) and sends Appearing and Disappearing when the page in front changes.
+    /// run) and sends Appearing and Disappearing when the page in front changes. As on a phone, that happens while
+    /// the page is set or pushed (main page, flyout detail, navigation and modal stacks), before the caller goes on;
+    /// the check when the UI loop is idle catches any other change.
     /// </summary>
     internal static class PageTracker
     {
         private static Page _visible;
+
+        /// <summary>
+        /// Follows the application's main page and modal stack once it is loaded.
+        /// </summary>
+        public static void Attach(Application application)
+        {
+            application.PropertyChanged -= OnPropertyChanged;
+            application.PropertyChanged += OnPropertyChanged;
+            application.ModalPushed -= OnModalChanged;
+            application.ModalPushed += OnModalChanged;
+            application.ModalPopped -= OnModalChanged;
+            application.ModalPopped += OnModalChanged;
+            if (application.MainPage != null)
+            {
+                Enable(application.MainPage);
+            }
+        }
 
         public static void Update()
         {
@@ -99,14 +118,31 @@ namespace Xamarin.Forms
                 top = modal;
             }
             Page visible = Leaf(top);
-            if (visible != _visible)
+            // A navigation page without pages yet shows nothing: its first page follows.
+            if (visible != _visible && !(visible is NavigationPage))
             {
                 Page old = _visible;
                 _visible = visible;
                 old?.SendDisappearing();
                 visible.SendAppearing();
-                Phone.RaisePageShown(visible);
+                if (_visible == visible)
+                {
+                    Phone.RaisePageShown(visible);
+                }
             }
+        }
+
+        private static void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(Application.MainPage) || e.PropertyName == nameof(FlyoutPage.Detail) || e.PropertyName == nameof(NavigationPage.CurrentPage))
+            {
+                Update();
+            }
+        }
+
+        private static void OnModalChanged(object sender, EventArgs e)
+        {
+            Update();
         }
 
         private static Page Leaf(Page page)
@@ -132,6 +168,11 @@ namespace Xamarin.Forms
             if (element is VisualElement visual && !visual.IsPlatformEnabled)
             {
                 visual.IsPlatformEnabled = true;
+            }
+            if (element is FlyoutPage || element is IPageContainer<Page>)
+            {
+                element.PropertyChanged -= OnPropertyChanged;
+                element.PropertyChanged += OnPropertyChanged;
             }
             foreach (Element child in ((IElementController)element).LogicalChildren)
             {
@@ -355,6 +396,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             _application = application ?? throw new ArgumentNullException(nameof(application));
             Application.Current = application;
+            PageTracker.Attach(application);
             application.SendStart();
         }
 

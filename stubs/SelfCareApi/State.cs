@@ -485,6 +485,11 @@ namespace SelfCareApi
         public List<BillRecord> Bills { get; set; } = new List<BillRecord>();
 
         /// <summary>
+        /// The day the payment of an overdue bill was last deferred.
+        /// </summary>
+        public DateTime? PaymentDelayDate { get; set; }
+
+        /// <summary>
         /// Top-ups of a prepaid line.
         /// </summary>
         public List<TopUp> TopUps { get; set; } = new List<TopUp>();

@@ -319,7 +319,7 @@ namespace Com.Wireguard.Config
         /// Each read calls Java and wraps the returned set in a new managed view over that Java
         /// set.
         /// </summary>
-        public System.Collections.Generic.ICollection<InetNetwork> AllowedIps {
+        public unsafe System.Collections.Generic.ICollection<InetNetwork> AllowedIps {
             [Register ("getAllowedIps", "()Ljava/util/Set;", "")]
             get {
                 const string __id = "getAllowedIps.()Ljava/util/Set;";
@@ -332,7 +332,7 @@ namespace Com.Wireguard.Config
         /// Returns the Java Optional itself, so an absent endpoint is an empty Optional, not a
         /// null.
         /// </summary>
-        public Java.Util.Optional Endpoint {
+        public unsafe Java.Util.Optional Endpoint {
             [Register ("getEndpoint", "()Ljava/util/Optional;", "")]
             get {
                 const string __id = "getEndpoint.()Ljava/util/Optional;";
@@ -344,7 +344,7 @@ namespace Com.Wireguard.Config
         /// <summary>
         /// The value inside the Optional is a Java object, so callers have to unwrap it themselves.
         /// </summary>
-        public Java.Util.Optional PersistentKeepalive {
+        public unsafe Java.Util.Optional PersistentKeepalive {
             [Register ("getPersistentKeepalive", "()Ljava/util/Optional;", "")]
             get {
                 const string __id = "getPersistentKeepalive.()Ljava/util/Optional;";
@@ -353,7 +353,7 @@ namespace Com.Wireguard.Config
             }
         }
 
-        public Java.Util.Optional PreSharedKey {
+        public unsafe Java.Util.Optional PreSharedKey {
             [Register ("getPreSharedKey", "()Ljava/util/Optional;", "")]
             get {
                 const string __id = "getPreSharedKey.()Ljava/util/Optional;";
@@ -362,7 +362,7 @@ namespace Com.Wireguard.Config
             }
         }
 
-        public Com.Wireguard.Crypto.Key PublicKey {
+        public unsafe Com.Wireguard.Crypto.Key PublicKey {
             [Register ("getPublicKey", "()Lcom/wireguard/crypto/Key;", "")]
             get {
                 const string __id = "getPublicKey.()Lcom/wireguard/crypto/Key;";

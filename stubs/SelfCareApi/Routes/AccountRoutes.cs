@@ -256,7 +256,8 @@ namespace SelfCareApi.Routes
             g.MapGet("UserAccount/RegistrationVerificationTypeForService", async (HttpContext c) =>
             {
                 RegistrationTypeForServiceRequest r = await Api.ReadAsync<RegistrationTypeForServiceRequest>(c);
-                LineRecord line = UnregisteredLine(state, r.Service);
+                // The channel only: whether the line is still free is answered by the channel's next step.
+                LineRecord line = state.FindLine(r.Service) ?? throw Api.Bad("ServiceNotFound", "The number is not a subscriber of the operator.");
                 RegistrationVerificationChannel channel = line.LineUsername != null ? RegistrationVerificationChannel.LineUsernamePassword
                     : line.ServiceType != SubscriberServiceType.Mobile ? RegistrationVerificationChannel.RegistrationNotAvailableForServiceType
                     : line.PackageType == PricePlanType.Prepaid ? RegistrationVerificationChannel.Puk
@@ -303,7 +304,7 @@ namespace SelfCareApi.Routes
                 LineRecord line = state.Lines.FirstOrDefault(l => l.LineUsername != null && string.Equals(l.LineUsername, r.LineUsername?.Trim(), StringComparison.OrdinalIgnoreCase));
                 if (line == null || line.LinePassword != r.Password)
                 {
-                    throw Api.Bad(GetTokenRequest.WrongUsernamePassword, "vpisano uporabniško ime ali geslo ni pravilno");
+                    throw Api.Bad(VerifyLineusernamePasswordRequest.WrongLineUsernamePassword, "vpisano uporabniško ime ali geslo ni pravilno");
                 }
 
                 return RegistrationToken(api, UnregisteredLine(state, line.Service));
@@ -436,24 +437,28 @@ namespace SelfCareApi.Routes
                     throw Api.Bad("InvalidEmailAddress", "e-naslov ni pravilen");
                 }
 
-                string type = r.AddressType.ToString();
-                bool changeable = type.StartsWith("Bill") ? emails.BillEmailAddressChangeable : type.StartsWith("User") ? emails.UserEmailAddressChangeable : emails.SubscriberEmailAddressChangeable;
+                // The enum has several names a value; compare values, not names.
+                ChangeEmailType type = r.AddressType;
+                bool changeable = type == ChangeEmailType.BillEmail ? emails.BillEmailAddressChangeable : type == ChangeEmailType.UserEmail ? emails.UserEmailAddressChangeable : emails.SubscriberEmailAddressChangeable;
                 if (!changeable)
                 {
                     throw Api.Bad("UserIsNotAllowed", "User is not allowed to change this e-mail address.");
                 }
 
-                if (type.StartsWith("Bill"))
-                {
-                    emails.BillEmailAddress = r.EmailAddress.Trim();
-                }
-                else if (type.StartsWith("User"))
+                if (type == ChangeEmailType.UserEmail)
                 {
                     emails.UserEmailAddress = r.EmailAddress.Trim();
                 }
                 else
                 {
-                    emails.SubscriberEmailAddress = r.EmailAddress.Trim();
+                    // The subscriber's e-mail is also the one bills go to (the app shows it as "e-naslov (tudi za e-račun)").
+                    if (type == ChangeEmailType.SubscriberEmail)
+                    {
+                        emails.SubscriberEmailAddress = r.EmailAddress.Trim();
+                    }
+
+                    emails.BillEmailAddress = r.EmailAddress.Trim();
+                    line.BillEmail = emails.BillEmailAddress;
                 }
 
                 return Api.Json(new OrderResult { Message = "e-naslov je spremenjen.", TransactionId = state.NextId().ToString() });
@@ -492,10 +497,12 @@ namespace SelfCareApi.Routes
                 if (invoice)
                 {
                     data.BillAddressString = text;
+                    data.BillAddress.Address = Postal(text);
                 }
                 else
                 {
                     data.SubscriberAddressString = text;
+                    data.SubscriberAddress.Address = Postal(text);
                     line.Holder["Street"] = text;
                 }
 
@@ -552,6 +559,7 @@ namespace SelfCareApi.Routes
                 };
             }
 
+            line.Emails.BillEmailAddress = line.BillEmail ?? line.Emails.BillEmailAddress;
             return line.Emails;
         }
 
@@ -569,9 +577,29 @@ namespace SelfCareApi.Routes
                     SubscriberAddressString = holder,
                     SubscriberAddressChangeable = line.Role == "User_Owner",
                 };
+
+                // A private customer's addresses: the holder's name and the parts of the address, no company.
+                PrivateInfo person = new PrivateInfo { FirstName = line.Holder.GetValueOrDefault("FirstName"), LastName = line.Holder.GetValueOrDefault("LastName"), Gender = line.Holder.GetValueOrDefault("Gender") };
+                line.Addresses.BillAddress = new BillAddressInfo { Private = person, Address = Postal(holder) };
+                line.Addresses.UserAddress = new CustomerAddressInfo { Private = person, Address = Postal(holder) };
+                line.Addresses.SubscriberAddress = new SubscriberAddressInfo { Private = person, Address = Postal(holder) };
             }
 
             return line.Addresses;
+        }
+
+        /// <summary>
+        /// Splits "street number, post code city" into the parts of an address.
+        /// </summary>
+        private static AddressInfo Postal(string text)
+        {
+            Match m = Regex.Match(text ?? string.Empty, @"^(.*?)\s+(\S+),\s*(\S+)\s+(.*)$");
+            return new AddressInfo
+            {
+                RegularAddress = m.Success
+                    ? new RegularAddressInfo { Street = m.Groups[1].Value, Location = m.Groups[2].Value, Zip = m.Groups[3].Value, City = m.Groups[4].Value }
+                    : new RegularAddressInfo { Street = text },
+            };
         }
 
         private static void SendEmailCheck(Api api, HttpContext c, UserRecord user)

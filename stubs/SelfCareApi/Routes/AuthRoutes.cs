@@ -130,7 +130,7 @@ namespace SelfCareApi.Routes
                         Subscribers = e.Select(l => new Subscriber
                         {
                             Service = l.Service,
-                            ServiceType = l.ServiceType,
+                            ServiceType = l.PackageType == PricePlanType.Prepaid ? SubscriberServiceType.Prepaid : l.ServiceType,
                             ServiceStatus = l.Status,
                             Role = l.Role,
                             UserName = user.Username,
@@ -185,7 +185,8 @@ namespace SelfCareApi.Routes
             {
                 Username = user.Username,
                 SubscriberService = line.Service,
-                SubscriberServiceType = line.ServiceType,
+                // A prepaid line is told apart by its service type, as the app's menus expect.
+                SubscriberServiceType = line.PackageType == PricePlanType.Prepaid ? SubscriberServiceType.Prepaid : line.ServiceType,
                 SubscriberBan = line.Ban,
                 SubscriberBen = line.Ben,
                 SubscriberServiceStatus = line.Status,

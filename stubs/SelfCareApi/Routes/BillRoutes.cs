@@ -40,8 +40,11 @@ namespace SelfCareApi.Routes
                 LineRecord line = api.Line(session, r);
                 return Api.Json(new BillModel
                 {
+                    PaymentDelay = CanDelay(line),
                     BillInfos = line.Bills.OrderByDescending(b => b.Date).Select(b => Info(line, b)).ToList(),
-                    SpecRequests = new List<SpecReqInfo>(),
+                    SpecRequests = line.Itemized
+                        ? new List<SpecReqInfo> { new SpecReqInfo { Ban = line.Ban, Ben = line.Ben, Service = line.Service, ServiceType = r?.ServiceType ?? default } }
+                        : new List<SpecReqInfo>(),
                 });
             });
 
@@ -87,13 +90,14 @@ namespace SelfCareApi.Routes
             {
                 Session session = api.Auth(c);
                 LineRecord line = api.Line(session, await Api.ReadAsync<RequestBase>(c));
-                BillRecord open = line.Bills.Where(b => !b.Paid).OrderBy(b => b.DueDate).FirstOrDefault() ?? throw Api.Bad("BillNotFound", "There is no unpaid bill.");
-                if (open.DueDate > DateTime.Today.AddDays(30))
+                if (!CanDelay(line))
                 {
-                    throw Api.Bad("OrderDuplicatedError", "The payment is already deferred.");
+                    throw line.PaymentDelayDate != null ? Api.Bad("OrderDuplicatedError", "The payment was deferred in the last 30 days.") : Api.Bad("BillNotFound", "There is no overdue bill.");
                 }
 
-                open.DueDate = open.DueDate.AddDays(15);
+                // The payment of the overdue bills is deferred for 10 days, at most once in 30 days.
+                line.Bills.Where(b => !b.Paid && b.DueDate < DateTime.Today).ToList().ForEach(b => b.DueDate = DateTime.Today.AddDays(10));
+                line.PaymentDelayDate = DateTime.Today;
                 return Results.Ok();
             });
 
@@ -284,7 +288,8 @@ namespace SelfCareApi.Routes
             });
 
             // The card payment page the RedirectUrl opens: paying completes the order
-            // (?result=cancel aborts it).
+            // (?result=cancel aborts it), and the page hands the result to the app's web view
+            // bridge (invokeCSharpAction).
             g.MapGet("PaymentOrders/Pay/{TransactionId}", (HttpContext c, string transactionId) =>
             {
                 PaymentOrder order = state.Orders.GetValueOrDefault(transactionId) ?? throw Api.NotFound("NotFound", "The order was not found.");
@@ -298,7 +303,7 @@ namespace SelfCareApi.Routes
                 }
 
                 string result = $"{{\"transactionId\":\"{order.TransactionId}\",\"status\":\"{order.Status}\",\"amount\":{order.Amount.ToString(CultureInfo.InvariantCulture)}}}";
-                return Results.Content($"<html><body><p>Plačilo {Money(order.Amount)}: {order.Status}</p><script>var result = {result};</script><pre>{result}</pre></body></html>", "text/html");
+                return Results.Content($"<html><body><p>Plačilo {Money(order.Amount)}: {order.Status}</p><script>var result = {result}; (function report() {{ if (typeof invokeCSharpAction === 'function') {{ invokeCSharpAction(JSON.stringify({{ a: 'paymentResult', d: JSON.stringify(result) }})); }} else {{ setTimeout(report, 100); }} }})();</script><pre>{result}</pre></body></html>", "text/html");
             });
         }
 
@@ -404,7 +409,7 @@ namespace SelfCareApi.Routes
                 Month = bill.Date.AddMonths(-1).ToString("MMMM", Slovenian),
                 Year = bill.Date.AddMonths(-1).Year.ToString(),
                 Amount = bill.Amount,
-                FormatAmount = Money(bill.Amount),
+                FormatAmount = bill.Amount.ToString("0.00", Slovenian),
                 DueDate = bill.DueDate,
                 CreatedDateTime = bill.Date,
                 Status = bill.Paid ? "plačano" : "neplačano",
@@ -414,6 +419,14 @@ namespace SelfCareApi.Routes
                 CanViewBillSpec = line.Itemized,
                 Eid = bill.Id,
             };
+        }
+
+        /// <summary>
+        /// Whether the line has an overdue bill whose payment may be deferred (once in 30 days).
+        /// </summary>
+        private static bool CanDelay(LineRecord line)
+        {
+            return line.Bills.Any(b => !b.Paid && b.DueDate < DateTime.Today) && (line.PaymentDelayDate == null || line.PaymentDelayDate < DateTime.Today.AddDays(-30));
         }
 
         /// <summary>
@@ -450,6 +463,9 @@ namespace SelfCareApi.Routes
                 LastName = user.LastName,
                 Address = line.Holder.GetValueOrDefault("Street"),
                 BanBen = line.Ban + "-" + line.Ben,
+                PayerCode = line.Ban,
+                DayOfDebit = "18",
+                DateOfAgrement = DateTime.Today,
                 ContactMobileNumber = user.ContactMsisdn,
             };
         }

@@ -284,25 +284,29 @@ namespace SelfCareApi.Routes
 
         private static T Mark<T>(T plan, LineRecord line) where T : PackageBaseModel
         {
+            // The app reads IsProduct as "the line's current package" and IsActive as "a change to it is possible".
             T copy = Clone(plan);
-            copy.IsActive = plan.Id == line.PackageId;
-            copy.ChangePossible = !copy.IsActive && line.Status == "ACTIVE";
+            copy.IsProduct = plan.Id == line.PackageId;
+            copy.ChangePossible = !copy.IsProduct && line.Status == "ACTIVE";
+            copy.IsActive = copy.ChangePossible;
             return copy;
         }
 
         private static PackagePostpaidLineUsernameModel MarkFixed(PackagePostpaidLineUsernameModel plan, LineRecord line)
         {
             PackagePostpaidLineUsernameModel copy = Mark(plan, line);
-            copy.FixDropActive = copy.IsActive && line.Options.Contains("FixDrop");
-            copy.TvDropActive = copy.IsActive && line.Options.Contains("TvDrop");
+            copy.FixDropActive = copy.IsProduct && line.Options.Contains("FixDrop");
+            copy.TvDropActive = copy.IsProduct && line.Options.Contains("TvDrop");
             return copy;
         }
 
         private static OptionModel MarkOption(OptionModel option, LineRecord line)
         {
+            // As for packages: IsProduct = the line owns the option, IsActive = it can be switched.
             OptionModel copy = Clone(option);
-            copy.IsActive = line.Options.Contains(option.Id);
-            copy.ChangePossible = line.Status == "ACTIVE" && !(copy.IsActive && (option.PreventDeactivation || option.CancelationDisabled));
+            copy.IsProduct = line.Options.Contains(option.Id);
+            copy.ChangePossible = line.Status == "ACTIVE" && !(copy.IsProduct && (option.PreventDeactivation || option.CancelationDisabled));
+            copy.IsActive = copy.ChangePossible;
             return copy;
         }
     }

@@ -2,6 +2,7 @@
 // consents, home-screen widgets, campaigns, address autocomplete and reconnection after unpaid bills.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.Auth;
@@ -27,6 +28,8 @@ namespace SelfCareApi.Routes
     /// </summary>
     public static class ServiceRoutes
     {
+        private static readonly CultureInfo Slovenian = new CultureInfo("sl-SI");
+
         /// <summary>
         /// Maps the routes.
         /// </summary>
@@ -108,9 +111,12 @@ namespace SelfCareApi.Routes
                 return Api.Json(answer);
             });
 
+            // The app asks this without the user's token (the client sends it with auth: false),
+            // so the line comes from the request.
             g.MapGet("Limitations/Reconnect", async (HttpContext c) =>
             {
-                LineRecord line = api.Line(api.Auth(c), await Api.ReadAsync<RequestBase>(c));
+                RequestBase request = await Api.ReadAsync<RequestBase>(c);
+                LineRecord line = state.FindLine(request?.Service) ?? throw Api.NotFound("ServiceNotFound", $"Service '{request?.Service}' was not found.");
                 List<BillRecord> overdue = Overdue(line);
                 return Api.Json(new EligibilityCheck
                 {
@@ -264,7 +270,9 @@ namespace SelfCareApi.Routes
                 (UserRecord user, LineRecord line) = WidgetLine(state, r.Username, r.Password, r.Service);
                 CheckVpnOption(line);
                 double spent = line.Spent.GetValueOrDefault("vpn");
-                return Api.Json(new VpnUsage { Usage = spent.ToString("0.##"), Text = line.VpnData ? $"Zaščita vklopljena, porabljeno {spent:0.##} MB" : "Zaščita izklopljena" });
+                // The widget splits Usage into "<number> <unit>".
+                string usage = spent >= 1024 ? $"{(spent / 1024).ToString("0.##", Slovenian)} GB" : $"{spent.ToString("0.##", Slovenian)} MB";
+                return Api.Json(new VpnUsage { Usage = usage, Text = line.VpnData ? $"Zaščita vklopljena, porabljeno {spent:0.##} MB" : "Zaščita izklopljena" });
             });
 
             g.MapPost("Widgets/ToggleVpnData", async (HttpContext c) =>

@@ -148,7 +148,7 @@ namespace SelfCareApi.Routes
                 model.DetailUsagesKeys.Add(counter.Key);
                 switch (counter.Key)
                 {
-                    case "data":
+                    case "MB_data_sloRoamingEU":
                         model.AvailableData = left;
                         model.SpentData = spent;
                         model.DataUsageDisplayText = $"{spent.ToString("0.##", Slovenian)} / {total.ToString("0.##", Slovenian)} MB";

@@ -398,13 +398,13 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
             {
                 if ("WrongPukCode".Equals(pukVerificationResponse.ErrorCode, StringComparison.OrdinalIgnoreCase))
                 {
-                    SmsCodeErrorText = "puk koda ni pravilna!";
-                    SmsCodeShowError = true;
+                    PukCodeErrorText = "puk koda ni pravilna!";
+                    PukCodeShowError = true;
                 }
                 else if ("SmsVerificationNotFound".Equals(pukVerificationResponse.ErrorCode, StringComparison.OrdinalIgnoreCase))
                 {
-                    SmsCodeErrorText = "puk koda ni zabeležena. prosimo, pokliči na 012 345 678.";
-                    SmsCodeShowError = true;
+                    PukCodeErrorText = "puk koda ni zabeležena. prosimo, pokliči na 012 345 678.";
+                    PukCodeShowError = true;
                 }
                 else
                 {

@@ -99,11 +99,11 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                         return;
                     break;
                 case AddressType.Subscriber:
-                    if (!UserDataChangeable)
+                    if (!SubscriberDataChangeable)
                         return;
                     break;
                 case AddressType.User:
-                    if (!SubscriberDataChangeable)
+                    if (!UserDataChangeable)
                         return;
                     break;
                 default:
