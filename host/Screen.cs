@@ -336,6 +336,15 @@ namespace SelfCare.Host
                     collection.SelectedItem = items[index];
                     return true;
             }
+            // A label over a picker (a question and its answer): the only picker of that block.
+            for (Element block = element?.Parent; block != null && !(block is Page); block = block.Parent)
+            {
+                List<Picker> pickers = Descendants(block).OfType<Picker>().ToList();
+                if (pickers.Count > 0)
+                {
+                    return pickers.Count == 1 && Pick(pickers[0], index);
+                }
+            }
             return false;
         }
 
@@ -366,6 +375,12 @@ namespace SelfCare.Host
                     }
                 }
                 return false;
+            }
+            // A check box the app draws itself takes a finger's tap, as on the phone; else its value is flipped.
+            View drawn = new[] { element }.Concat(Descendants(element)).OfType<View>().FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+            if (drawn != null)
+            {
+                return SendTaps(drawn.GestureRecognizers, drawn);
             }
             property.SetValue(element, !(bool)property.GetValue(element));
             return true;
@@ -398,7 +413,7 @@ namespace SelfCare.Host
 
         private static PropertyInfo CheckedProperty(Element element)
         {
-            PropertyInfo property = element.GetType().GetProperty("Checked") ?? element.GetType().GetProperty("IsChecked");
+            PropertyInfo property = element.GetType().GetProperty("Checked") ?? element.GetType().GetProperty("IsChecked") ?? element.GetType().GetProperty("IsToggled");
             return property != null && property.PropertyType == typeof(bool) && property.CanWrite ? property : null;
         }
 

@@ -616,6 +616,11 @@ namespace SelfCareApi
         /// Unit of the counter.
         /// </summary>
         public Unit Unit { get; set; }
+
+        /// <summary>
+        /// Name of the counter in the monthly usage analysis (DataVolume, CallsInsideObratra, NrOfSentSMS).
+        /// </summary>
+        public string AnalysisKey { get; set; }
     }
 
     /// <summary>

@@ -78,6 +78,8 @@ namespace SelfCare.Tests.App
                 XApp.ApplicationConfig = null;
                 Phone.Ui.Invoke(() => Phone.Launch(typeof(MainActivity), null, null));
                 Assert.True(Until(() => Screen.CurrentPage() as Login, 30) != null, "the Login page did not show");
+                // The start loads the app's configuration in the background; a tap before it is there acts on none.
+                if (withServer) Assert.True(Until(() => XApp.ApplicationConfig, 30) != null, "the configuration did not load");
                 return session;
             }
             catch
@@ -109,6 +111,7 @@ namespace SelfCare.Tests.App
         /// <summary>Kills the server (whole tree), stops listening to the phone and removes the phone folder.</summary>
         public void Dispose()
         {
+            Settle();
             Phone.AlertRequested -= OnAlert;
             Phone.ActionSheetRequested -= OnSheet;
             Phone.PageShown -= OnShown;

@@ -25,7 +25,7 @@ namespace NORVARIO.SelfCare.App.CustomControls
             typeof(CyvotorBindableRadioGroup),
             default(int),
             propertyChanged: OnSelectedIndexChanged,
-            defaultBindingMode: BindingMode.OneWay);
+            defaultBindingMode: BindingMode.TwoWay);
 
         public int SelectedIndex
         {

@@ -49,7 +49,6 @@ namespace NORVARIO.SelfCare.App.CustomControls
         private readonly Label _boxLabel;
         private readonly Label _textLabel;
         private bool _previousChecked;
-        private bool _reverting;
 
         /// <summary>
         /// Builds the box and its text; a tap anywhere on them counts.
@@ -74,8 +73,8 @@ namespace NORVARIO.SelfCare.App.CustomControls
         }
 
         /// <summary>
-        /// Raised with the new value when Checked changes, except while RevertCheckedProperty
-        /// restores the previous value.
+        /// Raised with the new value when a tap flips Checked; changes made by code or through a
+        /// binding (a page cascading a selection) do not raise it.
         /// </summary>
         public event EventHandler<EventArgs<bool>> CheckedChanged;
 
@@ -137,6 +136,7 @@ namespace NORVARIO.SelfCare.App.CustomControls
             }
 
             Checked = !Checked;
+            CheckedChanged?.Invoke(this, new EventArgs<bool>(Checked));
         }
 
         /// <summary>
@@ -144,15 +144,7 @@ namespace NORVARIO.SelfCare.App.CustomControls
         /// </summary>
         public void RevertCheckedProperty()
         {
-            _reverting = true;
-            try
-            {
-                Checked = _previousChecked;
-            }
-            finally
-            {
-                _reverting = false;
-            }
+            Checked = _previousChecked;
         }
 
         private static void OnCheckedChanged(BindableObject bindable, object oldValue, object newValue)
@@ -161,11 +153,6 @@ namespace NORVARIO.SelfCare.App.CustomControls
             bool isChecked = (bool)newValue;
             checkbox._previousChecked = (bool)oldValue;
             checkbox._boxLabel.Text = isChecked ? CheckedGlyph : UncheckedGlyph;
-
-            if (!checkbox._reverting)
-            {
-                checkbox.CheckedChanged?.Invoke(checkbox, new EventArgs<bool>(isChecked));
-            }
         }
     }
 }

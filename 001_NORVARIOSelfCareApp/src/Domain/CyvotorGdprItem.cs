@@ -26,7 +26,8 @@ namespace NORVARIO.SelfCare.App.Domain
         }
 
         /// <summary>
-        /// Raised with the new value whenever IsSelected changes, and by CheckedChangedCommand.
+        /// Raised by CheckedChangedCommand, which the page runs when the user toggles a value; the
+        /// selection cascades that set IsSelected do not raise it, so they cannot call back into it.
         /// </summary>
         public event EventHandler<EventArgs<bool>> CheckedChanged;
 
@@ -58,8 +59,6 @@ namespace NORVARIO.SelfCare.App.Domain
                 {
                     OriginalListValue.Checked = value;
                 }
-
-                CheckedChanged?.Invoke(this, new EventArgs<bool>(value));
             }
         }
 

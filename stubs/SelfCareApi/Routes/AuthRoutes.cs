@@ -185,8 +185,8 @@ namespace SelfCareApi.Routes
             {
                 Username = user.Username,
                 SubscriberService = line.Service,
-                // A prepaid line is told apart by its service type, as the app's menus expect.
-                SubscriberServiceType = line.PackageType == PricePlanType.Prepaid ? SubscriberServiceType.Prepaid : line.ServiceType,
+                // A prepaid mobile line is a Mobile service; the user type (Prepaid) tells it apart, as Landing and PackagesPage expect.
+                SubscriberServiceType = line.ServiceType,
                 SubscriberBan = line.Ban,
                 SubscriberBen = line.Ben,
                 SubscriberServiceStatus = line.Status,

@@ -45,7 +45,7 @@ namespace SelfCareApi.Routes
             {
                 PortalChangeRequest r = await Api.ReadAsync<PortalChangeRequest>(c);
                 LineRecord line = api.Line(api.Auth(c), r);
-                PackagePostpaidModel plan = Find(state.PostpaidPlans, r.Id);
+                PackageBaseModel plan = line.LineUsername != null ? Find(state.FixedPlans, r.Id) : (PackageBaseModel)Find(state.PostpaidPlans, r.Id);
                 return Api.Json(new PortalChangeRequestModel
                 {
                     TariffName = plan.Name,
@@ -56,6 +56,23 @@ namespace SelfCareApi.Routes
                     ContractDocumentName = $"Pogodba {plan.Name}.pdf",
                     PreContractMessage = $"Paket {plan.Name} ({plan.Price}) bo aktiviran s prvim dnem naslednjega obračunskega obdobja.",
                 });
+            });
+
+            // The pre-contract summary and the contract of a change, by the ids PortalChangeRequest
+            // hands out: "info-<plan>" or "contract-<plan>-<line>".
+            g.MapGet("documents/{Eid}/PortalChangePdf", async (HttpContext c) =>
+            {
+                PortalChangeDocumentRequest r = await Api.ReadAsync<PortalChangeDocumentRequest>(c);
+                string eid = r.Eid ?? string.Empty;
+                bool contract = eid.StartsWith("contract-", StringComparison.Ordinal);
+                string rest = contract ? eid.Substring("contract-".Length) : eid.StartsWith("info-", StringComparison.Ordinal) ? eid.Substring("info-".Length) : string.Empty;
+                string service = contract && rest.LastIndexOf('-') > 0 ? rest.Substring(rest.LastIndexOf('-') + 1) : null;
+                string planId = service != null ? rest.Substring(0, rest.Length - service.Length - 1) : rest;
+                PackageBaseModel plan = state.PostpaidPlans.FirstOrDefault(p => p.Id == planId) ?? (PackageBaseModel)state.FixedPlans.FirstOrDefault(p => p.Id == planId)
+                    ?? throw Api.NotFound("DocumentNotFound", $"Document '{eid}' was not found.");
+                return contract
+                    ? Api.PdfFile($"pogodba_{plan.Id}.pdf", $"Pogodba {plan.Name}", new[] { $"Storitev: {service}", $"Paket: {plan.Name}", $"Mesecna narocnina: {plan.Price}" })
+                    : Api.PdfFile($"povzetek_{plan.Id}.pdf", $"Povzetek pogodbe {plan.Name}", new[] { $"Paket: {plan.Name}", $"Mesecna narocnina: {plan.Price}", plan.Description ?? string.Empty });
             });
 
             g.MapGet("PostpaidPlans/{Id}/Impact", async (HttpContext c) =>
@@ -256,6 +273,7 @@ namespace SelfCareApi.Routes
                 line.Options.Remove(option);
             }
 
+            api.Log.LogInformation("{Service}: {Drop} {State}.", line.Service, option, on ? "on" : "off");
             return Order(api, "Sprememba paketa je oddana.");
         }
 
@@ -297,6 +315,7 @@ namespace SelfCareApi.Routes
             PackagePostpaidLineUsernameModel copy = Mark(plan, line);
             copy.FixDropActive = copy.IsProduct && line.Options.Contains("FixDrop");
             copy.TvDropActive = copy.IsProduct && line.Options.Contains("TvDrop");
+            copy.MonthlyFeeActual = (copy.FixDropActive ? plan.FixFeeDropped : copy.TvDropActive ? plan.TvFeeDropped : plan.MonthlyFee ?? plan.Price) + " / m";
             return copy;
         }
 

@@ -59,6 +59,7 @@ namespace SelfCareApi.Routes
                 List<Payment> payments = line.MobilePayments
                     .Where(p => !r.ForCurrentBillingCycle || p.CreatedDateTime >= start)
                     .OrderByDescending(p => p.CreatedDateTime).ToList();
+                payments.ForEach(p => p.FormatAmount = p.Amount.ToString("0.00", Slovenian));
                 double total = payments.Sum(p => p.Amount);
                 return Api.Json(new MobilePayments
                 {
@@ -202,7 +203,7 @@ namespace SelfCareApi.Routes
                 Amount = new TotalAmount { Currency = "EUR", Value = CycleAmount(state, line), Tax = Math.Round(CycleAmount(state, line) * 0.22 / 1.22, 2) },
                 UsageCharacteristicValueList = state.Counters.Select(k => new UsageCharacteristicValue
                 {
-                    CharacteristicType = k.Key,
+                    CharacteristicType = k.AnalysisKey ?? k.Key,
                     CharacteristicDescription = k.Description,
                     CharacteristicUnit = k.Unit.ToString(),
                     SpentVolume = line.Spent.GetValueOrDefault(k.Key),

@@ -839,17 +839,17 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
                 return;
             }
 
-            // Only three profile combinations load anything: TV with Landline or Default, TV with
-            // Prepaid, and MOBILE of any user type. Any other combination leaves the list empty.
-            if (XApp.UserProfile.ActiveService == SubscriberServiceType.TV && (XApp.UserProfile.User == UserType.Landline || XApp.UserProfile.User == UserType.Default))
+            // Only three profile combinations load anything: Mobile with Landline or Default, Mobile
+            // with Prepaid, and Fixed of any user type. Any other combination leaves the list empty.
+            if (XApp.UserProfile.ActiveService == SubscriberServiceType.Mobile && (XApp.UserProfile.User == UserType.Landline || XApp.UserProfile.User == UserType.Default))
             {
                 GetPostPaidPackageList();
             }
-            else if (XApp.UserProfile.ActiveService == SubscriberServiceType.TV && XApp.UserProfile.User == UserType.Prepaid)
+            else if (XApp.UserProfile.ActiveService == SubscriberServiceType.Mobile && XApp.UserProfile.User == UserType.Prepaid)
             {
                 GetPrepaidPackageList(XApp.UserProfile.ActiveSubscriberService);
             }
-            else if (XApp.UserProfile.ActiveService == SubscriberServiceType.MOBILE)
+            else if (XApp.UserProfile.ActiveService == SubscriberServiceType.Fixed)
             {
                 GetLineUsernamePackageList();
             }

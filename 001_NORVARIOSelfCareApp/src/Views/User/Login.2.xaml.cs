@@ -27,7 +27,7 @@ namespace NORVARIO.SelfCare.App.Views.User
         private void InitializeComponent()
         {
             var leftServerToggle = new BoxView { Color = Color.Transparent };
-            leftServerToggle.GestureRecognizers.Add(CreateServerToggle());
+            leftServerToggle.GestureRecognizers.Add(CreateServerToggle("LEFT"));
 
             var logoHeaderIcon = new Label
             {
@@ -37,10 +37,10 @@ namespace NORVARIO.SelfCare.App.Views.User
                 VerticalTextAlignment = TextAlignment.Center
             };
             logoHeaderIcon.SetBinding(Label.TextColorProperty, nameof(LoginViewModel.LogoHeaderIconColor));
-            logoHeaderIcon.GestureRecognizers.Add(CreateServerToggle());
+            logoHeaderIcon.GestureRecognizers.Add(CreateServerToggle("CENTER"));
 
             var rightServerToggle = new BoxView { Color = Color.Transparent };
-            rightServerToggle.GestureRecognizers.Add(CreateServerToggle());
+            rightServerToggle.GestureRecognizers.Add(CreateServerToggle("RIGHT"));
 
             var header = new Grid
             {
@@ -186,9 +186,9 @@ namespace NORVARIO.SelfCare.App.Views.User
         /// Each call returns a new recognizer, so every tap area gets its own instance. The command
         /// binding resolves against the BindingContext that the tapped view inherits from the page.
         /// </summary>
-        private static TapGestureRecognizer CreateServerToggle()
+        private static TapGestureRecognizer CreateServerToggle(string trigger)
         {
-            var tap = new TapGestureRecognizer();
+            var tap = new TapGestureRecognizer { CommandParameter = trigger };
             tap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(LoginViewModel.ToggleActiveServerCommand));
             return tap;
         }

@@ -1,0 +1,131 @@
+using System.Linq;
+using Android.StandIn;
+using NORVARIO.SelfCare.App;
+using NORVARIO.SelfCare.App.Enums;
+using NORVARIO.SelfCare.App.SubcriptionEvents;
+using NORVARIO.SelfCare.App.ViewModels.Packages;
+using Prism.Events;
+using Prism.Ioc;
+using Prism.Navigation;
+using SelfCare.Host;
+using Xamarin.Forms;
+using Xunit;
+
+namespace SelfCare.Tests.App.Jobs
+{
+    /// <summary>
+    /// Home overview, usage, packages and options (jobs J8–J15) done as the user does them, against the web API stand-in.
+    /// </summary>
+    [Collection("App statics")]
+    public class PackagesAndUsageTests
+    {
+        [Fact]
+        public void Landing_PrepaidCustomer_SeesBalanceAndCurrentPackage()
+        {
+            using AppSession app = Home("marko.polni", "Polni2024!", null);
+            Sees("12,40 €");
+            Sees("Predplačniški 10");
+        }
+
+        [Fact]
+        public void UsageCurrent_ShowsThePeriodAmount()
+        {
+            using AppSession app = Home("ana.novak", "Geslo123!", "trenutna poraba");
+            Sees("33,39 €");
+            Sees("Prenos podatkov");
+        }
+
+        [Fact]
+        public void UsagePast_ComparesThisMonthWithTheLastOne()
+        {
+            using AppSession app = Home("ana.novak", "Geslo123!", "pretekla poraba");
+            Sees("14230 MB");
+            Sees("21840 MB");
+        }
+
+        [Fact]
+        public void MobilePayments_ListsThisPeriodsPayments()
+        {
+            using AppSession app = Home("ana.novak", "Geslo123!", "mobilna plačila");
+            Assert.NotNull(AppSession.Until(() => Screen.FindRow(Screen.CurrentPage(), "2,40 € | Parkiranje", out int row), 20));
+        }
+
+        [Fact]
+        public void Packages_ListAndCurrentPackageDetails()
+        {
+            using AppSession app = Home("druzina.kos", "Doma2024!", "paketi");
+            Sees("Internet");
+            TapWhen(app, "podroben pregled paketa >");
+            Sees("500/50 Mbit/s");
+            Sees("fiksna telefonija");
+        }
+
+        [Fact]
+        public void ChangePackage_FixedLine_ConfirmedAndChangedOnTheServer()
+        {
+            using AppSession app = Home("druzina.kos", "Doma2024!", "paketi");
+            TapWhen(app, "aktiviraj");
+            Sees("Paket Internet (24,99 €) bo aktiviran");
+            TapWhen(app, "potrdi");
+            Sees("Paket je spremenjen v Internet.");
+            Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("022345678: package changed to F-NET")), 10));
+        }
+
+        [Fact]
+        public void FixedTelephony_RemovedFromThePackage()
+        {
+            using AppSession app = Home("druzina.kos", "Doma2024!", "paketi");
+            TapWhen(app, "podroben pregled paketa >");
+            Sees("fiksna telefonija");
+            TapGesture(t => t.Command == ((CurrentPackageDetailsViewModel)Screen.CurrentPage().BindingContext).DeactivateFixCommand);
+            Sees("odstranitev fiksne telefonije iz paketa Trio");
+            TapWhen(app, "potrdi");
+            Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("022345678: FixDrop on")), 10));
+        }
+
+        [Fact]
+        public void Option_ActivatedFromItsDetails()
+        {
+            using AppSession app = Home("ana.novak", "Geslo123!", null);
+            // The way the app's in-app search opens an option group (the options list offers none for this user type).
+            Phone.Ui.Invoke(() => ((XApp)Application.Current).Container.Resolve<IEventAggregator>().GetEvent<MenuItemNavigationParametersEvent>()
+                .Publish(new NavigationParameters { { "page", "OptionDetails" }, { "optionType", OptionTypeEnum.Data } }));
+            TapWhen(app, "Nočni prenos");
+            app.Answer("da");
+            TapWhen(app, "aktiviraj");
+            Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("041111222: option O3162 activated")), 10));
+            Sees("Opcija Nočni prenos je vklopljena.");
+        }
+
+        private static AppSession Home(string user, string password, string menu)
+        {
+            AppSession app = AppSession.Start(true);
+            app.LogIn(user, password);
+            if (menu != null)
+            {
+                TapWhen(app, menu);
+            }
+            return app;
+        }
+
+        private static void TapWhen(AppSession app, string text)
+        {
+            Assert.True(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), text), 20) != null, $"no \"{text}\": {string.Join(" | ", Phone.Ui.Invoke(Labels))}");
+            app.Tap(text);
+        }
+
+        private static void TapGesture(System.Func<TapGestureRecognizer, bool> which)
+        {
+            TapGestureRecognizer tap = AppSession.Until(() => AppSession.All(Screen.CurrentPage()).OfType<View>().Where(AppSession.Visible)
+                .SelectMany(v => v.GestureRecognizers.OfType<TapGestureRecognizer>()).FirstOrDefault(t => t.Command != null && which(t)), 20);
+            Assert.NotNull(tap);
+            Phone.Ui.Invoke(() => tap.Command.Execute(tap.CommandParameter));
+            AppSession.Settle();
+        }
+
+        private static string[] Labels() => AppSession.All(Screen.CurrentPage()).OfType<Label>().Where(AppSession.Visible).Select(l => l.Text ?? l.FormattedText?.ToString()).Where(t => t != null).ToArray();
+
+        private static void Sees(string text) =>
+            Assert.True(AppSession.Until(() => Labels().FirstOrDefault(t => t.Contains(text)), 20) != null, $"no \"{text}\" on {Phone.Ui.Invoke(Screen.CurrentPage)?.GetType().Name}: {string.Join(" | ", Phone.Ui.Invoke(Labels))}");
+    }
+}
