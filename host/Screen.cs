@@ -189,6 +189,10 @@ namespace SelfCare.Host
                 {
                     return byText;
                 }
+            }
+            // Only when no element anywhere has exactly that name or text: one whose text contains it.
+            foreach (Page root in new[] { page, OpenFlyout(), Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
+            {
                 Element containing = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible) && ElementText(e)?.IndexOf(nameOrText, StringComparison.OrdinalIgnoreCase) >= 0);
                 if (containing != null)
                 {

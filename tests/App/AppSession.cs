@@ -76,6 +76,7 @@ namespace SelfCare.Tests.App
                 XApp.VocSurveyUri = new Uri(new Uri(session.Api), "/voc").ToString();
                 XApp.UserProfile = null;
                 XApp.ApplicationConfig = null;
+                XApp.VocSurvey = null;
                 Phone.Ui.Invoke(() => Phone.Launch(typeof(MainActivity), null, null));
                 Assert.True(Until(() => Screen.CurrentPage() as Login, 30) != null, "the Login page did not show");
                 // The start loads the app's configuration in the background; a tap before it is there acts on none.

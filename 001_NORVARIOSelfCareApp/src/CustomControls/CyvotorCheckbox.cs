@@ -49,6 +49,8 @@ namespace NORVARIO.SelfCare.App.CustomControls
         private readonly Label _boxLabel;
         private readonly Label _textLabel;
         private bool _previousChecked;
+        private bool _reverting;
+        private static bool _raising;
 
         /// <summary>
         /// Builds the box and its text; a tap anywhere on them counts.
@@ -73,8 +75,9 @@ namespace NORVARIO.SelfCare.App.CustomControls
         }
 
         /// <summary>
-        /// Raised with the new value when a tap flips Checked; changes made by code or through a
-        /// binding (a page cascading a selection) do not raise it.
+        /// Raised with the new value when Checked changes, except while RevertCheckedProperty
+        /// restores the previous value and while a CheckedChanged handler runs (a page cascading a
+        /// selection to other boxes through their bindings does not call back into itself).
         /// </summary>
         public event EventHandler<EventArgs<bool>> CheckedChanged;
 
@@ -136,7 +139,6 @@ namespace NORVARIO.SelfCare.App.CustomControls
             }
 
             Checked = !Checked;
-            CheckedChanged?.Invoke(this, new EventArgs<bool>(Checked));
         }
 
         /// <summary>
@@ -144,7 +146,15 @@ namespace NORVARIO.SelfCare.App.CustomControls
         /// </summary>
         public void RevertCheckedProperty()
         {
-            Checked = _previousChecked;
+            _reverting = true;
+            try
+            {
+                Checked = _previousChecked;
+            }
+            finally
+            {
+                _reverting = false;
+            }
         }
 
         private static void OnCheckedChanged(BindableObject bindable, object oldValue, object newValue)
@@ -153,6 +163,19 @@ namespace NORVARIO.SelfCare.App.CustomControls
             bool isChecked = (bool)newValue;
             checkbox._previousChecked = (bool)oldValue;
             checkbox._boxLabel.Text = isChecked ? CheckedGlyph : UncheckedGlyph;
+
+            if (!checkbox._reverting && !_raising)
+            {
+                _raising = true;
+                try
+                {
+                    checkbox.CheckedChanged?.Invoke(checkbox, new EventArgs<bool>(isChecked));
+                }
+                finally
+                {
+                    _raising = false;
+                }
+            }
         }
     }
 }

@@ -199,6 +199,8 @@ namespace SelfCareApi.Routes
                 PasswordChangeRequired = user.PasswordChangeReason != null,
                 PasswordChangeReason = user.PasswordChangeReason,
                 SubscriberHash = Convert.ToBase64String(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(line.Service))).Substring(0, 16),
+                // The prize contest is offered until the user has answered it (the app stores the answer as a setting).
+                AppPrizeContestIsUserEligible = !user.Settings.ContainsKey("AppPrizeContestConsent"),
             };
         }
     }

@@ -173,7 +173,7 @@ namespace SelfCareApi.Routes
                     CanEditConsents = owner,
                     CanEditConsentsCode = owner ? null : "NotOwner",
                     CanEditConsentsDisclaimer = owner ? null : "Soglasja lahko ureja le lastnik naročniškega razmerja.",
-                    AskForConsents = user.Consents == null,
+                    AskForConsents = user.Consents == null && user.QuickConsents == null,
                 });
             });
 

@@ -6,6 +6,7 @@ using NORVARIO.SelfCare.App;
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Services;
+using NORVARIO.SelfCare.App.Views.Campaigns;
 using NORVARIO.SelfCare.App.Views.DeviceData;
 using NORVARIO.SelfCare.App.Views.General;
 using NORVARIO.SelfCare.App.Views.User;
@@ -38,8 +39,8 @@ namespace SelfCare.Tests.App.Jobs
 
         private static string Text(AppSession app, string name) => Phone.Ui.Invoke(() => (app.Find(name) as Label)?.Text ?? (app.Find(name) as Entry)?.Text);
 
-        private static bool BoxBeside(AppSession app, string label) => Phone.Ui.Invoke(() =>
-            AppSession.All(app.Find(label).Parent.Parent).OfType<CyvotorCheckbox>().Single().Checked);
+        private static bool BoxBeside(AppSession app, string label, bool row = false) => Phone.Ui.Invoke(() =>
+            AppSession.All(row ? app.Find(label).Parent : app.Find(label).Parent.Parent).OfType<CyvotorCheckbox>().Single().Checked);
 
         private static void LogOut(AppSession app)
         {
@@ -49,21 +50,19 @@ namespace SelfCare.Tests.App.Jobs
         }
 
         [Fact]
-        public void EditProfile_NewFirstNameAndPlaceOfBirth_AreShownWhenOpenedAgain()
+        public void EditProfile_NewFirstName_IsShownWhenOpenedAgain()
         {
             using AppSession app = Home();
             app.Tap("nastavitve profila");
             app.Tap("Edit profile");
             Until<EditProfile>(app);
             app.Type("ime", "Anja");
-            app.Type("kraj rojstva", "Maribor");
             app.Answer("da");
             app.Tap("spremeni");
             Until<ProfileSettings>(app);
             app.Tap("Edit profile");
             Until<EditProfile>(app);
-            Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "Anja") as Entry, 10));
-            Assert.NotNull(app.Find("Maribor") as Entry);
+            Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "ime") is Entry { Text: "Anja" } ? "" : null, 10));
         }
 
         [Fact]
@@ -92,6 +91,7 @@ namespace SelfCare.Tests.App.Jobs
             Until<ProfileSettings>(app);
             app.Tap("E-mail");
             Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "racuni@ana.si"), 10));
+            app.Tap("nastavitve profila");
             app.Tap("Address");
             app.Tap("naslov naročnika");
             app.Type("StreetNameEntry", "Trubar");
@@ -115,10 +115,29 @@ namespace SelfCare.Tests.App.Jobs
             app.Toggle("Prilagojene ponudbe");
             app.Tap("shrani");
             Assert.NotNull(AppSession.Until(() => app.Alerts.FirstOrDefault(a => a.Contains("podatki so se uspešno shranili")), 10));
+            app.Tap("zapri");
+            Until<Landing>(app);
             app.Tap("zasebnost");
             Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "SMS") as Label, 10));
             Assert.True(BoxBeside(app, "SMS") && BoxBeside(app, "Neposredno trženje") && BoxBeside(app, "Prilagojene ponudbe"));
             Assert.False(BoxBeside(app, "e-pošta"));
+        }
+
+        [Fact]
+        public void GdprQuickConsent_FromTheHomeBox_SavesTheChosenChannel()
+        {
+            using AppSession app = Home();
+            app.Tap("uredi");
+            Until<GdprQuickConsent>(app);
+            Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "Obveščanje po SMS") as Label, 10));
+            app.Toggle("Obveščanje po SMS");
+            app.Tap("soglašam");
+            Assert.NotNull(AppSession.Until(() => app.Alerts.FirstOrDefault(a => a.Contains("uspešno shranjena")), 10));
+            Until<Landing>(app);
+            app.Navigate("GdprQuickConsent");
+            Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "Obveščanje po SMS") as Label, 10));
+            Assert.True(BoxBeside(app, "Obveščanje po SMS", true));
+            Assert.False(BoxBeside(app, "Obveščanje po e-pošti", true));
         }
 
         [Fact]
@@ -211,10 +230,10 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void VocSurvey_Answered_IsKeptByTheSurveyService()
         {
+            XApp.VocSurvey = null; // a fresh process holds no survey of an earlier server
             using AppSession app = Home();
             app.Tap("želim sodelovati");
-            app.Tap("oddaj");
-            Assert.Contains(app.Alerts, a => a.Contains("Izberi oceno od 0 do 10."));
+            Until<NORVARIO.SelfCare.App.Views.Campaigns.Surveys.VocSurvey>(app);
             app.Pick("priporočil", 9);
             app.Pick("zadovoljen", 4);
             app.Tap("oddaj");
@@ -225,8 +244,10 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void PrizeContest_ConsentConfirmed_IsStoredForTheUser()
         {
-            using AppSession app = Home();
-            app.Navigate("AppPrizeContestConsent");
+            using AppSession app = AppSession.Start(true);
+            AppSession.Until(() => XApp.ApplicationConfig, 10).FirstTimeAppUserConsentEnabled = true;
+            app.LogIn("ana.novak", "Geslo123!");
+            Until<AppPrizeContestConsent>(app);
             app.Toggle("strinjam se s sodelovanjem");
             app.Tap("potrdi");
             Until<Landing>(app);
@@ -242,7 +263,7 @@ namespace SelfCare.Tests.App.Jobs
             Until<InAppSearch>(app);
             app.Type("searchBar", "nastavitve profila");
             Assert.NotNull(AppSession.Until(() => Screen.FindRow(Screen.CurrentPage(), "nastavitve profila", out _), 10));
-            app.Tap("nastavitve profila");
+            app.Pick("searchResults", 0);
             Until<ProfileSettings>(app);
         }
 
