@@ -204,7 +204,8 @@ namespace SelfCare.Tests.App
 
         private void Act(string nameOrText, Func<Element, bool> act)
         {
-            Assert.True(Phone.Ui.Invoke(() => act(Screen.Find(Screen.CurrentPage(), nameOrText))), $"\"{nameOrText}\" not found or not acting on {Current?.GetType().Name}");
+            // The element may come with a page or an answer still on its way, as a user would wait for it.
+            Assert.True(Until(() => act(Screen.Find(Screen.CurrentPage(), nameOrText)), 15), $"\"{nameOrText}\" not found or not acting on {Current?.GetType().Name}");
             Settle();
         }
 
