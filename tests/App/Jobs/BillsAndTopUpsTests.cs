@@ -166,7 +166,9 @@ namespace SelfCare.Tests.App.Jobs
 
         private static void SubmitSepa(AppSession app, string previousCode)
         {
+            Page form = app.Current;
             TapWhen(app, "nadaljuj");
+            Assert.NotNull(AppSession.Until(() => Screen.CurrentPage() != form ? Screen.CurrentPage() : null, 20));
             TapWhen(app, "nadaljuj");
             string code = AppSession.Until(() => app.Code("041666777") is string c && c != previousCode ? c : null, 20);
             WaitFor("geslo");
