@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using Android.StandIn;
+using NORVARIO.SelfCare.App;
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.ViewModels.Billing;
 using SelfCare.Host;
@@ -161,6 +162,8 @@ namespace SelfCare.Tests.App.Jobs
             app.Answer("041111333 (blokirana)");
             TapWhen(app, "041111222");
             WaitFor("041111333");
+            Assert.NotNull(AppSession.Until(() => XApp.UserProfile?.ActiveSubscriberService == "041111333" ? "" : null, 20));
+            AppSession.Settle();
             TapWhen(app, "računi");
         }
 
