@@ -1,8 +1,14 @@
 // Stand-in for the JNI bridge of Mono.Android and Java.Interop (not served here): written from the calls of the
-// WireGuard binding in this project. There is no Java VM on the stand-in phone: every call that needs one throws
-// NotSupportedException; what needs no VM (names, types, null handles, argument packing) works.
+// WireGuard binding in this project. There is no Java VM on the stand-in phone: the bridge plays, plainly, the Java side
+// the binding calls when the VPN toggle widgets set the tunnel. Constructors make new Java objects (handles the bridge
+// tracks, each paired with its managed peer); strings pass through as text; the Tunnel$State constants are fixed
+// objects; the config builders' parse/set/add methods refuse a null or empty value and give back the builder, build
+// gives a new object; the backend keeps the state of each tunnel by name (DOWN at first). Any other call throws
+// NotSupportedException.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Android.Runtime;
 using Java.Interop;
 
@@ -68,10 +74,12 @@ namespace Java.Interop
             }
 
             /// <summary>Allocates the Java object of a constructor.</summary>
-            public unsafe JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters) => throw Fail(constructorSignature);
+            public unsafe JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters) => new JniObjectReference(JniRuntime.NewObject(null));
 
-            /// <summary>Runs the Java constructor on the allocated object.</summary>
-            public unsafe void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters) => throw Fail(constructorSignature);
+            /// <summary>Runs the Java constructor on the allocated object (the stand-in's objects hold no fields).</summary>
+            public unsafe void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters)
+            {
+            }
 
             /// <summary>Calls a non-virtual boolean method.</summary>
             public unsafe bool InvokeAbstractBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw Fail(encodedMember);
@@ -80,7 +88,7 @@ namespace Java.Interop
             public unsafe int InvokeAbstractInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw Fail(encodedMember);
 
             /// <summary>Calls a non-virtual object method.</summary>
-            public unsafe JniObjectReference InvokeAbstractObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw Fail(encodedMember);
+            public unsafe JniObjectReference InvokeAbstractObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => new JniObjectReference(JniRuntime.Call(_members.JniPeerTypeName, encodedMember, self, parameters));
 
             /// <summary>Calls a non-virtual void method.</summary>
             public unsafe void InvokeAbstractVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => throw Fail(encodedMember);
@@ -126,7 +134,7 @@ namespace Java.Interop
         }
 
         /// <summary>
-        /// Static fields of the class; each read needs the Java VM.
+        /// Static fields of the class: each object field is one fixed Java object.
         /// </summary>
         public sealed class JniStaticFields
         {
@@ -138,7 +146,7 @@ namespace Java.Interop
             }
 
             /// <summary>Reads a static object field.</summary>
-            public JniObjectReference GetObjectValue(string encodedMember) => throw JniRuntime.NoVm(_members.JniPeerTypeName + "." + encodedMember);
+            public JniObjectReference GetObjectValue(string encodedMember) => new JniObjectReference(JniRuntime.StaticField(_members.JniPeerTypeName, encodedMember));
         }
     }
 
@@ -211,6 +219,9 @@ namespace Java.Interop
         {
             _value = value == null ? 0 : (long)value.PeerReference.Handle;
         }
+
+        /// <summary>The argument as a reference.</summary>
+        internal IntPtr Handle => new IntPtr(_value);
     }
 
     /// <summary>
@@ -230,10 +241,124 @@ namespace Java.Interop
     }
 
     /// <summary>
-    /// The Java VM of the process; there is none on the stand-in phone.
+    /// The Java side of the process as the stand-in phone plays it (there is no Java VM): the Java objects by handle,
+    /// each holding its managed peer (weakly, as the VM does) or the text of a string, the static fields, and the
+    /// tunnel states of the WireGuard backend by tunnel name.
     /// </summary>
     internal static class JniRuntime
     {
+        private const string TunnelState = "com/wireguard/android/backend/Tunnel$State";
+        private static readonly Dictionary<IntPtr, object> _objects = new Dictionary<IntPtr, object>();
+        private static readonly Dictionary<string, IntPtr> _staticFields = new Dictionary<string, IntPtr>();
+        private static readonly Dictionary<string, IntPtr> _tunnelStates = new Dictionary<string, IntPtr>();
+        private static long _lastHandle;
+
+        /// <summary>
+        /// A new Java object holding the value (a weak reference to its peer, a text, or null until a peer is paired).
+        /// </summary>
+        internal static IntPtr NewObject(object value)
+        {
+            lock (_objects)
+            {
+                IntPtr handle = new IntPtr(++_lastHandle);
+                _objects[handle] = value;
+                return handle;
+            }
+        }
+
+        /// <summary>
+        /// What the Java object of a handle holds: its managed peer (null when none is alive) or its text.
+        /// </summary>
+        internal static object Value(IntPtr handle)
+        {
+            lock (_objects)
+            {
+                object value = _objects.TryGetValue(handle, out object held) ? held : throw new ArgumentException("no Java object has the handle " + handle);
+                return value is WeakReference peer ? peer.Target : value;
+            }
+        }
+
+        /// <summary>
+        /// Pairs a managed peer with the Java object of a handle that has none.
+        /// </summary>
+        internal static void Bind(IntPtr handle, object peer)
+        {
+            lock (_objects)
+            {
+                if (Value(handle) == null)
+                {
+                    _objects[handle] = new WeakReference(peer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The fixed Java object of a static field.
+        /// </summary>
+        internal static IntPtr StaticField(string type, string encodedMember)
+        {
+            lock (_staticFields)
+            {
+                if (!_staticFields.TryGetValue(type + "." + encodedMember, out IntPtr handle))
+                {
+                    _staticFields[type + "." + encodedMember] = handle = NewObject(null);
+                }
+                return handle;
+            }
+        }
+
+        /// <summary>
+        /// Runs a method of the WireGuard library: the backend's setState and getState keep the state of each tunnel by
+        /// name; a builder's parse, set and add methods refuse a null or empty value and give back the builder; build
+        /// gives a new object. Any other method needs the Java VM.
+        /// </summary>
+        internal static unsafe IntPtr Call(string type, string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+        {
+            string method = encodedMember.Substring(0, encodedMember.IndexOf('.'));
+            if (method == "setState" || method == "getState")
+            {
+                string tunnel = TunnelName(parameters[0].Handle);
+                lock (_tunnelStates)
+                {
+                    IntPtr up = StaticField(TunnelState, "UP.L" + TunnelState + ";");
+                    IntPtr down = StaticField(TunnelState, "DOWN.L" + TunnelState + ";");
+                    IntPtr state = _tunnelStates.TryGetValue(tunnel, out IntPtr kept) ? kept : down;
+                    if (method == "setState")
+                    {
+                        IntPtr requested = parameters[1].Handle;
+                        bool toggle = requested == StaticField(TunnelState, "TOGGLE.L" + TunnelState + ";");
+                        _tunnelStates[tunnel] = state = toggle ? (state == up ? down : up) : requested;
+                    }
+                    return state;
+                }
+            }
+            if (method == "build")
+            {
+                return NewObject(null);
+            }
+            if (method.StartsWith("parse") || method.StartsWith("set") || method.StartsWith("add"))
+            {
+                IntPtr value = parameters[0].Handle;
+                if (value == IntPtr.Zero || Value(value) as string == string.Empty)
+                {
+                    throw new Java.Lang.Exception($"{type}.{method}: a null or empty value");
+                }
+                return self.PeerReference.Handle;
+            }
+            throw NoVm(type + "." + encodedMember);
+        }
+
+        /// <summary>
+        /// The name of a tunnel, as Java reads it: its managed peer's member registered as getName.
+        /// </summary>
+        private static string TunnelName(IntPtr handle)
+        {
+            object tunnel = Value(handle);
+            PropertyInfo getName = tunnel.GetType().GetInterfaces().SelectMany(i => i.GetProperties())
+                .First(p => p.GetMethod?.GetCustomAttribute<RegisterAttribute>()?.Name == "getName");
+            return (string)getName.GetValue(tunnel);
+        }
+
         /// <summary>
         /// The error of a call that needs the Java VM.
         /// </summary>
@@ -335,7 +460,7 @@ namespace Android.Runtime
     }
 
     /// <summary>
-    /// The JNI functions; each one needs the Java VM, except releasing a reference that names nothing.
+    /// The JNI functions; strings pass through as text, references need no release; the others need the Java VM.
     /// </summary>
     public static class JNIEnv
     {
@@ -351,22 +476,14 @@ namespace Android.Runtime
         /// <summary>Copies a Java array into a managed one.</summary>
         public static void CopyArray<T>(IntPtr src, T[] dest) => throw JniRuntime.NoVm(nameof(CopyArray));
 
-        /// <summary>Releases a global reference.</summary>
+        /// <summary>Releases a global reference (the stand-in keeps its Java objects).</summary>
         public static void DeleteGlobalRef(IntPtr jobject)
         {
-            if (jobject != IntPtr.Zero)
-            {
-                throw JniRuntime.NoVm(nameof(DeleteGlobalRef));
-            }
         }
 
-        /// <summary>Releases a local reference.</summary>
+        /// <summary>Releases a local reference (the stand-in keeps its Java objects).</summary>
         public static void DeleteLocalRef(IntPtr jobject)
         {
-            if (jobject != IntPtr.Zero)
-            {
-                throw JniRuntime.NoVm(nameof(DeleteLocalRef));
-            }
         }
 
         /// <summary>A Java array as a managed array of the element type.</summary>
@@ -382,7 +499,7 @@ namespace Android.Runtime
         public static IntPtr GetObjectClass(IntPtr jobject) => throw JniRuntime.NoVm(nameof(GetObjectClass));
 
         /// <summary>A Java string as a managed string.</summary>
-        public static string GetString(IntPtr value, JniHandleOwnership transfer) => throw JniRuntime.NoVm(nameof(GetString));
+        public static string GetString(IntPtr value, JniHandleOwnership transfer) => value == IntPtr.Zero ? null : (string)JniRuntime.Value(value);
 
         /// <summary>Whether a Java object is an instance of a class.</summary>
         public static bool IsInstanceOf(IntPtr obj, IntPtr clazz) => throw JniRuntime.NoVm(nameof(IsInstanceOf));
@@ -394,7 +511,7 @@ namespace Android.Runtime
         public static IntPtr NewGlobalRef(IntPtr jobject) => throw JniRuntime.NoVm(nameof(NewGlobalRef));
 
         /// <summary>A Java string holding the text.</summary>
-        public static IntPtr NewString(string text) => throw JniRuntime.NoVm(nameof(NewString));
+        public static IntPtr NewString(string text) => text == null ? IntPtr.Zero : JniRuntime.NewObject(text);
 
         /// <summary>A new local reference to a platform object.</summary>
         public static IntPtr ToLocalJniHandle(IJavaObject value) => throw JniRuntime.NoVm(nameof(ToLocalJniHandle));
@@ -452,14 +569,14 @@ namespace Android.Runtime
     public static class CharSequence
     {
         /// <summary>A local reference to the sequence.</summary>
-        public static IntPtr ToLocalJniHandle(Java.Lang.ICharSequence value) => throw JniRuntime.NoVm("java/lang/CharSequence");
+        public static IntPtr ToLocalJniHandle(Java.Lang.ICharSequence value) => value == null ? IntPtr.Zero : value.Handle;
     }
 }
 
 namespace Java.Lang
 {
     /// <summary>
-    /// The JNI side of the platform base object: a plain .NET object has no Java object behind it (handle zero).
+    /// The JNI side of the platform base object: each one made here gets a new Java object behind it.
     /// </summary>
     public partial class Object : IJavaObject, IJavaPeerable
     {
@@ -467,10 +584,11 @@ namespace Java.Lang
         private IntPtr _handle;
 
         /// <summary>
-        /// A plain object.
+        /// A new object, with its Java object.
         /// </summary>
         public Object()
         {
+            _handle = JniRuntime.NewObject(new WeakReference(this));
         }
 
         /// <summary>
@@ -507,19 +625,20 @@ namespace Java.Lang
         protected virtual Type ThresholdType => typeof(Object);
 
         /// <summary>
-        /// Pairs this wrapper with a Java object; only none can be paired without the Java VM.
+        /// Pairs this wrapper with a Java object.
         /// </summary>
         protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
         {
             if (value != IntPtr.Zero)
             {
-                throw JniRuntime.NoVm(nameof(SetHandle));
+                JniRuntime.Bind(value, this);
             }
             _handle = value;
         }
 
         /// <summary>
-        /// The wrapper of a Java object: null for none; any other needs the Java VM.
+        /// The wrapper of a Java object: null for none, else its managed peer, made by the wrapping constructor when
+        /// it has none.
         /// </summary>
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
         {
@@ -527,7 +646,8 @@ namespace Java.Lang
             {
                 return null;
             }
-            throw JniRuntime.NoVm(typeof(T).FullName);
+            return JniRuntime.Value(handle) as T ?? (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                null, new object[] { handle, transfer }, null);
         }
 
         /// <summary>
@@ -621,7 +741,7 @@ namespace Java.Lang
     }
 
     /// <summary>
-    /// A Java string (needs the Java VM).
+    /// A Java string.
     /// </summary>
     public sealed class String : Object, ICharSequence
     {

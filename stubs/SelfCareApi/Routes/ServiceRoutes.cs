@@ -284,6 +284,7 @@ namespace SelfCareApi.Routes
                 byte[] seed = System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(line.Service + r.RequestedState));
                 return Api.Json(new VpnDataResponse
                 {
+                    PrivateKey = r.RequestedState ? Convert.ToBase64String(System.Security.Cryptography.RandomNumberGenerator.GetBytes(32)) : null,
                     Ip = r.RequestedState ? $"10.8.{seed[0]}.{seed[1] % 250 + 2}" : null,
                     PublicKey = r.RequestedState ? Convert.ToBase64String(seed) : null,
                     ServerKey = r.RequestedState ? Convert.ToBase64String(System.Security.Cryptography.SHA256.HashData(seed)) : null,

@@ -44,7 +44,7 @@ namespace NORVARIO.SelfCare.App.Droid.Services.VpnManager
                         _tunnel.OnStateChange(GetBackend(context).SetState(_tunnel, TunnelState.Up, BuildConfig(intent.GetStringExtra("VpnDataResponse"))));
                         break;
                     case SetTunnelDown:
-                        _tunnel.OnStateChange(GetBackend(context).SetState(_tunnel, TunnelState.Down, BuildConfig(intent.GetStringExtra("VpnDataResponse"))));
+                        _tunnel.OnStateChange(GetBackend(context).SetState(_tunnel, TunnelState.Down, null));
                         break;
                     case RefreshTunnelStates:
                         _tunnel.OnStateChange(GetBackend(context).GetState(_tunnel));
