@@ -2,9 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using System.Text;
+using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Windows.Input;
+using NORVARIO.SelfCare.App.CustomControls;
 using Xamarin.Forms;
 
 namespace SelfCare.Host
@@ -14,6 +18,8 @@ namespace SelfCare.Host
     /// </summary>
     public static class Screen
     {
+        private static readonly List<Element> _numbered = new List<Element>();
+
         /// <summary>
         /// The page in front: the top modal page, else the main page, through flyout, navigation and tabbed pages.
         /// </summary>
@@ -61,16 +67,21 @@ namespace SelfCare.Host
         }
 
         /// <summary>
-        /// The page as text: title, toolbar items, then its visible elements in order, one a line.
+        /// The page as text: title, toolbar items (its own and those of the pages holding it), then its visible elements
+        /// in order, one a line, each numbered for Find ("#N"); with more, the numbers go on from the last render.
         /// </summary>
-        public static string Render(Page page)
+        public static string Render(Page page, bool more = false)
         {
+            if (!more)
+            {
+                _numbered.Clear();
+            }
             StringBuilder text = new StringBuilder();
             text.AppendLine($"=== {page.GetType().Name}{(string.IsNullOrEmpty(page.Title) ? string.Empty : " — " + page.Title)}");
             Dictionary<Element, string> names = Names(page);
-            foreach (ToolbarItem item in page.ToolbarItems)
+            foreach (ToolbarItem item in ToolbarItems(page))
             {
-                text.AppendLine($"  [toolbar] {item.Text}");
+                text.AppendLine($"  {Number(item)}[toolbar] {ToolbarName(item)}");
             }
             if (page is ContentPage content && content.Content != null)
             {
@@ -101,35 +112,41 @@ namespace SelfCare.Host
                     string labelText = LabelText(label);
                     if (!string.IsNullOrWhiteSpace(labelText) || name.Length > 0)
                     {
-                        text.AppendLine($"{pad}label {name}\"{labelText}\"{tap}");
+                        text.AppendLine($"{pad}{Number(element)}label {name}\"{labelText}\"{tap}");
                     }
                     return;
                 case Entry entry:
-                    text.AppendLine($"{pad}entry {name}\"{(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? new string('*', entry.Text.Length) : entry.Text)}\" ({entry.Placeholder}){(entry.IsEnabled ? string.Empty : " disabled")}");
+                    text.AppendLine($"{pad}{Number(element)}entry {name}\"{(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? new string('*', entry.Text.Length) : entry.Text)}\" ({entry.Placeholder}){(entry.IsEnabled ? string.Empty : " disabled")}");
                     return;
                 case Editor editor:
-                    text.AppendLine($"{pad}editor {name}\"{editor.Text}\" ({editor.Placeholder})");
+                    text.AppendLine($"{pad}{Number(element)}editor {name}\"{editor.Text}\" ({editor.Placeholder})");
+                    return;
+                case SearchBar search:
+                    text.AppendLine($"{pad}{Number(element)}search {name}\"{search.Text}\" ({search.Placeholder})");
                     return;
                 case Button button:
-                    text.AppendLine($"{pad}button {name}\"{button.Text}\"{(button.IsEnabled ? string.Empty : " disabled")}");
+                    text.AppendLine($"{pad}{Number(element)}button {name}\"{button.Text}\"{(button.IsEnabled ? string.Empty : " disabled")}");
                     return;
                 case ImageButton imageButton:
-                    text.AppendLine($"{pad}button {name}(image){(imageButton.IsEnabled ? string.Empty : " disabled")}");
+                    text.AppendLine($"{pad}{Number(element)}button {name}(image){(imageButton.IsEnabled ? string.Empty : " disabled")}");
                     return;
                 case Switch toggle:
-                    text.AppendLine($"{pad}switch {name}{(toggle.IsToggled ? "on" : "off")}");
+                    text.AppendLine($"{pad}{Number(element)}switch {name}{(toggle.IsToggled ? "on" : "off")}");
                     return;
                 case CheckBox check:
-                    text.AppendLine($"{pad}checkbox {name}[{(check.IsChecked ? "x" : " ")}]");
+                    text.AppendLine($"{pad}{Number(element)}checkbox {name}[{(check.IsChecked ? "x" : " ")}]");
                     return;
                 case Picker picker:
-                    text.AppendLine($"{pad}picker {name}\"{picker.SelectedItem}\" ({picker.Title}): {string.Join(" | ", PickerItems(picker))}");
+                    text.AppendLine($"{pad}{Number(element)}picker {name}\"{picker.SelectedItem}\" ({picker.Title}): {string.Join(" | ", PickerItems(picker))}");
                     return;
                 case DatePicker date:
-                    text.AppendLine($"{pad}date {name}{date.Date:dd.MM.yyyy}");
+                    text.AppendLine($"{pad}{Number(element)}date {name}{date.Date:dd.MM.yyyy}");
+                    return;
+                case WebView web:
+                    text.AppendLine($"{pad}{Number(element)}webview {name}{(web.Source as UrlWebViewSource)?.Url}");
                     return;
                 case ListView list:
-                    text.AppendLine($"{pad}list {name}");
+                    text.AppendLine($"{pad}{Number(element)}list {name}");
                     int row = 0;
                     foreach (object item in Items(list.ItemsSource, list.IsGroupingEnabled))
                     {
@@ -137,7 +154,7 @@ namespace SelfCare.Host
                     }
                     return;
                 case CollectionView collection:
-                    text.AppendLine($"{pad}list {name}");
+                    text.AppendLine($"{pad}{Number(element)}list {name}");
                     int index = 0;
                     foreach (object item in Items(collection.ItemsSource, collection.IsGrouped))
                     {
@@ -149,14 +166,15 @@ namespace SelfCare.Host
             if (checkedState != null)
             {
                 string label = element.GetType().GetProperty("Text")?.GetValue(element) as string;
-                text.AppendLine($"{pad}checkbox {name}[{(checkedState.Value ? "x" : " ")}] {label}".TrimEnd());
+                text.AppendLine($"{pad}{Number(element)}checkbox {name}[{(checkedState.Value ? "x" : " ")}] {label}".TrimEnd());
                 return;
             }
             // A tappable area that holds fields or buttons (a scroll view that closes a list on tap) shows its content.
             if (tap.Length > 0 && !Descendants(element).Any(e => e is InputView || e is Button))
             {
-                string inner = string.Join(" ", Descendants(element).OfType<Label>().Select(LabelText).Where(t => !string.IsNullOrWhiteSpace(t)));
-                text.AppendLine(inner.Length > 0 ? $"{pad}tap {name}\"{inner}\"" : $"{pad}tap {name}({element.GetType().Name})");
+                string inner = string.Join(" ", Descendants(element).OfType<Label>().Where(l => l.IsVisible && !Ancestors(l, element).Any(a => a is VisualElement av && !av.IsVisible))
+                    .Select(LabelText).Where(t => !string.IsNullOrWhiteSpace(t)));
+                text.AppendLine(inner.Length > 0 ? $"{pad}{Number(element)}tap {name}\"{inner}\"" : $"{pad}{Number(element)}tap {name}({element.GetType().Name})");
                 return;
             }
             foreach (Element child in Children(element))
@@ -166,10 +184,15 @@ namespace SelfCare.Host
         }
 
         /// <summary>
-        /// An element of the page (or of the open flyout) by x:Name, else by its text; null when none.
+        /// An element of the page (or of the open flyout) by its number in the last render ("#N"), by x:Name, else by its
+        /// text; null when none.
         /// </summary>
         public static Element Find(Page page, string nameOrText)
         {
+            if (nameOrText.StartsWith("#") && int.TryParse(nameOrText.Substring(1), out int number))
+            {
+                return number > 0 && number <= _numbered.Count ? _numbered[number - 1] : null;
+            }
             foreach (Page root in new[] { page, OpenFlyout(), Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
             {
                 KeyValuePair<Element, string> named = Names(root).FirstOrDefault(p => string.Equals(p.Value, nameOrText, StringComparison.OrdinalIgnoreCase));
@@ -177,9 +200,9 @@ namespace SelfCare.Host
                 {
                     return named.Key;
                 }
-                foreach (ToolbarItem item in root.ToolbarItems)
+                foreach (ToolbarItem item in ToolbarItems(root))
                 {
-                    if (string.Equals(item.Text, nameOrText, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(ToolbarName(item), nameOrText, StringComparison.OrdinalIgnoreCase))
                     {
                         return item;
                     }
@@ -282,6 +305,24 @@ namespace SelfCare.Host
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// Loads the page the web view opened, as the phone's browser does, and hands the web view what the page's script
+        /// would (invokeCSharpAction with the action it names and the result the page prints). Returns that message, else
+        /// null when the page hands nothing.
+        /// </summary>
+        public static string LoadWebPage(MiberenHybridWebView web)
+        {
+            using (HttpClient http = new HttpClient())
+            {
+                string html = http.GetStringAsync(((UrlWebViewSource)web.Source).Url).Result;
+                Match action = Regex.Match(html, @"\ba: '(\w+)'");
+                Match result = Regex.Match(html, "<pre>(.*)</pre>");
+                string message = action.Success && result.Success ? JsonSerializer.Serialize(new { a = action.Groups[1].Value, d = result.Groups[1].Value }) : null;
+                web.InvokeAction(message);
+                return message;
+            }
         }
 
         /// <summary>
@@ -442,6 +483,8 @@ namespace SelfCare.Host
                     return button.Text;
                 case Entry entry:
                     return entry.Placeholder;
+                case Editor editor:
+                    return editor.Placeholder;
                 default:
                     return element.GetType().GetProperty("Text")?.PropertyType == typeof(string) ? element.GetType().GetProperty("Text").GetValue(element) as string : null;
             }
@@ -514,6 +557,32 @@ namespace SelfCare.Host
             return string.Join(" | ", texts);
         }
 
+        private static string Number(Element element)
+        {
+            _numbered.Add(element);
+            return $"#{_numbered.Count} ";
+        }
+
+        private static IEnumerable<ToolbarItem> ToolbarItems(Page page)
+        {
+            // A flyout page's items stand over its detail, not over its menu.
+            for (Element owner = page; owner is Page holder; owner = owner.Parent is FlyoutPage flyout && flyout.Flyout == owner ? null : owner.Parent)
+            {
+                foreach (ToolbarItem item in holder.ToolbarItems)
+                {
+                    yield return item;
+                }
+            }
+        }
+
+        private static string ToolbarName(ToolbarItem item)
+        {
+            // An icon-only item is named by the command it runs (SearchCommand: "Search").
+            string command = item.BindingContext?.GetType().GetProperties()
+                .FirstOrDefault(p => typeof(ICommand).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0 && p.GetValue(item.BindingContext) == item.Command)?.Name;
+            return !string.IsNullOrEmpty(item.Text) ? item.Text : command != null && item.Command != null ? command.Replace("Command", string.Empty) : "(icon)";
+        }
+
         private static IEnumerable<Element> Ancestors(Element element, Element root)
         {
             for (Element current = element.Parent; current != null && current != root; current = current.Parent)
@@ -543,7 +612,10 @@ namespace SelfCare.Host
             return ((IElementController)element).LogicalChildren;
         }
 
-        private static IEnumerable<Element> Descendants(Element element)
+        /// <summary>
+        /// Everything below the element.
+        /// </summary>
+        public static IEnumerable<Element> Descendants(Element element)
         {
             foreach (Element child in Children(element))
             {

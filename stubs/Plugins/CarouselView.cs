@@ -9,7 +9,7 @@ namespace CarouselView.FormsPlugin.Abstractions
 {
     /// <summary>
     /// A carousel of pages made from ItemsSource with ItemTemplate. The stand-in shows the page at
-    /// Position as its content and raises PositionSelected when Position changes.
+    /// Position as its content and raises PositionSelected when Position changes and when items are set.
     /// </summary>
     public class CarouselViewControl : ContentView
     {
@@ -79,6 +79,10 @@ namespace CarouselView.FormsPlugin.Abstractions
             }
 
             ShowCurrentItem();
+            if (newValue != null)
+            {
+                PositionSelected?.Invoke(this, new PositionSelectedEventArgs { NewValue = Position });
+            }
         }
 
         private void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e)

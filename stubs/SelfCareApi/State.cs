@@ -304,6 +304,11 @@ namespace SelfCareApi
         public string PasswordChangeReason { get; set; }
 
         /// <summary>
+        /// Whether the user may take part in the in-app prize contest.
+        /// </summary>
+        public bool PrizeContest { get; set; }
+
+        /// <summary>
         /// Roles of the user (e.g. User_Owner).
         /// </summary>
         public List<string> Roles { get; set; } = new List<string>();

@@ -167,7 +167,9 @@ namespace SelfCareApi.Routes
                 throw invalid;
             }
 
-            UserRecord user = state.FindUser(username);
+            // A phone number signs in as well: the user the password reset finds by that number.
+            UserRecord user = state.FindUser(username)
+                ?? state.Users.FirstOrDefault(u => ApiState.Normalize(u.ContactMsisdn) == ApiState.Normalize(username) || u.Lines.Any(l => ApiState.Normalize(l) == ApiState.Normalize(username)));
             if (user == null || user.Password != password)
             {
                 throw Api.Bad(GetTokenRequest.WrongUsernamePassword, "vpisano uporabniško ime in geslo se ne ujemata!");
@@ -199,8 +201,8 @@ namespace SelfCareApi.Routes
                 PasswordChangeRequired = user.PasswordChangeReason != null,
                 PasswordChangeReason = user.PasswordChangeReason,
                 SubscriberHash = Convert.ToBase64String(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(line.Service))).Substring(0, 16),
-                // The prize contest is offered until the user has answered it (the app stores the answer as a setting).
-                AppPrizeContestIsUserEligible = !user.Settings.ContainsKey("AppPrizeContestConsent"),
+                // The prize contest is offered to a user who may take part until they have answered it (the app stores the answer as a setting).
+                AppPrizeContestIsUserEligible = user.PrizeContest && !user.Settings.ContainsKey("AppPrizeContestConsent"),
             };
         }
     }

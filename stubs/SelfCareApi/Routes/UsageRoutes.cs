@@ -120,7 +120,8 @@ namespace SelfCareApi.Routes
 
         /// <summary>
         /// The quick usage of the current cycle: for each counter the line's package and options
-        /// include, a "key" entry with what is left and a "fu_key" entry with the allowance.
+        /// include, a "key" entry with what is left, a "fu_key" entry with the allowance and a "used_key"
+        /// entry with what was used (the detail page's "used" column).
         /// </summary>
         public static QuickUsageModel Overview(ApiState state, LineRecord line)
         {
@@ -145,8 +146,9 @@ namespace SelfCareApi.Routes
                 double left = Math.Max(0, total - spent);
                 model.QuickUsages.Add(new QuickUsageCharacteristic { Key = counter.Key, CharacteristicDescription = counter.Description, Unit = counter.Unit, Value = left, SpentVolume = spent.ToString("0.##", Slovenian), RefreshTime = DateTime.Now });
                 model.QuickUsages.Add(new QuickUsageCharacteristic { Key = "fu_" + counter.Key, CharacteristicDescription = counter.Description, Unit = counter.Unit, Value = total, SpentVolume = spent.ToString("0.##", Slovenian), RefreshTime = DateTime.Now });
+                model.QuickUsages.Add(new QuickUsageCharacteristic { Key = "used_" + counter.Key, CharacteristicDescription = counter.Description, Unit = counter.Unit, Value = spent, SpentVolume = spent.ToString("0.##", Slovenian), RefreshTime = DateTime.Now });
                 model.OverviewUsagesKeys.Add("fu_" + counter.Key);
-                model.DetailUsagesKeys.Add(counter.Key);
+                model.DetailUsagesKeys.Add("used_" + counter.Key);
                 switch (counter.Key)
                 {
                     case "MB_data_sloRoamingEU":

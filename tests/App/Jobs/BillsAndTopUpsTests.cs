@@ -1,8 +1,6 @@
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text.Json;
-using System.Text.RegularExpressions;
 using Android.StandIn;
 using NORVARIO.SelfCare.App;
 using NORVARIO.SelfCare.App.CustomControls;
@@ -184,12 +182,9 @@ namespace SelfCare.Tests.App.Jobs
         {
             MiberenHybridWebView web = AppSession.Until(() => AppSession.All(Screen.CurrentPage()).OfType<MiberenHybridWebView>().FirstOrDefault(), 20);
             Assert.True(web != null, $"no web view on {Phone.Ui.Invoke(Screen.CurrentPage)?.GetType().Name}: {string.Join(" | ", Phone.Ui.Invoke(Labels))}");
-            using var http = new HttpClient();
-            string html = http.GetStringAsync(Phone.Ui.Invoke(() => ((UrlWebViewSource)web.Source).Url)).Result;
-            string result = Regex.Match(html, "<pre>(.*)</pre>").Groups[1].Value;
-            Phone.Ui.Invoke(() => web.InvokeAction(JsonSerializer.Serialize(new { a = "paymentResult", d = result })));
+            string message = Phone.Ui.Invoke(() => Screen.LoadWebPage(web));
             Assert.NotNull(Shows("plačilo je bilo uspešno posredovano v izvedbo"));
-            return JsonDocument.Parse(result).RootElement.GetProperty("transactionId").GetString();
+            return JsonDocument.Parse(JsonDocument.Parse(message).RootElement.GetProperty("d").GetString()).RootElement.GetProperty("transactionId").GetString();
         }
 
         private static void TapWhen(AppSession app, string text)

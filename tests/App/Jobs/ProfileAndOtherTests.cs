@@ -245,8 +245,9 @@ namespace SelfCare.Tests.App.Jobs
         public void PrizeContest_ConsentConfirmed_IsStoredForTheUser()
         {
             using AppSession app = AppSession.Start(true);
-            AppSession.Until(() => XApp.ApplicationConfig, 10).FirstTimeAppUserConsentEnabled = true;
-            app.LogIn("ana.novak", "Geslo123!");
+            app.LogIn("petra.varna", "Varno2024!", home: false);
+            app.Type("SMS code", AppSession.Until(() => app.Code("031444555"), 20));
+            app.Tap("Confirm");
             Until<AppPrizeContestConsent>(app);
             app.Toggle("strinjam se s sodelovanjem");
             app.Tap("potrdi");
