@@ -577,10 +577,14 @@ namespace SelfCare.Host
 
         private static string ToolbarName(ToolbarItem item)
         {
+            if (!string.IsNullOrEmpty(item.Text) || item.Command == null)
+            {
+                return item.Text;
+            }
             // An icon-only item is named by the command it runs (SearchCommand: "Search").
             string command = item.BindingContext?.GetType().GetProperties()
                 .FirstOrDefault(p => typeof(ICommand).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0 && p.GetValue(item.BindingContext) == item.Command)?.Name;
-            return !string.IsNullOrEmpty(item.Text) ? item.Text : command != null && item.Command != null ? command.Replace("Command", string.Empty) : "(icon)";
+            return command?.Replace("Command", string.Empty) ?? "(icon)";
         }
 
         private static IEnumerable<Element> Ancestors(Element element, Element root)

@@ -395,7 +395,7 @@ namespace SelfCareApi
         public string PricePlanGroup { get; set; }
 
         /// <summary>
-        /// Holder of the contract (first name, last name, gender, street, post code, city).
+        /// Holder of the contract (first name, last name, gender as IF or IM, street, post code, city).
         /// </summary>
         public Dictionary<string, string> Holder { get; set; } = new Dictionary<string, string>();
 
