@@ -304,6 +304,11 @@ namespace SelfCareApi
         public string PasswordChangeReason { get; set; }
 
         /// <summary>
+        /// Whether the user may take part in the in-app prize contest.
+        /// </summary>
+        public bool PrizeContest { get; set; }
+
+        /// <summary>
         /// Roles of the user (e.g. User_Owner).
         /// </summary>
         public List<string> Roles { get; set; } = new List<string>();
@@ -390,7 +395,7 @@ namespace SelfCareApi
         public string PricePlanGroup { get; set; }
 
         /// <summary>
-        /// Holder of the contract (first name, last name, gender, street, post code, city).
+        /// Holder of the contract (first name, last name, gender as IF or IM, street, post code, city).
         /// </summary>
         public Dictionary<string, string> Holder { get; set; } = new Dictionary<string, string>();
 
