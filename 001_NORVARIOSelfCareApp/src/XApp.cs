@@ -87,6 +87,15 @@ namespace NORVARIO.SelfCare.App
             await NavigationService.NavigateAsync("PreLoginChecks");
         }
 
+        /// <summary>
+        /// Back in front (a widget's setup button or a tapped push notification may have brought it): with a user
+        /// signed in, the home page opens what the app was opened for.
+        /// </summary>
+        protected override void OnResume()
+        {
+            (MainPage as Views.General.HomeMasterDetail)?.OpenLaunchRequest();
+        }
+
         protected override void OnInitialized()
         {
             // Only Theme.Default gets the light resources, and every other theme value falls

@@ -24,12 +24,12 @@ namespace NORVARIO.SelfCare.App.Droid
         /// <summary>
         /// The widget id from the last intent with XApp.WidgetSetupExtra, or null.
         /// </summary>
-        public string WidgetSetupId { get; private set; }
+        public string WidgetSetupId { get; internal set; }
 
         /// <summary>
         /// The extras of the last intent that opened the activity (a push notification's data pairs), or null.
         /// </summary>
-        public Bundle LaunchExtras { get; private set; }
+        public Bundle LaunchExtras { get; internal set; }
 
         protected override void OnCreate(Bundle savedInstanceState)
         {

@@ -193,7 +193,8 @@ namespace Android.App
 
         /// <summary>
         /// A pending intent that sends a broadcast. Like the platform, one matching an earlier one (same kind, request
-        /// code, action and target) is that one, and takes the new extras only with UpdateCurrent.
+        /// code, action, target and flags other than UpdateCurrent) is that one, and takes the new extras only with
+        /// UpdateCurrent.
         /// </summary>
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
@@ -246,7 +247,7 @@ namespace Android.App
 
         private static PendingIntent Get(bool broadcast, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            string key = $"{broadcast}|{requestCode}|{intent.Action}|{intent.Component?.ClassName}|{intent.Data}|{intent.Type}";
+            string key = $"{broadcast}|{requestCode}|{intent.Action}|{intent.Component?.ClassName}|{intent.Data}|{intent.Type}|{flags & ~PendingIntentFlags.UpdateCurrent}";
             lock (_issued)
             {
                 if (_issued.TryGetValue(key, out PendingIntent existing))

@@ -82,6 +82,25 @@ namespace Firebase.Messaging
             return count;
         }
 
+        /// <summary>
+        /// The app starts: on its first start on this phone Firebase makes the app's registration token (kept in the
+        /// phone folder) and hands it to every push service of the app through OnNewToken, on the UI loop.
+        /// </summary>
+        public static void IssueToken()
+        {
+            string file = System.IO.Path.Combine(Android.StandIn.Phone.Folder, "firebase-token");
+            if (System.IO.File.Exists(file))
+            {
+                return;
+            }
+            string token = System.Guid.NewGuid().ToString("N");
+            System.IO.File.WriteAllText(file, token);
+            foreach (System.Type type in Android.StandIn.Phone.FindComponents(typeof(FirebaseMessagingService), MessagingEvent))
+            {
+                Android.StandIn.Phone.Ui.Post(() => ((FirebaseMessagingService)System.Activator.CreateInstance(type)).OnNewToken(token));
+            }
+        }
+
         /// <summary>A new registration token.</summary>
         public virtual void OnNewToken(string token)
         {

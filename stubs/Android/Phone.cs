@@ -143,8 +143,9 @@ namespace Android.StandIn
         public static List<PostedNotification> Notifications { get; } = new List<PostedNotification>();
 
         /// <summary>
-        /// Starts an activity as the phone does: a running activity of that class gets the intent through OnNewIntent,
-        /// otherwise a new one is created and runs OnCreate, OnStart and OnResume. Runs on the UI loop.
+        /// Starts an activity as the phone does: a running activity of that class gets the intent through OnNewIntent
+        /// and comes back through OnResume, otherwise a new one is created and runs OnCreate, OnStart and OnResume.
+        /// Runs on the UI loop.
         /// </summary>
         public static void StartActivity(Intent intent)
         {
@@ -160,6 +161,7 @@ namespace Android.StandIn
                 {
                     CurrentActivity.Intent = intent;
                     CurrentActivity.PerformNewIntent(intent);
+                    CurrentActivity.PerformResume();
                     return;
                 }
                 Launch(type, intent, null);
@@ -176,6 +178,7 @@ namespace Android.StandIn
             activity.Intent = intent ?? new Intent(Application.Context, type);
             CurrentActivity = activity;
             ActivityChanged?.Invoke(activity);
+            Firebase.Messaging.FirebaseMessagingService.IssueToken();
             activity.PerformCreate(savedInstanceState);
             activity.PerformStart();
             activity.PerformResume();

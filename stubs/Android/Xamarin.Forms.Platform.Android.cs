@@ -388,6 +388,7 @@ namespace Xamarin.Forms.Platform.Android
     public class FormsAppCompatActivity : AndroidX.AppCompat.App.AppCompatActivity
     {
         private Application _application;
+        private bool _resumed;
 
         /// <summary>
         /// Makes the app the current one and starts it (Application.Current, then its start).
@@ -398,6 +399,19 @@ namespace Xamarin.Forms.Platform.Android
             Application.Current = application;
             PageTracker.Attach(application);
             application.SendStart();
+        }
+
+        /// <summary>
+        /// Back in front after its start: the app's resume.
+        /// </summary>
+        protected override void OnResume()
+        {
+            base.OnResume();
+            if (_resumed)
+            {
+                _application?.SendResume();
+            }
+            _resumed = true;
         }
 
         /// <summary>

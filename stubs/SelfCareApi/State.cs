@@ -327,6 +327,16 @@ namespace SelfCareApi
         /// Ids of the quick consent boxes the user ticked, once saved.
         /// </summary>
         public List<string> QuickConsents { get; set; }
+
+        /// <summary>
+        /// The device push token and whether push notifications are off, as last mapped.
+        /// </summary>
+        public Bravinor.A1.SelfCare.Model.AdvertismentCampaigns.SetPushNotificationMappingRequest PushNotificationMapping { get; set; }
+
+        /// <summary>
+        /// Ids of the campaigns whose push notification the user tapped.
+        /// </summary>
+        public List<long> ClickedCampaigns { get; set; } = new List<long>();
     }
 
     /// <summary>

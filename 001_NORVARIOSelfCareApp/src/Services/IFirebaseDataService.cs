@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace NORVARIO.SelfCare.App.Services
@@ -21,5 +22,10 @@ namespace NORVARIO.SelfCare.App.Services
         /// Asks for the notification permission where the system requires it.
         /// </summary>
         Task CheckNotificationPermissions();
+
+        /// <summary>
+        /// The data pairs of the push notification the user tapped to open the app, handed out once; null when none.
+        /// </summary>
+        IDictionary<string, string> TakeNotificationData();
     }
 }

@@ -9,5 +9,10 @@ namespace NORVARIO.SelfCare.App.Services
         /// Asks every widget of the app to update.
         /// </summary>
         void NotifyWidgetToUpdate();
+
+        /// <summary>
+        /// The id of the widget whose setup button opened the app, handed out once; null when none.
+        /// </summary>
+        string TakeWidgetSetupId();
     }
 }

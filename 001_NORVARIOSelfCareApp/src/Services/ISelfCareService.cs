@@ -559,5 +559,15 @@ namespace NORVARIO.SelfCare.App.Services
         /// Gets the package change preview data.
         /// </summary>
         Task<Model<PortalChangeRequestModel>> GetPackageChangePreviewData(string packageId);
+
+        /// <summary>
+        /// Maps the device's push token to the user, with whether push notifications are off.
+        /// </summary>
+        Task<Model<string>> SetPushNotificationMappingAsync(string fcmToken, bool pushNotificationsDisabled);
+
+        /// <summary>
+        /// Records that the user tapped a campaign's push notification.
+        /// </summary>
+        Task<Model<string>> SetPushNotificationToClickedAsync(long campaignId);
     }
 }

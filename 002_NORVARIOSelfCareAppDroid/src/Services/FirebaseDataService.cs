@@ -3,6 +3,8 @@ using Plugin.CurrentActivity;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using Android.Content.PM;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Services;
@@ -41,6 +43,19 @@ namespace NORVARIO.SelfCare.App.Droid.Services
                     return;
                 }
             }
+        }
+
+        public IDictionary<string, string> TakeNotificationData()
+        {
+            // The extras MainActivity was last opened with: a tapped notification's data pairs.
+            MainActivity activity = CrossCurrentActivity.Current.Activity as MainActivity;
+            Android.OS.Bundle extras = activity?.LaunchExtras;
+            if (extras == null)
+            {
+                return null;
+            }
+            activity.LaunchExtras = null;
+            return extras.KeySet().ToDictionary(key => key, key => extras.GetString(key));
         }
     }
 }

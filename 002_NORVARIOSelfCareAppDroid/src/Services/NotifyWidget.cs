@@ -41,5 +41,19 @@ namespace NORVARIO.SelfCare.App.Droid.Services
                 .SetAction(Android.Appwidget.AppWidgetManager.ActionAppwidgetUpdate), PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
             sendIntent.Send();
         }
+
+        /// <summary>
+        /// Hands out the widget id MainActivity was last opened with and clears it.
+        /// </summary>
+        public string TakeWidgetSetupId()
+        {
+            MainActivity activity = CrossCurrentActivity.Current.Activity as MainActivity;
+            string widgetId = activity?.WidgetSetupId;
+            if (activity != null)
+            {
+                activity.WidgetSetupId = null;
+            }
+            return widgetId;
+        }
     }
 }

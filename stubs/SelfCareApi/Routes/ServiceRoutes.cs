@@ -1,11 +1,13 @@
 // Stand-in for the operator's self-care web API (not available here): app configuration, devices,
-// consents, home-screen widgets, campaigns, address autocomplete and reconnection after unpaid bills.
+// consents, home-screen widgets, campaigns and their push notifications, address autocomplete and
+// reconnection after unpaid bills.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.Auth;
+using Bravinor.A1.SelfCare.Model.AdvertismentCampaigns;
 using Bravinor.A1.SelfCare.Model.App;
 using Bravinor.A1.SelfCare.Model.Autocomplete;
 using Bravinor.A1.SelfCare.Model.Campaigns;
@@ -96,6 +98,25 @@ namespace SelfCareApi.Routes
                         CombineAndSavePromotionInfo = group.Count > 1 ? info : new List<CombineAndSavePromotionInfoCharacteristics>(),
                     }).ToList(),
                 });
+            });
+
+            g.MapPost("AdvertisementCampaigns/PushNotificationMapping", async (HttpContext c) =>
+            {
+                UserRecord user = api.User(api.Auth(c));
+                SetPushNotificationMappingRequest r = await Api.ReadAsync<SetPushNotificationMappingRequest>(c);
+                user.PushNotificationMapping = r;
+                api.Log.LogInformation("Push token of {Username}: {Token} (notifications off: {Disabled}).", user.Username, r.FireBaseId, r.PushNotificationDisabled);
+                return Results.Ok();
+            });
+
+            g.MapPut("AdvertisementCampaigns/{CampaignId}/notifications/PushNotificationClicked", async (HttpContext c) =>
+            {
+                Session session = api.Auth(c);
+                AdvertisementCampaignRequest r = await Api.ReadAsync<AdvertisementCampaignRequest>(c);
+                LineRecord line = api.Line(session, r);
+                api.User(session).ClickedCampaigns.Add(r.CampaignId);
+                api.Log.LogInformation("{Service}: push notification of campaign {CampaignId} clicked.", line.Service, r.CampaignId);
+                return Results.Ok();
             });
 
             g.MapGet("Autocomplete/Address", async (HttpContext c) =>

@@ -483,6 +483,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
 
                 XApp app = (XApp)Application.Current;
                 app.ResetSelfcareServiceInstance();
+                DependencyService.Get<INotifyWidget>().NotifyWidgetToUpdate();
                 await Task.Delay(100);
                 await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation("Login?clearAutologin=true", true));
             }

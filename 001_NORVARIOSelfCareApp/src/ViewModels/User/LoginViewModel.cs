@@ -475,6 +475,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                 _loggerService.Flush();
                 _sharedStorage.SaveToSharedStorage("keyUsername", Settings.Username);
                 _sharedStorage.SaveToSharedStorage("keyPassword", Password);
+                DependencyService.Get<INotifyWidget>().NotifyWidgetToUpdate();
 
                 if (Settings.FingerprintAssistedLogin.Equals(Settings.FingerprintUndefined) && resultFingerprint == FingerprintAvailability.Available)
                 {
@@ -488,9 +489,35 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                 }
 
                 _selfCareAnalytics.LogEvent("login", "sign_up_method", "password");
+
+                await UpdatePushNotificationMapping();
             }
 
             ShowProgress = false;
+        }
+
+        /// <summary>
+        /// Asks for the notification permission, then sends the device's push token with whether notifications are
+        /// off, when the token is known and an update is due; records when it was sent.
+        /// </summary>
+        private async Task UpdatePushNotificationMapping()
+        {
+            IFirebaseDataService firebaseDataService = DependencyService.Get<IFirebaseDataService>();
+            await firebaseDataService.CheckNotificationPermissions();
+            Settings.PushNotificationsEnabled = await firebaseDataService.AreNotificationsEnabled();
+
+            string firebaseToken = await firebaseDataService.GetFirebaseInstanceIdAsync();
+            if (string.IsNullOrWhiteSpace(firebaseToken)
+                || Settings.LastFirebaseTokenUpdate.AddDays(Constants.PushNotificationFirebaseKeyResendAfterDays) > DateTime.Now)
+            {
+                return;
+            }
+
+            Model<string> response = await _selfCareService.SetPushNotificationMappingAsync(firebaseToken, !Settings.PushNotificationsEnabled);
+            if (!response.HasError)
+            {
+                Settings.LastFirebaseTokenUpdate = DateTime.Now;
+            }
         }
 
         private async Task<bool> LoadConfigurations()

@@ -1,3 +1,7 @@
+using Bravinor.A1.SelfCare.Model;
+using NORVARIO.SelfCare.App.Domain.Notifications;
+using NORVARIO.SelfCare.App.Helpers;
+using NORVARIO.SelfCare.App.Localization.General;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.Views.Advertising;
 using NORVARIO.SelfCare.App.Views.Billing;
@@ -13,6 +17,8 @@ using Prism.Events;
 using Prism.Navigation;
 using Prism.Services;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -20,7 +26,7 @@ using SubcriptionEvents = NORVARIO.SelfCare.App.SubcriptionEvents;
 
 namespace NORVARIO.SelfCare.App.Views.General
 {
-    public partial class HomeMasterDetail : FlyoutPage
+    public partial class HomeMasterDetail : FlyoutPage, INavigatedAware
     {
         private readonly IEventAggregator _eventAggregator;
         private readonly ILoggerService _loggerService;
@@ -292,6 +298,60 @@ namespace NORVARIO.SelfCare.App.Views.General
             {
                 IsPresented = false;
             });
+        }
+
+        /// <summary>
+        /// Shown after sign-in: opens what the app was opened for meanwhile.
+        /// </summary>
+        public void OnNavigatedTo(INavigationParameters parameters)
+        {
+            OpenLaunchRequest();
+        }
+
+        public void OnNavigatedFrom(INavigationParameters parameters)
+        {
+        }
+
+        /// <summary>
+        /// Opens what the app was opened for: a widget's setup, where the user picks which of their lines the widget
+        /// shows, or the page a tapped push notification names, recording the click of its campaign.
+        /// </summary>
+        public async void OpenLaunchRequest()
+        {
+            INotifyWidget notifyWidget = DependencyService.Get<INotifyWidget>();
+            string widgetId = notifyWidget.TakeWidgetSetupId();
+            if (widgetId != null)
+            {
+                var lines = from ban in XApp.Subscriptions from @group in ban.Bens
+                            from customer in @group.Subscribers
+                            where customer.ServiceType == SubscriberServiceType.Postpaid || customer.ServiceType == SubscriberServiceType.Prepaid
+                            select new { BanNumber = ban.BanNumber, BenNumber = @group.BenNumber, Subscriber = customer };
+
+                IActionSheetButton[] buttons = lines.Select(line => ActionSheetButton.CreateButton(line.Subscriber.Service, () =>
+                {
+                    Xamarin.Essentials.Preferences.Set($"WidgetServiceKey-{Settings.Username}-{widgetId}", line.Subscriber.Service);
+                    Xamarin.Essentials.Preferences.Set($"WidgetServiceTypeKey-{Settings.Username}-{widgetId}", line.Subscriber.ServiceType.ToString());
+                    Xamarin.Essentials.Preferences.Set($"WidgetServiceBanKey-{Settings.Username}-{widgetId}", line.BanNumber);
+                    Xamarin.Essentials.Preferences.Set($"WidgetServiceBenKey-{Settings.Username}-{widgetId}", line.BenNumber);
+                    notifyWidget.NotifyWidgetToUpdate();
+                })).Append(ActionSheetButton.CreateCancelButton(HomeMasterMenuResources.ActionSheetNumberChangeCancel, () => { })).ToArray();
+
+                await _pageDialogService.DisplayActionSheetAsync(HomeMasterMenuResources.ActionSheetNumberChangeTitle, buttons);
+            }
+
+            IDictionary<string, string> data = DependencyService.Get<IFirebaseDataService>().TakeNotificationData();
+            if (data == null)
+            {
+                return;
+            }
+            if (data.TryGetValue(PushNotificationKeys.CampaignIdRedirect, out string campaignId) && long.TryParse(campaignId, out long id))
+            {
+                await ((ISelfCareService)((XApp)Application.Current).Container.Resolve(typeof(ISelfCareService))).SetPushNotificationToClickedAsync(id);
+            }
+            if (data.TryGetValue(PushNotificationKeys.A1RedirectTo, out string pageName))
+            {
+                _eventAggregator.GetEvent<SubcriptionEvents.MenuItemSelectedEvent>().Publish(pageName);
+            }
         }
 
         public bool IsPresentedAfterNavigation { get; } = false;

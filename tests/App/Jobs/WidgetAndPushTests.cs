@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using Android.Appwidget;
+using Android.StandIn;
+using Firebase.Messaging;
+using NORVARIO.SelfCare.App.Droid;
+using NORVARIO.SelfCare.App.Views.Billing;
+using SelfCare.Host;
+using Xunit;
+
+namespace SelfCare.Tests.App.Jobs
+{
+    /// <summary>
+    /// Home-screen widgets and push notifications as the phone hands them to the app, against the web API stand-in.
+    /// </summary>
+    [Collection("App statics")]
+    public class WidgetAndPushTests
+    {
+        [Fact]
+        public void QuotaWidgetSetup_SecondLinePicked_WidgetShowsThatLine()
+        {
+            using AppSession app = AppSession.Start(true);
+            app.LogIn("ana.novak", "Geslo123!");
+            AppWidgetManager manager = AppWidgetManager.GetInstance(Android.App.Application.Context);
+            int id = manager.PlaceWidget(typeof(MojA1QuotaWidgetProvider));
+            string Heading() => manager.GetViews(id)?.Views.GetValueOrDefault(Resource.Id.moja1_widget_quota_heading)?.Text;
+            Assert.True(AppSession.Until(() => Heading() == "041111222", 20), "the widget shows no line");
+
+            app.Answer("041111333");
+            manager.GetViews(id).Views[Resource.Id.moja1_widget_quota_user_services].Click.Send();
+
+            Assert.True(AppSession.Until(() => Heading() == "041111333", 20), $"the widget shows {Heading()}; alerts: {string.Join(" | ", app.Alerts)}");
+        }
+
+        [Fact]
+        public void PushTap_AfterLogin_OpensTheRedirectPageAndRecordsTheClick()
+        {
+            using AppSession app = AppSession.Start(true);
+            app.LogIn("ana.novak", "Geslo123!");
+            int shown = Phone.Notifications.Count;
+            FirebaseMessagingService.Deliver(new RemoteMessage("push", "app", new RemoteMessage.Notification("Račun", "Nov račun je na voljo"),
+                new Dictionary<string, string> { { "a1.redirect_to", "Invoices" }, { "CampaignId", "42" } }));
+            PostedNotification posted = AppSession.Until(() => Phone.Notifications.Skip(shown).FirstOrDefault(n => n.Shown), 10);
+
+            posted.Notification.ContentIntent.Send();
+
+            Assert.NotNull(AppSession.Until(() => Screen.CurrentPage() as Invoices, 20));
+            Assert.True(AppSession.Until(() => app.Log.Any(l => l.Contains("campaign 42 clicked")), 10), "the click was not recorded");
+            Assert.Contains(app.Log, l => l.Contains("Push token of ana.novak"));
+        }
+    }
+}
