@@ -93,6 +93,7 @@ namespace NORVARIO.SelfCare.App
         /// </summary>
         protected override void OnResume()
         {
+            base.OnResume();
             (MainPage as Views.General.HomeMasterDetail)?.OpenLaunchRequest();
         }
 

@@ -22,12 +22,13 @@ namespace NORVARIO.SelfCare.App.Droid
         public const string DefaultNotificationChannelId = "a1_channel_default";
 
         /// <summary>
-        /// The widget id from the last intent with XApp.WidgetSetupExtra, or null.
+        /// The widget id from the last intent with XApp.WidgetSetupExtra until the app takes it, or null.
         /// </summary>
         public string WidgetSetupId { get; internal set; }
 
         /// <summary>
-        /// The extras of the last intent that opened the activity (a push notification's data pairs), or null.
+        /// The extras of the last intent that opened the activity (a push notification's data pairs) until the app takes
+        /// them, or null.
         /// </summary>
         public Bundle LaunchExtras { get; internal set; }
 

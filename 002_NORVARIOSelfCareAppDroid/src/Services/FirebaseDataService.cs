@@ -45,9 +45,11 @@ namespace NORVARIO.SelfCare.App.Droid.Services
             }
         }
 
+        /// <summary>
+        /// Hands out the extras MainActivity was last opened with (a tapped notification's data pairs) and clears them.
+        /// </summary>
         public IDictionary<string, string> TakeNotificationData()
         {
-            // The extras MainActivity was last opened with: a tapped notification's data pairs.
             MainActivity activity = CrossCurrentActivity.Current.Activity as MainActivity;
             Android.OS.Bundle extras = activity?.LaunchExtras;
             if (extras == null)

@@ -308,6 +308,9 @@ namespace NORVARIO.SelfCare.App.Views.General
             OpenLaunchRequest();
         }
 
+        /// <summary>
+        /// Nothing to do on leaving.
+        /// </summary>
         public void OnNavigatedFrom(INavigationParameters parameters)
         {
         }
