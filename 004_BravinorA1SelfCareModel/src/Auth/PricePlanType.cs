@@ -7,7 +7,15 @@ namespace Bravinor.A1.SelfCare.Model.Auth
     {
         ConsumerBasic,
         BusinessBasic,
-        Prepaid,
-        Postpaid
+
+        /// <summary>
+        /// Same as ConsumerBasic.
+        /// </summary>
+        Prepaid = ConsumerBasic,
+
+        /// <summary>
+        /// Same as BusinessBasic.
+        /// </summary>
+        Postpaid = BusinessBasic
     }
 }

@@ -7,26 +7,62 @@ namespace Bravinor.A1.SelfCare.Model.Auth
     {
         Default,
         User,
-        BasicUser,
-        Prepaid,
 
         /// <summary>
-        /// A private (residential) customer.
+        /// Same as Default.
         /// </summary>
-        Residential,
+        BasicUser = Default,
+        Prepaid = 2,
 
         /// <summary>
-        /// A business customer.
+        /// A private (residential) customer; same as User.
         /// </summary>
-        Business,
-        Administrator,
-        Limited_Administrator,
-        Owner,
-        Landline,
-        CableUser,
-        Mobile,
-        Registered,
-        Vt,
+        Residential = User,
+
+        /// <summary>
+        /// A business customer; same as Default.
+        /// </summary>
+        Business = Default,
+
+        /// <summary>
+        /// Same as User.
+        /// </summary>
+        Administrator = User,
+
+        /// <summary>
+        /// Same as Default.
+        /// </summary>
+        Limited_Administrator = Default,
+
+        /// <summary>
+        /// Same as Limited_Administrator.
+        /// </summary>
+        Owner = Limited_Administrator,
+
+        /// <summary>
+        /// Same as User.
+        /// </summary>
+        Landline = User,
+
+        /// <summary>
+        /// Same as User.
+        /// </summary>
+        CableUser = User,
+
+        /// <summary>
+        /// Same as User.
+        /// </summary>
+        Mobile = User,
+
+        /// <summary>
+        /// Same as User.
+        /// </summary>
+        Registered = User,
+
+        /// <summary>
+        /// Same as User.
+        /// </summary>
+        Vt = User,
 
         /// <summary>
         /// Same as Administrator.
@@ -44,8 +80,8 @@ namespace Bravinor.A1.SelfCare.Model.Auth
         BusinessCustomer = Business,
 
         /// <summary>
-        /// Same as Residential.
+        /// Same as Prepaid.
         /// </summary>
-        Private = Residential
+        Private = Prepaid
     }
 }

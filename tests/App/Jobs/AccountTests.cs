@@ -148,7 +148,7 @@ namespace SelfCare.Tests.App.Jobs
             using AppSession app = AppSession.Start(true);
             app.LogIn("ana.novak", "Geslo123!");
             app.Answer("041111333 (blokirana)");
-            app.Tap("041111222");
+            app.Tap("▾");
 
             Assert.Equal("041111333", AppSession.Until(() => XApp.UserProfile?.ActiveSubscriberService == "041111333" ? "041111333" : null, 20));
             Assert.Contains(app.Alerts, a => a.Contains("041111222 / 041111333 (blokirana)"));

@@ -160,7 +160,7 @@ namespace SelfCare.Tests.App.Jobs
         private static void SwitchToSuspendedLine(AppSession app)
         {
             app.Answer("041111333 (blokirana)");
-            TapWhen(app, "041111222");
+            TapWhen(app, "▾");
             WaitFor("041111333");
             Assert.NotNull(AppSession.Until(() => XApp.UserProfile?.ActiveSubscriberService == "041111333" ? "" : null, 20));
             AppSession.Settle();

@@ -1,12 +1,6 @@
 using System.Linq;
 using Android.StandIn;
-using NORVARIO.SelfCare.App;
-using NORVARIO.SelfCare.App.Enums;
-using NORVARIO.SelfCare.App.SubcriptionEvents;
 using NORVARIO.SelfCare.App.ViewModels.Packages;
-using Prism.Events;
-using Prism.Ioc;
-using Prism.Navigation;
 using SelfCare.Host;
 using Xamarin.Forms;
 using Xunit;
@@ -28,11 +22,12 @@ namespace SelfCare.Tests.App.Jobs
         }
 
         [Fact]
-        public void UsageCurrent_ShowsThePeriodAmount()
+        public void Landing_PostpaidCustomer_UsageCardOpensTheCurrentUsage()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", "trenutna poraba");
+            using AppSession app = Home("ana.novak", "Geslo123!", null);
             Sees("33,39 €");
-            Sees("Prenos podatkov");
+            TapWhen(app, "UsageFrame");
+            Sees("2963 SMS");
         }
 
         [Fact]
@@ -53,11 +48,11 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void Packages_ListAndCurrentPackageDetails()
         {
-            using AppSession app = Home("druzina.kos", "Doma2024!", "paketi");
-            Sees("Internet");
+            using AppSession app = Home("ana.novak", "Geslo123!", "paketi");
+            Sees("Mobilni S");
+            Sees("Mobilni L");
             TapWhen(app, "podroben pregled paketa >");
-            Sees("500/50 Mbit/s");
-            Sees("fiksna telefonija");
+            Sees("do 300 Mbit/s");
         }
 
         [Fact]
@@ -86,10 +81,8 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void Option_ActivatedFromItsDetails()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", null);
-            // The way the app's in-app search opens an option group (the options list offers none for this user type).
-            Phone.Ui.Invoke(() => ((XApp)Application.Current).Container.Resolve<IEventAggregator>().GetEvent<MenuItemNavigationParametersEvent>()
-                .Publish(new NavigationParameters { { "page", "OptionDetails" }, { "optionType", OptionTypeEnum.Data } }));
+            using AppSession app = Home("ana.novak", "Geslo123!", "opcije");
+            app.Tap("prenos podatkov");
             TapWhen(app, "Nočni prenos");
             app.Answer("da");
             TapWhen(app, "aktiviraj");

@@ -271,10 +271,10 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                     })
                 .ToArray();
 
-                // Precondition: ActiveNumber must match a postpaid or prepaid subscriber. First
+                // Precondition: ActiveNumber must match a postpaid, prepaid or fixed subscriber. First
                 // throws when no element matches, and nothing in this method catches it.
                 var selected = activeSubscriber
-                    .Where(o => (new[] { SubscriberServiceType.Postpaid, SubscriberServiceType.Prepaid }).Any(u => u == o.Subscriber.ServiceType)).First(o => o.Subscriber.Service == ActiveNumber);
+                    .Where(o => (new[] { SubscriberServiceType.Postpaid, SubscriberServiceType.Prepaid, SubscriberServiceType.Fixed }).Any(u => u == o.Subscriber.ServiceType)).First(o => o.Subscriber.Service == ActiveNumber);
 
                 //start injecting new members for vat specific processes
                 if (!string.IsNullOrWhiteSpace(selected.Subscriber.GroupIdentId))

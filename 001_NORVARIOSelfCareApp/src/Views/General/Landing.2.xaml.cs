@@ -87,10 +87,10 @@ namespace NORVARIO.SelfCare.App.Views.General
                 // The reference is kept so that later clearing can find this bar.
                 _mobilePaymentsProgressBar = view;
 
-                // The chevron is enabled only for Admin or Owner users on a Fixed service. It is
+                // The chevron is enabled only for Admin or Owner users on a Mobile service. It is
                 // never reset here, so it relies on ClearMobilePaymentsData for that.
                 if (new[] { UserType.Admin, UserType.Owner }.Any(o => o == XApp.UserProfile?.User) &&
-                XApp.UserProfile?.ActiveService == SubscriberServiceType.Fixed)
+                XApp.UserProfile?.ActiveService == SubscriberServiceType.Mobile)
                 {
                     model.CanMobilePaymentsExecute = MobilePaymentsChevron.IsVisible = true;
                 }
