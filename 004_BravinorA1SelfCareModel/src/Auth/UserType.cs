@@ -12,6 +12,7 @@ namespace Bravinor.A1.SelfCare.Model.Auth
         /// Same as Default.
         /// </summary>
         BasicUser = Default,
+
         Prepaid = 2,
 
         /// <summary>
