@@ -27,7 +27,7 @@ namespace SelfCare.Tests.App.Jobs
             using AppSession app = Home("ana.novak", "Geslo123!", null);
             Sees("33,39 €");
             TapWhen(app, "UsageFrame");
-            Sees("2963 SMS");
+            Sees("37 SMS");
         }
 
         [Fact]

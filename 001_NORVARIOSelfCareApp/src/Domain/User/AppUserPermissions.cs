@@ -146,7 +146,7 @@ namespace NORVARIO.SelfCare.App.Domain.User
 
         private static bool IsLimited()
         {
-            return Profile.User == UserType.Limited_Administrator || HasRole("User_Limited");
+            return HasRole("User_Limited");
         }
 
         private static bool IsPrepaid()
