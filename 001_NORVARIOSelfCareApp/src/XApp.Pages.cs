@@ -57,6 +57,7 @@ namespace NORVARIO.SelfCare.App
             containerRegistry.RegisterForNavigation<Views.Options.OptionDetails>();
             containerRegistry.RegisterForNavigation<Views.Info.OptionChangeConfirm, ViewModels.Options.OptionChangeConfirmViewModel>();
 
+            containerRegistry.RegisterForNavigation<Views.Billing.BillingCycle>();
             containerRegistry.RegisterForNavigation<Views.Billing.BillTypeSettings>();
             containerRegistry.RegisterForNavigation<Views.Billing.PaymentSettings>();
             containerRegistry.RegisterForNavigation<Views.Billing.SepaOrder>();

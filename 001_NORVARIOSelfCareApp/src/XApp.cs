@@ -89,9 +89,12 @@ namespace NORVARIO.SelfCare.App
 
         protected override void OnInitialized()
         {
-            // Only Theme.Default gets the light resources, and every other theme value falls
-            // through to the dark set.
-            if (CurrentTheme == Theme.Default)
+            // The saved choice: the system choice follows the phone's theme; none yet is the light one.
+            CurrentTheme = Helpers.Settings.NightMode == NightMode.Dark ? Theme.Dark
+                : Helpers.Settings.NightMode == NightMode.System ? Helpers.UiHelpers.GetCurrentTheme().Result : Theme.Light;
+
+            // Only the dark theme gets the dark set.
+            if (CurrentTheme != Theme.Dark)
             {
                 Resources = new GlobalResources();
                 return;

@@ -2,7 +2,10 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
+using System.Linq;
+using NORVARIO.SelfCare.App.Domain;
 using Plugin.CurrentActivity;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
 namespace NORVARIO.SelfCare.App.Droid
@@ -51,6 +54,22 @@ namespace NORVARIO.SelfCare.App.Droid
             base.OnNewIntent(intent);
             Intent = intent;
             ReadExtras(intent);
+        }
+
+        /// <summary>
+        /// The back button: the page in front (the top modal page, else the flyout's detail page) is asked first;
+        /// its CyvotorBackPressed returns false when it handled the back itself.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            Page page = Xamarin.Forms.Application.Current?.MainPage;
+            page = page?.Navigation.ModalStack.LastOrDefault() ?? (page as FlyoutPage)?.Detail ?? page;
+            page = (page as NavigationPage)?.CurrentPage ?? page;
+            if ((page as CyvotorContentPage)?.CyvotorBackPressed() == false || (page as CyvotorCarouselPage)?.CyvotorBackPressed() == false)
+            {
+                return;
+            }
+            base.OnBackPressed();
         }
 
         private void ReadExtras(Intent intent)

@@ -78,6 +78,9 @@ namespace SelfCare.Tests.App
                 XApp.ApplicationConfig = null;
                 XApp.VocSurvey = null;
                 Phone.Ui.Invoke(() => Phone.Launch(typeof(MainActivity), null, null));
+                // A fresh phone asks for the terms first; the user agrees.
+                Assert.True(Until(() => Screen.CurrentPage() as TermsAndConditions, 30) != null, "the terms did not show");
+                session.Tap("potrdi");
                 Assert.True(Until(() => Screen.CurrentPage() as Login, 30) != null, "the Login page did not show");
                 // The start loads the app's configuration in the background; a tap before it is there acts on none.
                 if (withServer) Assert.True(Until(() => XApp.ApplicationConfig, 30) != null, "the configuration did not load");

@@ -33,7 +33,7 @@ namespace SelfCare.Tests.App
 
             AppSession.Settle();
             Assert.IsType<LoginViewModel>(Phone.Ui.Invoke(() => login.BindingContext));
-            Assert.Equal(new[] { "PreLoginChecks", "Login" }, app.Shown.Distinct());
+            Assert.Equal(new[] { "PreLoginChecks", "TermsAndConditions", "Login" }, app.Shown.Distinct());
             List<Element> elements = Phone.Ui.Invoke(() => AppSession.All(login).ToList());
             Assert.Equal(new[] { false, true }, elements.OfType<Entry>().Where(AppSession.Visible).Select(e => e.IsPassword));
             Assert.False(elements.OfType<Button>().Single(b => b.Command == ((LoginViewModel)login.BindingContext).LoginCommand).IsEnabled);

@@ -55,6 +55,13 @@ namespace NORVARIO.SelfCare.App.Domain.Packages
                 ? PackagePlan.Prepaid
                 : package is PackagePostpaidLineUsernameModel ? PackagePlan.PostpaidLineUsername : PackagePlan.Postpaid;
             CanCompare = true;
+            TariffFreeMinutes = package.TariffFreeMinutes;
+            TariffFreeMessages = package.TariffFreeMessages;
+            TariffFreeData = package.TariffFreeData;
+            ReferenceDesc = package.ReferenceDesc;
+            BundlePrice = (package as PackagePrepaidModel)?.BundlePrice;
+            TariffFreeDataEu = (package as PackagePrepaidModel)?.TariffFreeDataEu;
+            PriceAfterSmsMms = (package as PackagePrepaidModel)?.PriceAfterSmsMms;
         }
 
         public string Id { get; set; }
@@ -109,5 +116,17 @@ namespace NORVARIO.SelfCare.App.Domain.Packages
 
         public List<HtmlCharacteristics> HtmlCharacteristics { get; set; }
         public PackagePlan PackagePlan { get; set; }
+
+        /// <summary>
+        /// The package's characteristics that the details and comparison pages read by name, as
+        /// the package list gives them (the last three for prepaid packages only).
+        /// </summary>
+        public string TariffFreeMinutes { get; set; }
+        public string TariffFreeMessages { get; set; }
+        public string TariffFreeData { get; set; }
+        public string ReferenceDesc { get; set; }
+        public string BundlePrice { get; set; }
+        public string TariffFreeDataEu { get; set; }
+        public string PriceAfterSmsMms { get; set; }
     }
 }

@@ -167,10 +167,9 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
 
                     var fileWriter = DependencyService.Get<IFileDownload>();
 
-                    // The file name is the given prefix followed by the request's ToString() and
-                    // ".pdf". The callback passed to Save lets the file writer hide progress
-                    // itself.
-                    FileSaveResult fileSaveResult = fileWriter.Save(string.Format("{0}.pdf", "razclenjen_racun_" + arg?.ToString()), imageData, out string errorMessage, () => ShowProgress = false);
+                    // The file name is the given prefix followed by the bill id and ".pdf". The
+                    // callback passed to Save lets the file writer hide progress itself.
+                    FileSaveResult fileSaveResult = fileWriter.Save(string.Format("{0}.pdf", "razclenjen_racun_" + arg?.BillId), imageData, out string errorMessage, () => ShowProgress = false);
 
                     if (!fileSaveResult.Success)
                     {

@@ -34,6 +34,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
         string _directDebitActivationParam;
         string _directDebitChangeParam;
         public DelegateCommand ChangeBillType { get; }
+        public DelegateCommand ChangeBillingCycle { get; }
         public DelegateCommand GetDirectDebitDocument { get; }
         public DelegateCommand <string> ChangeDirectDebit { get; }
 
@@ -51,6 +52,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
             _loggerService.Trace("PageVisit", "PaymentSettings");
 
             ChangeBillType = new DelegateCommand(ChangeBillType_Execute, ChangeBillType_CanExecute);
+            ChangeBillingCycle = new DelegateCommand(ChangeBillingCycle_Execute);
             GetDirectDebitDocument = new DelegateCommand(GetDirectDebitDocument_Execute, GetDirectDebitDocument_CanExecute);
             ChangeDirectDebit = new DelegateCommand<string>(ChangeDirectDebit_Execute, ChangeDirectDebit_CanExecute);
         }
@@ -91,6 +93,12 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
         private bool ChangeBillType_CanExecute()
         {
             return BillTypeModel is not null;
+        }
+
+        async void ChangeBillingCycle_Execute()
+        {
+            await Task.Delay(100);
+            await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation("BillingCycle"));
         }
 
         bool GetDirectDebitDocument_CanExecute()

@@ -480,6 +480,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                 // This way nothing reading XApp.UserProfile during the transition sees the old
                 // user.
                 XApp.UserProfile = null;
+                XApp.VocSurvey = null;
 
                 XApp app = (XApp)Application.Current;
                 app.ResetSelfcareServiceInstance();

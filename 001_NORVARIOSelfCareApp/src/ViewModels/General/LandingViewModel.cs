@@ -786,6 +786,16 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                     }
                 }
             }
+            else if (XApp.UserProfile.ActiveService == SubscriberServiceType.Fixed)
+            {
+                // The fixed line's current package (its telephony and TV state) is the one
+                // flagged IsProduct; ActivateFixCommand needs it.
+                Task<Model<List<PackagePostpaidLineUsernameModel>>> fixedPackages = _selfCareService.GetLineUsernamePackageListAsync();
+                await Task.WhenAll(response, fixedPackages);
+                FixedPackage = fixedPackages.Result.Result?.Find(x => x.IsProduct);
+                ShowFixedPackageProgress = false;
+                ActivateFixCommand.RaiseCanExecuteChanged();
+            }
             else
             {
                 await Task.WhenAll(response);

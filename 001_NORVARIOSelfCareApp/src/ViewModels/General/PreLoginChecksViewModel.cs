@@ -10,7 +10,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
 {
     /// <summary>
     /// The start page: picks the server the app talks to, builds the service for it and hands
-    /// over to the fingerprint login or the normal login.
+    /// over to the terms (until agreed), then to the fingerprint login or the normal login.
     /// </summary>
     public class PreLoginChecksViewModel : ViewModelBase
     {
@@ -80,6 +80,15 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
 
             ShowProgress = false;
             await Task.Delay(100);
+
+            // Who has not agreed to the terms agrees first; agreeing comes back here and the checks run again.
+            if (!Settings.AgreeToTerms)
+            {
+                _checksStarted = false;
+                await _navigationService.NavigateAsync("TermsAndConditions");
+                return;
+            }
+
             await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation(page, true));
         }
 

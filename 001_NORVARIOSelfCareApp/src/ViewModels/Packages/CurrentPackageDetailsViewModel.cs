@@ -37,6 +37,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
         public DelegateCommand<string> GoToUrlCommand { get; }
         public DelegateCommand DeactivateFixCommand { get; }
         public DelegateCommand ActivateFixCommand { get; }
+        public DelegateCommand DeactivateTvCommand { get; }
+        public DelegateCommand ActivateTvCommand { get; }
 
 
         public CurrentPackageDetailsViewModel(INavigationService navigationService, ISelfCareService selfCareService, IPageDialogService dialogService, 
@@ -48,6 +50,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
             GoToUrlCommand = new DelegateCommand<string>(GoToUrlCommand_Execute);
             DeactivateFixCommand = new DelegateCommand(DeactivateFixCommand_Execute);
             ActivateFixCommand = new DelegateCommand(ActivateFixCommand_Execute);
+            DeactivateTvCommand = new DelegateCommand(DeactivateTvCommand_Execute);
+            ActivateTvCommand = new DelegateCommand(ActivateTvCommand_Execute);
         }
 
         private async void GoToUrlCommand_Execute(string url)
@@ -104,6 +108,53 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
                 parameters.Add("FeeInfo", $"z aktivacijo storitve se bo tvoja naročnina povečala iz {FixedPackageDetails?.PackageData?.MonthlyFeeActual.Replace(" / m", string.Empty)} na ");
                 parameters.Add("FeeInfoNewPrice", FixedPackageDetails?.PackageData?.FixFeeActivated);
                 parameters.Add("Action", PackageOptionChangeEnum.ActivateFix);
+
+                await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation("PackageOptionChange", false), parameters);
+            }
+        }
+
+        private async void DeactivateTvCommand_Execute()
+        {
+            _loggerService.Trace(PageAction, "[Page:CurrentPackageDetails] DeactivateTvCommand_Execute");
+
+            // As for fixed telephony: a disclaimer replaces the confirmation step.
+            if (!string.IsNullOrEmpty(FixedPackageDetails?.PackageData?.TvDisclaimer))
+            {
+                await _dialogService.DisplayAlertAsync(CommonResources.Explanation, FixedPackageDetails?.PackageData?.TvDisclaimer, CommonResources.AlertButtonOk);
+            }
+            else
+            {
+                await Task.Delay(100);
+
+                NavigationParameters parameters = new NavigationParameters();
+                parameters.Add("Title", $"odstranitev televizije iz paketa {FixedPackageDetails?.PackageData?.Name}");
+                parameters.Add("ConfirmationText", $"ali si prepričan, da želiš odstraniti televizijo?");
+                parameters.Add("FeeInfo", $"z odstranitvijo storitve se bo tvoja naročnina znižala iz {FixedPackageDetails?.PackageData?.MonthlyFeeActual.Replace(" / m", string.Empty)} na ");
+                parameters.Add("FeeInfoNewPrice", FixedPackageDetails?.PackageData?.TvFeeDropped);
+                parameters.Add("Action", PackageOptionChangeEnum.DeactivateTv);
+
+                await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation("PackageOptionChange", false), parameters);
+            }
+        }
+
+        private async void ActivateTvCommand_Execute()
+        {
+            _loggerService.Trace(PageAction, "[Page:CurrentPackageDetails] ActivateTvCommand_Execute");
+
+            if (!string.IsNullOrEmpty(FixedPackageDetails?.PackageData?.TvDisclaimer))
+            {
+                await _dialogService.DisplayAlertAsync(CommonResources.Explanation, FixedPackageDetails?.PackageData?.TvDisclaimer, CommonResources.AlertButtonOk);
+            }
+            else
+            {
+                await Task.Delay(100);
+
+                NavigationParameters parameters = new NavigationParameters();
+                parameters.Add("Title", $"aktivacija televizije na paketu {FixedPackageDetails?.PackageData?.Name}");
+                parameters.Add("ConfirmationText", $"ali si prepričan, da želiš aktivirati televizijo?");
+                parameters.Add("FeeInfo", $"z aktivacijo storitve se bo tvoja naročnina povečala iz {FixedPackageDetails?.PackageData?.MonthlyFeeActual.Replace(" / m", string.Empty)} na ");
+                parameters.Add("FeeInfoNewPrice", FixedPackageDetails?.PackageData?.TvFeeActivated);
+                parameters.Add("Action", PackageOptionChangeEnum.ActivateTv);
 
                 await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation("PackageOptionChange", false), parameters);
             }

@@ -67,7 +67,7 @@ namespace NORVARIO.SelfCare.App.Views.Billing
             else
             {
                 BillingCycleError.IsVisible = false;
-                BillingCycleValue.Text = "tvoje obračunsko obdobje je 24. v mesecu.";
+                BillingCycleValue.Text = $"tvoje obračunsko obdobje je {viewModel.CustomerProfile.BillingInformation.BillingCycle}. v mesecu.";
                 BillingCycleValue.IsVisible = true;
                 viewModel.ShowBillingCycleProgress = false;
             }
