@@ -550,6 +550,8 @@ namespace NORVARIO.SelfCare.App.Services
                 // A new billing cycle clears the bill-type cache as well as the cycle cache.
                 InvalidateCache(nameof(GetBillTypeAsync));
                 InvalidateCache(nameof(GetBillCycleAsync));
+                // The profile carries the cycle day.
+                InvalidateCache(nameof(GetCustomerProfileAsync));
             }
             catch (Exception ex)
             {

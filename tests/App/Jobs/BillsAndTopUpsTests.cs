@@ -42,7 +42,7 @@ namespace SelfCare.Tests.App.Jobs
         }
 
         [Fact]
-        public void BillType_ChangeToPaper_IsSavedAndShown()
+        public void BillTypeAndBillingCycle_Changed_AreSavedAndShown()
         {
             using AppSession app = Home("ana.novak", "Geslo123!", "nastavitve plačevanja");
             TapWhen(app, "vrsta računa");
@@ -52,6 +52,12 @@ namespace SelfCare.Tests.App.Jobs
             Assert.NotNull(Shows("spremenjena v Papirni račun"));
             TapWhen(app, "zapri");
             Assert.Equal("Papirni račun", AppSession.Until(() => Labels().FirstOrDefault(t => t == "Papirni račun"), 20));
+            TapWhen(app, "obračunsko obdobje");
+            TapWhen(app, "15. v mesecu");
+            app.Answer("da");
+            TapWhen(app, "aktiviraj");
+            TapWhen(app, "zapri");
+            Assert.NotNull(Shows("obdobje je 15. v mesecu"));
         }
 
         [Fact]

@@ -51,13 +51,17 @@ namespace SelfCare.Tests.App.Jobs
         }
 
         [Fact]
-        public void Packages_ListAndCurrentPackageDetails()
+        public void Packages_ListAndCurrentPackageDetails_ThenTvDropped()
         {
             using AppSession app = Home("druzina.kos", "Doma2024!", "paketi");
             Sees("Internet");
             TapWhen(app, "podroben pregled paketa >");
             Sees("500/50 Mbit/s");
             Sees("fiksna telefonija");
+            TapGesture(t => t.Command == ((CurrentPackageDetailsViewModel)Screen.CurrentPage().BindingContext).DeactivateTvCommand);
+            Sees("odstranitev televizije iz paketa Trio");
+            TapWhen(app, "potrdi");
+            Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("022345678: TvDrop on")), 10));
         }
 
         [Fact]

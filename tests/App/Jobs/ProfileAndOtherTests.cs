@@ -198,7 +198,7 @@ namespace SelfCare.Tests.App.Jobs
         }
 
         [Fact]
-        public void ChangeDevice_PickedModel_IsShownOnMyPhone()
+        public void ChangeDevice_PickedModel_IsShownOnMyPhone_AndBackReturnsHome()
         {
             using AppSession app = Home();
             app.Tap("moj telefon in SIM");
@@ -211,6 +211,8 @@ namespace SelfCare.Tests.App.Jobs
             app.Tap("Galaxy A55");
             app.Tap("potrdi");
             Assert.Equal("Samsung Galaxy A55", AppSession.Until(() => (Screen.Find(Screen.CurrentPage(), "MyDeviceName") as Label)?.Text == "Samsung Galaxy A55" ? "Samsung Galaxy A55" : null, 20));
+            Phone.PressBack();
+            Until<Landing>(app);
         }
 
         [Fact]
