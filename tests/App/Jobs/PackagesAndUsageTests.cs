@@ -66,16 +66,19 @@ namespace SelfCare.Tests.App.Jobs
             Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("022345678: package changed to F-NET")), 10));
         }
 
-        [Fact]
-        public void FixedTelephony_RemovedFromThePackage()
+        [Theory]
+        [InlineData(false, "odstranitev fiksne telefonije iz paketa Trio", "FixDrop on")]
+        [InlineData(true, "odstranitev televizije iz paketa Trio", "TvDrop on")]
+        public void FixedTelephonyOrTv_RemovedFromThePackage(bool tv, string confirmation, string logged)
         {
             using AppSession app = Home("druzina.kos", "Doma2024!", "paketi");
             TapWhen(app, "podroben pregled paketa >");
             Sees("fiksna telefonija");
-            TapGesture(t => t.Command == ((CurrentPackageDetailsViewModel)Screen.CurrentPage().BindingContext).DeactivateFixCommand);
-            Sees("odstranitev fiksne telefonije iz paketa Trio");
+            TapGesture(t => t.Command == (tv ? ((CurrentPackageDetailsViewModel)Screen.CurrentPage().BindingContext).DeactivateTvCommand
+                : ((CurrentPackageDetailsViewModel)Screen.CurrentPage().BindingContext).DeactivateFixCommand));
+            Sees(confirmation);
             TapWhen(app, "potrdi");
-            Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("022345678: FixDrop on")), 10));
+            Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("022345678: " + logged)), 10));
         }
 
         [Fact]
