@@ -20,7 +20,7 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void Invoices_ListBills_AndSaveInvoiceAndItemisedPdf()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", "računi");
+            using AppSession app = Home("ana.novak", "Geslo123!", "računi in poraba", "računi");
             Assert.NotNull(Shows("36,39 €"));
             TapWhen(app, "računi");
             TapWhen(app, "račun.pdf");
@@ -32,7 +32,7 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void PayInvoice_ByCard_ShowsPaidStatus_AndTheBillIsPaid()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", "računi");
+            using AppSession app = Home("ana.novak", "Geslo123!", "računi in poraba", "računi");
             TapWhen(app, "plačaj");
             PayInWebView();
             TapWhen(app, "zapri");
@@ -42,7 +42,7 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void BillTypeAndBillingCycle_Changed_AreSavedAndShown()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", "nastavitve plačevanja");
+            using AppSession app = Home("ana.novak", "Geslo123!", "nastavitve", "nastavitve plačevanja");
             TapWhen(app, "vrsta računa");
             TapWhen(app, "Papirni račun");
             app.Answer("da");
@@ -61,7 +61,7 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void SepaOrder_ActivateWithSmsCode_ThenDeactivate()
         {
-            using AppSession app = Home("tina.golob", "Trajnik2024!", "nastavitve plačevanja");
+            using AppSession app = Home("tina.golob", "Trajnik2024!", "nastavitve", "nastavitve plačevanja");
             TapWhen(app, "SEPA trajni nalog");
             WaitFor("IBAN");
             app.Type("IBAN", "SI92 0200 0123 4567 890");
@@ -150,13 +150,13 @@ namespace SelfCare.Tests.App.Jobs
             Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("Transfer 5 EUR from 051222333 to 051222444")), 10));
         }
 
-        private static AppSession Home(string user, string password, string menu)
+        private static AppSession Home(string user, string password, params string[] menu)
         {
             AppSession app = AppSession.Start(true);
             app.LogIn(user, password);
-            if (menu != null)
+            foreach (string row in menu ?? new string[0])
             {
-                TapWhen(app, menu);
+                TapWhen(app, row);
             }
             return app;
         }
@@ -168,6 +168,7 @@ namespace SelfCare.Tests.App.Jobs
             WaitFor("041111333");
             Assert.NotNull(AppSession.Until(() => XApp.UserProfile?.ActiveSubscriberService == "041111333" ? "" : null, 20));
             AppSession.Settle();
+            TapWhen(app, "računi in poraba");
             TapWhen(app, "računi");
         }
 

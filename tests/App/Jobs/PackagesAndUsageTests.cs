@@ -33,7 +33,7 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void UsagePast_ComparesThisMonthWithTheLastOne()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", "pretekla poraba");
+            using AppSession app = Home("ana.novak", "Geslo123!", "računi in poraba", "pretekla poraba");
             Sees("14230 MB");
             Sees("21840 MB");
         }
@@ -41,14 +41,14 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void MobilePayments_ListsThisPeriodsPayments()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", "mobilna plačila");
+            using AppSession app = Home("ana.novak", "Geslo123!", "računi in poraba", "mobilna plačila");
             Assert.NotNull(AppSession.Until(() => Screen.FindRow(Screen.CurrentPage(), "2,40 € | Parkiranje", out int row), 20));
         }
 
         [Fact]
         public void Packages_ListAndCurrentPackageDetails()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", "paketi");
+            using AppSession app = Home("ana.novak", "Geslo123!", "paketi in opcije", "paketi");
             Sees("Mobilni S");
             Sees("Mobilni L");
             TapWhen(app, "podroben pregled paketa >");
@@ -84,7 +84,7 @@ namespace SelfCare.Tests.App.Jobs
         [Fact]
         public void Option_ActivatedFromItsDetails()
         {
-            using AppSession app = Home("ana.novak", "Geslo123!", "opcije");
+            using AppSession app = Home("ana.novak", "Geslo123!", "paketi in opcije", "opcije");
             app.Tap("prenos podatkov");
             TapWhen(app, "Nočni prenos");
             app.Answer("da");
@@ -93,13 +93,13 @@ namespace SelfCare.Tests.App.Jobs
             Sees("Opcija Nočni prenos je vklopljena.");
         }
 
-        private static AppSession Home(string user, string password, string menu)
+        private static AppSession Home(string user, string password, params string[] menu)
         {
             AppSession app = AppSession.Start(true);
             app.LogIn(user, password);
-            if (menu != null)
+            foreach (string row in menu ?? new string[0])
             {
-                TapWhen(app, menu);
+                TapWhen(app, row);
             }
             return app;
         }

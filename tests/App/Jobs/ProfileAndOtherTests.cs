@@ -53,6 +53,7 @@ namespace SelfCare.Tests.App.Jobs
         public void EditProfile_NewFirstName_IsShownWhenOpenedAgain()
         {
             using AppSession app = Home();
+            app.Tap("nastavitve");
             app.Tap("nastavitve profila");
             app.Tap("Edit profile");
             Until<EditProfile>(app);
@@ -82,6 +83,7 @@ namespace SelfCare.Tests.App.Jobs
         public void ContactEmailAndSubscriberAddress_Changed_AreShownInTheProfile()
         {
             using AppSession app = Home();
+            app.Tap("nastavitve");
             app.Tap("nastavitve profila");
             app.Tap("E-mail");
             app.Tap("e-naslov (tudi za e-račun)");
@@ -109,6 +111,7 @@ namespace SelfCare.Tests.App.Jobs
         public void GdprConsents_ChosenChannelSaved_IsCheckedWhenOpenedAgain()
         {
             using AppSession app = Home();
+            app.Tap("nastavitve");
             app.Tap("zasebnost");
             Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "SMS") as Label, 10));
             app.Toggle("SMS");
@@ -144,6 +147,7 @@ namespace SelfCare.Tests.App.Jobs
         public void TwoFactorSwitchedOn_NextLoginAsksForTheSmsCode()
         {
             using AppSession app = Home();
+            app.Tap("nastavitve");
             app.Tap("nastavitve profila");
             app.Tap("LoginSmsRequired");
             Assert.True(AppSession.Until(() => Settings.SmsRequiredStatus, 10));
@@ -157,6 +161,7 @@ namespace SelfCare.Tests.App.Jobs
         public void ChangePassword_ThenTheNewPasswordLogsIn()
         {
             using AppSession app = Home();
+            app.Tap("nastavitve");
             app.Tap("nastavitve profila");
             app.Tap("Change password");
             Until<ChangePassword>(app);
@@ -173,6 +178,7 @@ namespace SelfCare.Tests.App.Jobs
         public void DeleteProfile_WithThePassword_ThenTheLoginFails()
         {
             using AppSession app = Home();
+            app.Tap("nastavitve");
             app.Tap("nastavitve profila");
             app.Tap("Delete profile");
             Until<DeleteProfile>(app);
@@ -188,6 +194,7 @@ namespace SelfCare.Tests.App.Jobs
         public void AppTheme_DarkChosen_IsStored()
         {
             using AppSession app = Home();
+            app.Tap("nastavitve");
             app.Tap("splošne nastavitve");
             app.Tap("tema aplikacije");
             Until<ChangeAppTheme>(app);
@@ -280,6 +287,7 @@ namespace SelfCare.Tests.App.Jobs
             try
             {
                 app.Tap("pogoji in spremembe");
+                app.Tap("računi in poraba");
                 app.Tap("računi");
                 app.Tap("podrobnejšo razlago računa");
                 AppSession.Settle();
