@@ -43,6 +43,7 @@ namespace SelfCare.Tests.App.Jobs
         public void BillTypeAndBillingCycle_Changed_AreSavedAndShown()
         {
             using AppSession app = Home("ana.novak", "Geslo123!", "nastavitve", "nastavitve plačevanja");
+            WaitFor("E-račun na e-naslov");
             TapWhen(app, "vrsta računa");
             TapWhen(app, "Papirni račun");
             app.Answer("da");
@@ -62,6 +63,7 @@ namespace SelfCare.Tests.App.Jobs
         public void SepaOrder_ActivateWithSmsCode_ThenDeactivate()
         {
             using AppSession app = Home("tina.golob", "Trajnik2024!", "nastavitve", "nastavitve plačevanja");
+            WaitFor("aktiviran");
             TapWhen(app, "SEPA trajni nalog");
             WaitFor("IBAN");
             app.Type("IBAN", "SI92 0200 0123 4567 890");
