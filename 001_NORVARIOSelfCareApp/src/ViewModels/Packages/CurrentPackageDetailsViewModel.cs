@@ -50,8 +50,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
             GoToUrlCommand = new DelegateCommand<string>(GoToUrlCommand_Execute);
             DeactivateFixCommand = new DelegateCommand(DeactivateFixCommand_Execute);
             ActivateFixCommand = new DelegateCommand(ActivateFixCommand_Execute);
-            DeactivateTvCommand = new DelegateCommand(DeactivateTvCommand_Execute);
-            ActivateTvCommand = new DelegateCommand(ActivateTvCommand_Execute);
+            DeactivateTvCommand = new DelegateCommand(() => ChangeTv(false));
+            ActivateTvCommand = new DelegateCommand(() => ChangeTv(true));
         }
 
         private async void GoToUrlCommand_Execute(string url)
@@ -113,51 +113,29 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
             }
         }
 
-        private async void DeactivateTvCommand_Execute()
+        /// <summary>
+        /// As for fixed telephony: a disclaimer replaces the confirmation step, else PackageOptionChange confirms the
+        /// TV change with the package's fee after it.
+        /// </summary>
+        private async void ChangeTv(bool activate)
         {
-            _loggerService.Trace(PageAction, "[Page:CurrentPackageDetails] DeactivateTvCommand_Execute");
-
-            // As for fixed telephony: a disclaimer replaces the confirmation step.
-            if (!string.IsNullOrEmpty(FixedPackageDetails?.PackageData?.TvDisclaimer))
-            {
-                await _dialogService.DisplayAlertAsync(CommonResources.Explanation, FixedPackageDetails?.PackageData?.TvDisclaimer, CommonResources.AlertButtonOk);
-            }
-            else
-            {
-                await Task.Delay(100);
-
-                NavigationParameters parameters = new NavigationParameters();
-                parameters.Add("Title", $"odstranitev televizije iz paketa {FixedPackageDetails?.PackageData?.Name}");
-                parameters.Add("ConfirmationText", $"ali si prepričan, da želiš odstraniti televizijo?");
-                parameters.Add("FeeInfo", $"z odstranitvijo storitve se bo tvoja naročnina znižala iz {FixedPackageDetails?.PackageData?.MonthlyFeeActual.Replace(" / m", string.Empty)} na ");
-                parameters.Add("FeeInfoNewPrice", FixedPackageDetails?.PackageData?.TvFeeDropped);
-                parameters.Add("Action", PackageOptionChangeEnum.DeactivateTv);
-
-                await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation("PackageOptionChange", false), parameters);
-            }
-        }
-
-        private async void ActivateTvCommand_Execute()
-        {
-            _loggerService.Trace(PageAction, "[Page:CurrentPackageDetails] ActivateTvCommand_Execute");
+            _loggerService.Trace(PageAction, $"[Page:CurrentPackageDetails] {(activate ? "ActivateTvCommand" : "DeactivateTvCommand")}_Execute");
 
             if (!string.IsNullOrEmpty(FixedPackageDetails?.PackageData?.TvDisclaimer))
             {
                 await _dialogService.DisplayAlertAsync(CommonResources.Explanation, FixedPackageDetails?.PackageData?.TvDisclaimer, CommonResources.AlertButtonOk);
+                return;
             }
-            else
-            {
-                await Task.Delay(100);
+            await Task.Delay(100);
 
-                NavigationParameters parameters = new NavigationParameters();
-                parameters.Add("Title", $"aktivacija televizije na paketu {FixedPackageDetails?.PackageData?.Name}");
-                parameters.Add("ConfirmationText", $"ali si prepričan, da želiš aktivirati televizijo?");
-                parameters.Add("FeeInfo", $"z aktivacijo storitve se bo tvoja naročnina povečala iz {FixedPackageDetails?.PackageData?.MonthlyFeeActual.Replace(" / m", string.Empty)} na ");
-                parameters.Add("FeeInfoNewPrice", FixedPackageDetails?.PackageData?.TvFeeActivated);
-                parameters.Add("Action", PackageOptionChangeEnum.ActivateTv);
+            NavigationParameters parameters = new NavigationParameters();
+            parameters.Add("Title", activate ? $"aktivacija televizije na paketu {FixedPackageDetails?.PackageData?.Name}" : $"odstranitev televizije iz paketa {FixedPackageDetails?.PackageData?.Name}");
+            parameters.Add("ConfirmationText", $"ali si prepričan, da želiš {(activate ? "aktivirati" : "odstraniti")} televizijo?");
+            parameters.Add("FeeInfo", $"z {(activate ? "aktivacijo" : "odstranitvijo")} storitve se bo tvoja naročnina {(activate ? "povečala" : "znižala")} iz {FixedPackageDetails?.PackageData?.MonthlyFeeActual.Replace(" / m", string.Empty)} na ");
+            parameters.Add("FeeInfoNewPrice", activate ? FixedPackageDetails?.PackageData?.TvFeeActivated : FixedPackageDetails?.PackageData?.TvFeeDropped);
+            parameters.Add("Action", activate ? PackageOptionChangeEnum.ActivateTv : PackageOptionChangeEnum.DeactivateTv);
 
-                await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation("PackageOptionChange", false), parameters);
-            }
+            await _navigationService.NavigateAsync(NavigationBuilder.BuildNavigation("PackageOptionChange", false), parameters);
         }
 
         public void OnNavigatedFrom(INavigationParameters parameters)
