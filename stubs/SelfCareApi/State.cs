@@ -475,6 +475,11 @@ namespace SelfCareApi
         public Dictionary<string, double> Spent { get; set; } = new Dictionary<string, double>();
 
         /// <summary>
+        /// Notes shown under a usage counter, by counter key.
+        /// </summary>
+        public Dictionary<string, string> Disclaimers { get; set; } = new Dictionary<string, string>();
+
+        /// <summary>
         /// Charges of the current cycle beyond the package and options, in EUR.
         /// </summary>
         public double ExtraAmount { get; set; }

@@ -148,6 +148,7 @@ namespace NORVARIO.SelfCare.App.CustomControls
                 {
                     var tap = new TapGestureRecognizer();
                     tap.SetBinding(TapGestureRecognizer.CommandProperty, value);
+                    tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding(nameof(Label.Text), source: _disclaimerLabel));
                     _disclaimerLabel.GestureRecognizers.Add(tap);
                 }
             }

@@ -364,7 +364,7 @@ namespace SelfCareApi.Routes
                 };
                 state.Users.Add(user);
                 state.Sessions.Remove(session.Id);
-                api.Log.LogInformation("Registered user {Username} with service {Service}.", user.Username, line.Service);
+                api.Log.LogInformation("Registered user {Username} ({Gender}) with service {Service}.", user.Username, user.Gender, line.Service);
                 SendEmailCheck(api, c, user);
                 return Results.Ok();
             });

@@ -144,8 +144,9 @@ namespace SelfCareApi.Routes
                 }
 
                 double left = Math.Max(0, total - spent);
-                model.QuickUsages.Add(new QuickUsageCharacteristic { Key = counter.Key, CharacteristicDescription = counter.Description, Unit = counter.Unit, Value = left, SpentVolume = spent.ToString("0.##", Slovenian), RefreshTime = DateTime.Now });
-                model.QuickUsages.Add(new QuickUsageCharacteristic { Key = "fu_" + counter.Key, CharacteristicDescription = counter.Description, Unit = counter.Unit, Value = total, SpentVolume = spent.ToString("0.##", Slovenian), RefreshTime = DateTime.Now });
+                string disclaimer = line.Disclaimers.GetValueOrDefault(counter.Key);
+                model.QuickUsages.Add(new QuickUsageCharacteristic { Key = counter.Key, CharacteristicDescription = counter.Description, CharacteristicDisclaimer = disclaimer, Unit = counter.Unit, Value = left, SpentVolume = spent.ToString("0.##", Slovenian), RefreshTime = DateTime.Now });
+                model.QuickUsages.Add(new QuickUsageCharacteristic { Key = "fu_" + counter.Key, CharacteristicDescription = counter.Description, CharacteristicDisclaimer = disclaimer, Unit = counter.Unit, Value = total, SpentVolume = spent.ToString("0.##", Slovenian), RefreshTime = DateTime.Now });
                 model.QuickUsages.Add(new QuickUsageCharacteristic { Key = "used_" + counter.Key, CharacteristicDescription = counter.Description, Unit = counter.Unit, Value = spent, SpentVolume = spent.ToString("0.##", Slovenian), RefreshTime = DateTime.Now });
                 model.OverviewUsagesKeys.Add("fu_" + counter.Key);
                 model.DetailUsagesKeys.Add("used_" + counter.Key);

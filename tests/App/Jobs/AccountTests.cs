@@ -103,11 +103,13 @@ namespace SelfCare.Tests.App.Jobs
             app.Tap("naprej");
             Assert.NotNull(AppSession.Until(() => app.Current as RegistrationUserDetails, 20));
             new[] { "nov.uporabnik", "Novo2026!", "Novo2026!", "nov@mail.example" }.Select((text, i) => (text, i)).ToList().ForEach(e => app.Type($"E{e.i + 3}", e.text));
+            // A woman registers: the form starts with the line holder's gender, a man's only on 040777888.
+            if (proof == "SMS") app.Toggle("ženski");
             app.Tap("končaj");
 
             // RegistrationComplete logs the new profile in after its countdown; with two-factor on, it asks for the SMS code.
             Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "Enter the code we sent you by SMS."), 30));
-            Assert.Contains(app.Log, line => line.Contains("Registered user nov.uporabnik with service"));
+            Assert.Contains(app.Log, line => line.Contains("Registered user nov.uporabnik (F) with service"));
             Assert.Contains(nameof(RegistrationComplete), app.Shown);
         }
 

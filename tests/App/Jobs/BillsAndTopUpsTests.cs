@@ -57,6 +57,13 @@ namespace SelfCare.Tests.App.Jobs
             TapWhen(app, "aktiviraj");
             TapWhen(app, "zapri");
             Assert.NotNull(Shows("obdobje je 15. v mesecu"));
+
+            // A line switch on the SEPA page returns to the payment settings of the new line.
+            TapWhen(app, "SEPA trajni nalog");
+            WaitFor("IBAN");
+            app.Answer("041111333 (blokirana)");
+            TapWhen(app, "041111222");
+            Assert.NotNull(AppSession.Until(() => Screen.CurrentPage()?.GetType().Name == "PaymentSettings" && XApp.UserProfile?.ActiveSubscriberService == "041111333" ? "" : null, 20));
         }
 
         [Fact]

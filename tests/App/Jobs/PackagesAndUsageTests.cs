@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Android.StandIn;
 using NORVARIO.SelfCare.App.ViewModels.Packages;
@@ -61,6 +62,8 @@ namespace SelfCare.Tests.App.Jobs
             using AppSession app = Home("druzina.kos", "Doma2024!", "paketi");
             TapWhen(app, "aktiviraj");
             Sees("Paket Internet (24,99 €) bo aktiviran");
+            TapWhen(app, "Predhodne informacije");
+            Assert.NotNull(AppSession.Until(() => Directory.EnumerateFiles(Phone.Folder, "predhodne_informacije.pdf", SearchOption.AllDirectories).FirstOrDefault(), 20));
             TapWhen(app, "potrdi");
             Sees("Paket je spremenjen v Internet.");
             Assert.NotNull(AppSession.Until(() => app.Log.FirstOrDefault(l => l.Contains("022345678: package changed to F-NET")), 10));

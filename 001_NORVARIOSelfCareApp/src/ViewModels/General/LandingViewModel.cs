@@ -1143,7 +1143,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             }
         }
 
-        private async void GetTnpsEligibility()
+        private async Task GetTnpsEligibility()
         {
             // The survey is cached on XApp and fetched only when nothing is cached. A failed or
             // errored fetch leaves it null.
@@ -1159,9 +1159,9 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             }
         }
 
-        private void SetTnpsInfoBox()
+        private async void SetTnpsInfoBox()
         {
-            GetTnpsEligibility();
+            await GetTnpsEligibility();
             if (XApp.VocSurvey == null)
             {
                 CloseTnpsDialogCommand_Execute();

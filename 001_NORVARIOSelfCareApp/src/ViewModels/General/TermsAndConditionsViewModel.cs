@@ -35,6 +35,16 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
 
         private async void OpenUriCommand_Execute()
         {
+            // A new phone shows the terms before Login has loaded the app's configuration.
+            if (XApp.ApplicationConfig == null)
+            {
+                var result = await _selfCareService.GetAppConfigurationAsync();
+                if (!result.HasError && result.Result != null)
+                {
+                    XApp.ApplicationConfig = result.Result;
+                }
+            }
+
             var url = XApp.ApplicationConfig?.SelfcareTermsAndConditionsURL;
             if (!string.IsNullOrEmpty(url))
             {

@@ -257,7 +257,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
                             await _dialogService.DisplayAlertAsync(CommonResources.Error, CommonResources.GenericError, CommonResources.AlertButtonOk);
                     }
                 },
-                () => { ShowProgress = false; }, null, true);
+                showDialogOnError: true, postExecute: () => { ShowProgress = false; });
         }
 
         public void OnNavigatedFrom(INavigationParameters parameters)

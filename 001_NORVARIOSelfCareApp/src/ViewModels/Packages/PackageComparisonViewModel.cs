@@ -152,6 +152,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
                     AdditionalInfoPackagesEnum.ShowTariffFreeData.ToString(),
                     AdditionalInfoPackagesEnum.ShowTariffFreeDataEU.ToString(),
                     AdditionalInfoPackagesEnum.ShowPriceAfterSmsMms.ToString(),
+                    AdditionalInfoPackagesEnum.ShowBundlePrice.ToString(),
                 }
             };
         }
@@ -360,7 +361,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Packages
                     { ParameterConstants.Price, comparingPackage.Price },
                     { ParameterConstants.Disclaimer, comparingPackage.Disclaimer },
                     { ParameterConstants.CurrentDisclaimer, myPackage?.Disclaimer },
-                    { ParameterConstants.PackagePlan, PackagePlan },
+                    { ParameterConstants.PackagePlan, PackagePlan.Postpaid },
                     { ParameterConstants.PreContractMessage, preview.Result.PreContractMessage },
                     { ParameterConstants.InfoDocumentId, preview.Result.InformationDocumentId },
                     { ParameterConstants.ContractDocumentId, preview.Result.ContractDocumentId },

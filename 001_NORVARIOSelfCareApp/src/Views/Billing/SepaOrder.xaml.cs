@@ -33,7 +33,7 @@ public partial class SepaOrder : CyvotorBaseContentPage
 
 	private async void RefreshPageOnProfileChange()
 	{
-		var viewModel = (BillingCycleViewModel)viewModelBase;
+		var viewModel = viewModelBase;
 		// Return to payment settings only when both menu items stay visible for the new profile;
 		// otherwise go to landing.
 		if (AppUserPermissions.IsInvoicesItemVisible() && AppUserPermissions.IsPaymentSettingsItemVisible())

@@ -43,6 +43,24 @@ namespace NORVARIO.SelfCare.App.Views.User
 
             RadioGroupOptions = new CyvotorBindableRadioGroup();
             RadioGroupOptions.SetBinding(CyvotorBindableRadioGroup.SelectedIndexProperty, nameof(RegistrationUserDetailsViewModel.SelectedOption), BindingMode.TwoWay);
+            var genderLayout = new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                Children =
+                {
+                    new Label { Text = RegistrationUserDetailsResources.LabelGender },
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Horizontal,
+                        Children = { new CyvotorRadioButton { Group = RadioGroupOptions, RadioId = 0 }, new Label { Text = RegistrationUserDetailsResources.RadioOptionMale } }
+                    },
+                    new StackLayout
+                    {
+                        Orientation = StackOrientation.Horizontal,
+                        Children = { new CyvotorRadioButton { Group = RadioGroupOptions, RadioId = 1 }, new Label { Text = RegistrationUserDetailsResources.RadioOptionFemale } }
+                    }
+                }
+            };
 
             E3 = new CyvotorEntry2 { Placeholder = RegistrationUserDetailsResources.UsernamePlaceholder };
             E3.SetBinding(CyvotorEntry2.TextProperty, nameof(RegistrationUserDetailsViewModel.Username), BindingMode.TwoWay);
@@ -86,7 +104,7 @@ namespace NORVARIO.SelfCare.App.Views.User
                 {
                     E1, FirstnameError,
                     E2, LastnameError,
-                    RadioGroupOptions,
+                    RadioGroupOptions, genderLayout,
                     E3, UsernameError,
                     E4, PasswordError,
                     E5, Password2Error,

@@ -9,6 +9,7 @@ namespace NORVARIO.SelfCare.App.Services.AnalyticsConstants.Packages
         ShowTariffFreeMessages,
         ShowTariffFreeData,
         ShowTariffFreeDataEU,
-        ShowPriceAfterSmsMms
+        ShowPriceAfterSmsMms,
+        ShowBundlePrice
     }
 }
