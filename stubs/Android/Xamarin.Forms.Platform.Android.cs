@@ -2,6 +2,7 @@
 // written from the Android head's callers. Forms.Init installs headless platform services (a UI loop, timers,
 // named sizes, system styles, alerts handed to the host); renderers hold their element and native view, nothing is drawn.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -78,13 +79,16 @@ namespace Xamarin.Forms
 
     /// <summary>
     /// What the platform does for the pages it shows: marks their elements platform-enabled (so alerts and layout
-    /// run) and sends Appearing and Disappearing when the page in front changes. As on a phone, that happens while
-    /// the page is set or pushed (main page, flyout detail, navigation and modal stacks), before the caller goes on;
-    /// the check when the UI loop is idle catches any other change.
+    /// run) and sends Appearing and Disappearing when the page in front changes, to the pages holding it (flyout,
+    /// navigation and tabbed pages) as well as to the page itself. As on a phone, that happens while the page is set
+    /// or pushed (main page, flyout detail, navigation and modal stacks), before the caller goes on; the check when
+    /// the UI loop is idle catches any other change.
     /// </summary>
     internal static class PageTracker
     {
-        private static Page _visible;
+        private static List<Page> _shown = new List<Page>();
+        private static Page _root;
+        private static HashSet<Page> _dropped = new HashSet<Page>();
 
         /// <summary>
         /// Follows the application's main page and modal stack once it is loaded.
@@ -111,21 +115,34 @@ namespace Xamarin.Forms
                 return;
             }
             Enable(root);
+            if (root != _root)
+            {
+                // A new main page replaces the whole stack: the modal pages over the old one are shown no more.
+                _root = root;
+                _dropped = new HashSet<Page>(root.Navigation.ModalStack);
+            }
             Page top = root;
-            foreach (Page modal in root.Navigation.ModalStack)
+            foreach (Page modal in root.Navigation.ModalStack.Where(m => !_dropped.Contains(m)))
             {
                 Enable(modal);
                 top = modal;
             }
-            Page visible = Leaf(top);
+            List<Page> shown = Shown(top);
+            Page visible = shown.Last();
             // A navigation page without pages yet shows nothing: its first page follows.
-            if (visible != _visible && !(visible is NavigationPage))
+            if (visible != _shown.LastOrDefault() && !(visible is NavigationPage))
             {
-                Page old = _visible;
-                _visible = visible;
-                old?.SendDisappearing();
-                visible.SendAppearing();
-                if (_visible == visible)
+                List<Page> old = _shown;
+                _shown = shown;
+                foreach (Page page in old.Except(shown).Reverse())
+                {
+                    page.SendDisappearing();
+                }
+                foreach (Page page in shown.Except(old))
+                {
+                    page.SendAppearing();
+                }
+                if (_shown == shown)
                 {
                     Phone.RaisePageShown(visible);
                 }
@@ -145,8 +162,9 @@ namespace Xamarin.Forms
             Update();
         }
 
-        private static Page Leaf(Page page)
+        private static List<Page> Shown(Page page)
         {
+            List<Page> shown = new List<Page> { page };
             while (true)
             {
                 switch (page)
@@ -158,8 +176,9 @@ namespace Xamarin.Forms
                         page = container.CurrentPage;
                         break;
                     default:
-                        return page;
+                        return shown;
                 }
+                shown.Add(page);
             }
         }
 

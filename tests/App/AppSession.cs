@@ -61,8 +61,8 @@ namespace SelfCare.Tests.App
         /// <summary>The server's standard output lines so far.</summary>
         public string[] Log { get { lock (_log) return _log.ToArray(); } }
 
-        /// <summary>Starts the app (with the web API stand-in when asked) and waits for the Login page.</summary>
-        public static AppSession Start(bool withServer)
+        /// <summary>Starts the app (with the web API stand-in when asked), answers the terms with the button and waits for the Login page.</summary>
+        public static AppSession Start(bool withServer, string terms = "potrdi")
         {
             var session = new AppSession();
             try
@@ -78,9 +78,9 @@ namespace SelfCare.Tests.App
                 XApp.ApplicationConfig = null;
                 XApp.VocSurvey = null;
                 Phone.Ui.Invoke(() => Phone.Launch(typeof(MainActivity), null, null));
-                // A fresh phone asks for the terms first; the user agrees.
+                // A fresh phone asks for the terms first; the user agrees, or declines and goes on to sign in.
                 Assert.True(Until(() => Screen.CurrentPage() as TermsAndConditions, 30) != null, "the terms did not show");
-                session.Tap("potrdi");
+                session.Tap(terms);
                 Assert.True(Until(() => Screen.CurrentPage() as Login, 30) != null, "the Login page did not show");
                 // The start loads the app's configuration in the background; a tap before it is there acts on none.
                 if (withServer) Assert.True(Until(() => XApp.ApplicationConfig, 30) != null, "the configuration did not load");

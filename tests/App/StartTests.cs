@@ -13,6 +13,7 @@ using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.ViewModels.User;
 using NORVARIO.SelfCare.App.Views.User;
 using Prism.Navigation;
+using SelfCare.Host;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml.Diagnostics;
 using Xunit;
@@ -100,9 +101,9 @@ namespace SelfCare.Tests.App
         }
 
         [Fact]
-        public void Login_OnTheLoginPage_WithTheServer_LandsOnTheHomePage()
+        public void Login_AfterTheTermsDeclined_WithTheServer_LandsOnTheHomePageWithTheUsersData()
         {
-            using AppSession app = AppSession.Start(true);
+            using AppSession app = AppSession.Start(true, "prekliči");
 
             app.LogIn("ana.novak", "napacno", home: false);
             Assert.Contains("se ne ujemata", AppSession.Until(() => app.Alerts.FirstOrDefault(), 20));
@@ -111,6 +112,7 @@ namespace SelfCare.Tests.App
 
             app.LogIn("ana.novak", "Geslo123!");
             Assert.Equal("041111222", XApp.UserProfile?.LoginSubscriberService);
+            Assert.True(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "Apple iPhone 15"), 20) != null, "Landing shows no device");
         }
     }
 }

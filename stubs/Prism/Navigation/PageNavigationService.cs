@@ -160,14 +160,14 @@ namespace Prism.Navigation
                     Page previous = GetDisplayedPage(Application.Current.MainPage);
                     INavigationParameters rootParameters = GetSegmentParameters(segments[0], parameters);
                     Page root = CreatePage(segments[0], rootParameters);
-                    // A new main page takes the place of the whole stack, modal pages included.
-                    INavigation rootNavigation = Application.Current.MainPage?.Navigation;
-                    while (rootNavigation != null && rootNavigation.ModalStack.Count > 0)
+                    // A new main page takes the place of the whole stack, modal pages included: they go unseen, the old
+                    // main page does not come to the front again.
+                    Application.Current.MainPage = root;
+                    while (root.Navigation.ModalStack.Count > 0)
                     {
-                        await rootNavigation.PopModalAsync(false);
+                        await root.Navigation.PopModalAsync(false);
                     }
 
-                    Application.Current.MainPage = root;
                     InvokeOnNavigatedFrom(previous, rootParameters);
                     InvokeOnNavigatedTo(root, rootParameters);
                     current = root;
