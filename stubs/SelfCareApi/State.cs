@@ -119,6 +119,11 @@ namespace SelfCareApi
         public Dictionary<string, string> Banks { get; set; } = new Dictionary<string, string>();
 
         /// <summary>
+        /// The operator as the creditor of direct debits (the Issuer fields a line without a direct debit is offered).
+        /// </summary>
+        public SepaSettings SepaCreditor { get; set; }
+
+        /// <summary>
         /// Street names offered by the address autocomplete, with post code and city.
         /// </summary>
         public List<string> Streets { get; set; } = new List<string>();
@@ -393,6 +398,11 @@ namespace SelfCareApi
         /// Kind of customer.
         /// </summary>
         public UserType UserType { get; set; }
+
+        /// <summary>
+        /// Kind of customer as the profile names it (zasebni, poslovni).
+        /// </summary>
+        public string RoleType { get; set; }
 
         /// <summary>
         /// Kind of price plan (postpaid, prepaid).

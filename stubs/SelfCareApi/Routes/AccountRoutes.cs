@@ -49,7 +49,7 @@ namespace SelfCareApi.Routes
                     EmailAddressVerified = user.EmailVerified,
                     PlaceOfBirth = user.PlaceOfBirth,
                     TaxNumber = user.TaxNumber,
-                    RoleType = line.UserType.ToString(),
+                    RoleType = line.RoleType,
                     RoleUser = line.Role,
                     RequireSmsPassword = user.SmsLogin,
                     RequireSmsPasswordMobileApp = user.SmsLogin,

@@ -215,7 +215,7 @@ namespace SelfCareApi.Routes
             {
                 Session session = api.Auth(c);
                 LineRecord line = api.Line(session, await Api.ReadAsync<RequestBase>(c));
-                return Api.Json(Sepa(api.User(session), line));
+                return Api.Json(Sepa(state, api.User(session), line));
             });
 
             g.MapPost("BillSettings/ValidateIbanAndGetBic", async (HttpContext c) =>
@@ -453,7 +453,7 @@ namespace SelfCareApi.Routes
             throw Api.NotFound("BillNotFound", $"Bill '{billId}' was not found.");
         }
 
-        private static SepaSettings Sepa(UserRecord user, LineRecord line)
+        private static SepaSettings Sepa(ApiState state, UserRecord user, LineRecord line)
         {
             return line.Sepa ?? new SepaSettings
             {
@@ -467,6 +467,13 @@ namespace SelfCareApi.Routes
                 DayOfDebit = "18",
                 DateOfAgrement = DateTime.Today,
                 ContactMobileNumber = user.ContactMsisdn,
+                IssuerName = state.SepaCreditor?.IssuerName,
+                IssuerTaxNumber = state.SepaCreditor?.IssuerTaxNumber,
+                IssuerAddress = state.SepaCreditor?.IssuerAddress,
+                IssuerZipCode = state.SepaCreditor?.IssuerZipCode,
+                IssuerZip = state.SepaCreditor?.IssuerZip,
+                IssuerCountry = state.SepaCreditor?.IssuerCountry,
+                IssuerTermsUrl = state.SepaCreditor?.IssuerTermsUrl,
             };
         }
 
@@ -475,7 +482,7 @@ namespace SelfCareApi.Routes
             Session session = api.Auth(c);
             ChangeSepaRequest r = await Api.ReadAsync<ChangeSepaRequest>(c);
             LineRecord line = api.Line(session, r);
-            SepaSettings sepa = Sepa(api.User(session), line);
+            SepaSettings sepa = Sepa(api.State, api.User(session), line);
             if (!sepa.IsChangePossible)
             {
                 throw Api.Bad("OrderValidationError", "The direct debit cannot be changed for this line.");
