@@ -35,11 +35,11 @@ namespace SelfCare.Host
         }
 
         /// <summary>
-        /// The flyout of the main page when it is open, else null.
+        /// The flyout of the main page when it is open and no modal page stands over it, else null.
         /// </summary>
         public static Page OpenFlyout()
         {
-            return Application.Current?.MainPage is FlyoutPage flyout && flyout.IsPresented ? flyout.Flyout : null;
+            return Application.Current?.MainPage is FlyoutPage flyout && flyout.IsPresented && flyout.Navigation.ModalStack.Count == 0 ? flyout.Flyout : null;
         }
 
         private static Page Inner(Page page)
@@ -160,20 +160,31 @@ namespace SelfCare.Host
                     {
                         text.AppendLine($"{pad}  [{index++}] {RowText(collection.ItemTemplate, collection, item)}");
                     }
+                    if (index == 0 && collection.EmptyView != null)
+                    {
+                        // The platform shows the empty view in place of the rows, bound as the list is.
+                        View empty = collection.EmptyView as View;
+                        if (empty != null)
+                        {
+                            empty.BindingContext = collection.BindingContext;
+                        }
+                        text.AppendLine($"{pad}  (empty) {(empty == null ? collection.EmptyView.ToString() : string.Join(" | ", new[] { empty }.Concat(Descendants(empty)).Where(e => !(e is VisualElement v && !v.IsVisible)).Select(ElementText).Where(t => !string.IsNullOrWhiteSpace(t))))}");
+                    }
                     return;
             }
             bool? checkedState = CheckedState(element);
             if (checkedState != null)
             {
                 string label = element.GetType().GetProperty("Text")?.GetValue(element) as string;
-                text.AppendLine($"{pad}{Number(element)}checkbox {name}[{(checkedState.Value ? "x" : " ")}] {label}".TrimEnd());
+                string kind = element.GetType().Name.Contains("Radio") ? "radio" : "checkbox";
+                string disabled = element is VisualElement box && !box.IsEnabled ? " disabled" : string.Empty;
+                text.AppendLine($"{pad}{Number(element)}{kind} {name}[{(checkedState.Value ? "x" : " ")}] {label}".TrimEnd() + disabled);
                 return;
             }
             // A tappable area that holds fields or buttons (a scroll view that closes a list on tap) shows its content.
-            if (tap.Length > 0 && !Descendants(element).Any(e => e is InputView || e is Button))
+            string inner = AreaText(element);
+            if (inner != null)
             {
-                string inner = string.Join(" ", Descendants(element).OfType<Label>().Where(l => l.IsVisible && !Ancestors(l, element).Any(a => a is VisualElement av && !av.IsVisible))
-                    .Select(LabelText).Where(t => !string.IsNullOrWhiteSpace(t)));
                 text.AppendLine(inner.Length > 0 ? $"{pad}{Number(element)}tap {name}\"{inner}\"" : $"{pad}{Number(element)}tap {name}({element.GetType().Name})");
                 return;
             }
@@ -184,8 +195,8 @@ namespace SelfCare.Host
         }
 
         /// <summary>
-        /// An element of the page (or of the open flyout) by its number in the last render ("#N"), by x:Name, else by its
-        /// text; null when none.
+        /// An element of the open flyout (in front), else of the page, else of the closed flyout, by its number in the last
+        /// render ("#N"), by x:Name, else by its text (a tap area by the text Render shows for it); null when none.
         /// </summary>
         public static Element Find(Page page, string nameOrText)
         {
@@ -193,7 +204,7 @@ namespace SelfCare.Host
             {
                 return number > 0 && number <= _numbered.Count ? _numbered[number - 1] : null;
             }
-            foreach (Page root in new[] { page, OpenFlyout(), Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
+            foreach (Page root in new[] { OpenFlyout(), page, Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
             {
                 KeyValuePair<Element, string> named = Names(root).FirstOrDefault(p => string.Equals(p.Value, nameOrText, StringComparison.OrdinalIgnoreCase));
                 if (named.Key != null)
@@ -207,14 +218,15 @@ namespace SelfCare.Host
                         return item;
                     }
                 }
-                Element byText = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible) && string.Equals(ElementText(e)?.Trim(), nameOrText, StringComparison.OrdinalIgnoreCase));
+                Element byText = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible)
+                    && string.Equals((ElementText(e) ?? AreaText(e))?.Trim(), nameOrText, StringComparison.OrdinalIgnoreCase));
                 if (byText != null)
                 {
                     return byText;
                 }
             }
             // Only when no element anywhere has exactly that name or text: one whose text contains it.
-            foreach (Page root in new[] { page, OpenFlyout(), Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
+            foreach (Page root in new[] { OpenFlyout(), page, Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
             {
                 Element containing = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible) && ElementText(e)?.IndexOf(nameOrText, StringComparison.OrdinalIgnoreCase) >= 0);
                 if (containing != null)
@@ -226,12 +238,12 @@ namespace SelfCare.Host
         }
 
         /// <summary>
-        /// A list of the page (or the open flyout) with a row whose text contains the text; the row index is returned
+        /// A list of the open flyout or the page with a row whose text contains the text; the row index is returned
         /// through row.
         /// </summary>
         public static Element FindRow(Page page, string text, out int row)
         {
-            foreach (Page root in new[] { page, OpenFlyout() }.Where(p => p != null))
+            foreach (Page root in new[] { OpenFlyout(), page }.Where(p => p != null))
             {
                 foreach (Element element in Descendants(root))
                 {
@@ -448,6 +460,28 @@ namespace SelfCare.Host
                 sent = true;
             }
             return sent;
+        }
+
+        /// <summary>
+        /// Whether the element lies in the flyout (menu) of the main page.
+        /// </summary>
+        public static bool InFlyout(Element element)
+        {
+            return Application.Current?.MainPage is FlyoutPage home && home.Flyout != null && (element == home.Flyout || Descendants(home.Flyout).Contains(element));
+        }
+
+        /// <summary>
+        /// The text of a tap area as Render shows it (its visible labels joined), "" when it has none; null for an element
+        /// that is no tap area or holds fields or buttons (a scroll view that closes a list on tap shows its content).
+        /// </summary>
+        private static string AreaText(Element element)
+        {
+            if (!Tappable(element) || element is Label || Descendants(element).Any(e => e is InputView || e is Button))
+            {
+                return null;
+            }
+            return string.Join(" ", Descendants(element).OfType<Label>().Where(l => l.IsVisible && !Ancestors(l, element).Any(a => a is VisualElement av && !av.IsVisible))
+                .Select(LabelText).Where(t => !string.IsNullOrWhiteSpace(t)));
         }
 
         private static bool Tappable(Element element)

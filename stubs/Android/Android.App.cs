@@ -506,6 +506,22 @@ namespace Android.App
             }
             Phone.Post(new PostedNotification { Id = id, Notification = notification, Shown = shown });
         }
+
+        /// <summary>
+        /// The user's tap on a notification: sends what a tap sends; one that cancels itself (AutoCancel) is gone from
+        /// the phone, as the system removes it.
+        /// </summary>
+        public static void Tap(PostedNotification posted)
+        {
+            if (posted.Notification.AutoCancel)
+            {
+                lock (Phone.Notifications)
+                {
+                    Phone.Notifications.Remove(posted);
+                }
+            }
+            posted.Notification.ContentIntent.Send();
+        }
     }
 
     /// <summary>
