@@ -172,20 +172,20 @@ namespace SelfCare.Host
                     }
                     return;
             }
-            bool? checkedState = CheckedState(element);
-            if (checkedState != null)
+            string box = BoxText(element, name);
+            if (box != null)
             {
                 string label = element.GetType().GetProperty("Text")?.GetValue(element) as string;
-                string kind = element.GetType().Name.Contains("Radio") ? "radio" : "checkbox";
-                string disabled = element is VisualElement box && !box.IsEnabled ? " disabled" : string.Empty;
-                text.AppendLine($"{pad}{Number(element)}{kind} {name}[{(checkedState.Value ? "x" : " ")}] {label}".TrimEnd() + disabled);
+                text.AppendLine($"{pad}{Number(element)}{box} {label}".TrimEnd());
                 return;
             }
-            // A tappable area that holds fields or buttons (a scroll view that closes a list on tap) shows its content.
+            // A tappable area that holds fields or buttons (a scroll view that closes a list on tap) shows its content;
+            // one that holds a radio button or check box (a row of choices) shows its state too.
             string inner = AreaText(element);
             if (inner != null)
             {
-                text.AppendLine(inner.Length > 0 ? $"{pad}{Number(element)}tap {name}\"{inner}\"" : $"{pad}{Number(element)}tap {name}({element.GetType().Name})");
+                string state = Descendants(element).Where(e => !(e is VisualElement v && !v.IsVisible)).Select(e => BoxText(e, string.Empty)).FirstOrDefault(b => b != null);
+                text.AppendLine((inner.Length > 0 ? $"{pad}{Number(element)}tap {name}\"{inner}\"" : $"{pad}{Number(element)}tap {name}({element.GetType().Name})") + (state == null ? string.Empty : " " + state));
                 return;
             }
             foreach (Element child in Children(element))
@@ -496,10 +496,18 @@ namespace SelfCare.Host
             return property != null && property.PropertyType == typeof(bool) && property.CanWrite ? property : null;
         }
 
-        private static bool? CheckedState(Element element)
+        /// <summary>
+        /// A check box or radio button (one of the app's own too) with its name and state ("radio [x]"), else null.
+        /// </summary>
+        private static string BoxText(Element element, string name)
         {
             PropertyInfo property = CheckedProperty(element);
-            return property == null ? (bool?)null : (bool)property.GetValue(element);
+            if (property == null)
+            {
+                return null;
+            }
+            string kind = element.GetType().Name.Contains("Radio") ? "radio" : "checkbox";
+            return $"{kind} {name}[{((bool)property.GetValue(element) ? "x" : " ")}]{(element is VisualElement box && !box.IsEnabled ? " disabled" : string.Empty)}";
         }
 
         private static string LabelText(Label label)
