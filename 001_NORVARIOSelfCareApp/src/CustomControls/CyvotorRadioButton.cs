@@ -10,11 +10,11 @@ namespace NORVARIO.SelfCare.App.CustomControls
     public class CyvotorRadioButton : View
     {
         /// <summary>
-        /// OneWayToSource: the control pushes Checked out to the bound source. Every change still
+        /// TwoWay: the bound source sets Checked and the control pushes it back. Every change
         /// runs OnCheckedChanged and raises CheckedChanged.
         /// </summary>
         public static BindableProperty CheckedProperty =
-            BindableProperty.Create(nameof(Checked), typeof(bool), typeof(CyvotorRadioButton), false, BindingMode.OneWayToSource,
+            BindableProperty.Create(nameof(Checked), typeof(bool), typeof(CyvotorRadioButton), false, BindingMode.TwoWay,
                 propertyChanged: OnCheckedChanged);
 
         public static BindableProperty TextProperty =

@@ -11,11 +11,11 @@ namespace NORVARIO.SelfCare.App.CustomControls
     public class CyvotorSwitch : AbsoluteLayout
     {
         /// <summary>
-        /// OneWayToSource pushes IsToggled out to the bound source. Changes are also copied onto
+        /// TwoWay: the bound value sets IsToggled. Changes are also copied onto
         /// the inner Switch by OnIsToggledChanged.
         /// </summary>
         public static BindableProperty IsToggledProperty =
-            BindableProperty.Create(nameof(IsToggled), typeof(bool), typeof(CyvotorSwitch), false, BindingMode.OneWayToSource,
+            BindableProperty.Create(nameof(IsToggled), typeof(bool), typeof(CyvotorSwitch), false, BindingMode.TwoWay,
                 propertyChanged: OnIsToggledChanged);
 
         public static BindableProperty CommandProperty =

@@ -39,8 +39,8 @@ namespace NORVARIO.SelfCare.App.Droid.Services
                     Log.Debug("* PUSH *", "* PUSH * NewIntent: key:" + item + " data:" + message.Data[item]);
                 }
                 // OneShot means a tap opens the app once. Request code 0 makes each notification
-                // reuse the same slot.
-                var pendingIntent = PendingIntent.GetActivity(this, 0, intent, global::Android.App.PendingIntentFlags.OneShot | global::Android.App.PendingIntentFlags.Immutable);
+                // reuse the same slot; UpdateCurrent gives that slot this push's extras.
+                var pendingIntent = PendingIntent.GetActivity(this, 0, intent, global::Android.App.PendingIntentFlags.OneShot | global::Android.App.PendingIntentFlags.Immutable | global::Android.App.PendingIntentFlags.UpdateCurrent);
 
                 var notificationBuilder = new Notification.Builder(this, "a1_channel_default");
                 NotificationChannel channel = new NotificationChannel("a1_channel_default", "Default A1 notifications channel", NotificationImportance.Default);

@@ -60,7 +60,7 @@ namespace SelfCare.Tests.App.Jobs
         }
 
         [Fact]
-        public void FingerprintSetup_AfterLoginOnAnEnrolledPhone_EnablesFingerprintLogin()
+        public void FingerprintSetup_AfterLoginOnAnEnrolledPhone_EnablesFingerprintLogin_AndProfileSettingsTurnsItOff()
         {
             using AppSession app = AppSession.Start(true);
             Environment.SetEnvironmentVariable("SELFCARE_FINGERPRINT", "enrolled");
@@ -72,6 +72,12 @@ namespace SelfCare.Tests.App.Jobs
 
                 Assert.NotNull(AppSession.Until(() => Application.Current.MainPage as HomeMasterDetail, 20));
                 Assert.Equal(Settings.FingerprintEnabled, Phone.Ui.Invoke(() => Settings.FingerprintAssistedLogin));
+
+                // ProfileSettings shows the switch on; turning it off stores it disabled.
+                app.Tap("nastavitve");
+                app.Tap("nastavitve profila");
+                app.Tap("FingerprintAssistedLogin");
+                Assert.NotNull(AppSession.Until(() => Phone.Ui.Invoke(() => Settings.FingerprintAssistedLogin) == Settings.FingerprintDisabled ? "off" : null, 10));
             }
             finally
             {

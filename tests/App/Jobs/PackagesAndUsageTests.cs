@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using Android.StandIn;
 using NORVARIO.SelfCare.App.ViewModels.Packages;
+using NORVARIO.SelfCare.App.Views.Packages;
 using SelfCare.Host;
 using Xamarin.Forms;
 using Xunit;
@@ -15,11 +16,21 @@ namespace SelfCare.Tests.App.Jobs
     public class PackagesAndUsageTests
     {
         [Fact]
-        public void Landing_PrepaidCustomer_SeesBalanceAndCurrentPackage()
+        public void Landing_PrepaidCustomer_SeesBalanceAndCurrentPackage_AndOpensItsDetails()
         {
             using AppSession app = Home("marko.polni", "Polni2024!", null);
             Sees("12,40 €");
             Sees("Predplačniški 10");
+            TapWhen(app, "PrepaidPackageLayout");
+            Assert.NotNull(AppSession.Until(() => app.Current as CurrentPackageDetails, 20));
+            Sees("10,00 €");
+        }
+
+        [Fact]
+        public void Landing_BusinessCustomer_PackageCardNamesThePackage()
+        {
+            using AppSession app = Home("miha.kovac", "Posel2024!", null);
+            Sees("Mobilni L");
         }
 
         [Fact]

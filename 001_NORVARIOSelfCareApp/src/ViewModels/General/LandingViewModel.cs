@@ -871,10 +871,12 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             Task<Model<ProfileDataModel>> responseProfile = _selfCareService.GetCustomerProfileAsync();
 
             Model<DeviceWithProfileModel> response;
-            // Prepaid users get device data only. Everyone else waits for device and profile
-            // together and also shows the profile spinner.
+            // Prepaid users get device data here and their profile, with the prepaid package, from
+            // GetCustomerProfileAsync. Everyone else waits for device and profile together and
+            // also shows the profile spinner.
             if (activeUserProfile.User == UserType.Prepaid)
             {
+                GetCustomerProfileAsync();
                 await responseDevice;
                 response = MergeDeviceAndProfile(responseDevice.Result, null);
             }
@@ -909,9 +911,9 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                     }
 
                     _eventAggregator.GetEvent<MyDeviceDataReceived>().Publish();
-                    // Only residential users trigger a profile refresh from this path, on success
-                    // and on failure alike.
-                    if (activeUserProfile.User == UserType.Residential)
+                    // Every user whose profile this path loads triggers a profile refresh, on
+                    // success and on failure alike.
+                    if (activeUserProfile.User != UserType.Prepaid)
                     {
                         _eventAggregator.GetEvent<CustomerProfileReceivedEvent>().Publish();
                     }
@@ -922,7 +924,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                 {
                     MyDeviceData = null;
                     _eventAggregator.GetEvent<MyDeviceDataReceived>().Publish();
-                    if (activeUserProfile.User == UserType.Residential)
+                    if (activeUserProfile.User != UserType.Prepaid)
                     {
                         _eventAggregator.GetEvent<CustomerProfileReceivedEvent>().Publish();
                     }
@@ -1067,8 +1069,9 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                 GetCombineAndSaveDataAsync();
             }
 
-            // The device path also loads the profile for non-prepaid users, so
-            // GetCustomerProfileAsync runs only when the device path is not taken.
+            // The device path also loads the profile (for prepaid users through
+            // GetCustomerProfileAsync), so GetCustomerProfileAsync runs here only when the device
+            // path is not taken.
             if (!IsSmarthomeUser && isMobile && canLoadDevice)
             {
                 GetMyDeviceDataWithProfileAsync(XApp.UserProfile);

@@ -30,8 +30,8 @@ namespace NORVARIO.SelfCare.App.Views.General
         public override bool CyvotorBackPressed()
         {
             viewModelBase.ReturnToLanding();
-            // Returns false after starting navigation to the landing page of the current section.
-            return false;
+            // Returns true, so the platform closes this page in front of the landing page.
+            return true;
         }
 
         private void SearchFor_TextChanged(object sender, TextChangedEventArgs e)

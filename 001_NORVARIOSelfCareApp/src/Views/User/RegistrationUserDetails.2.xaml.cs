@@ -41,8 +41,7 @@ namespace NORVARIO.SelfCare.App.Views.User
             LastnameError.SetBinding(Label.TextProperty, nameof(RegistrationUserDetailsViewModel.LastnameErrorText));
             LastnameError.SetBinding(VisualElement.IsVisibleProperty, nameof(RegistrationUserDetailsViewModel.LastnameShowError));
 
-            RadioGroupOptions = new CyvotorBindableRadioGroup();
-            RadioGroupOptions.SetBinding(CyvotorBindableRadioGroup.SelectedIndexProperty, nameof(RegistrationUserDetailsViewModel.SelectedOption), BindingMode.TwoWay);
+            RadioGroupOptions = new CyvotorBindableRadioGroup { SelectedIndex = -1 };
             var genderLayout = new StackLayout
             {
                 Orientation = StackOrientation.Horizontal,
@@ -61,6 +60,9 @@ namespace NORVARIO.SelfCare.App.Views.User
                     }
                 }
             };
+
+            // Bound after the buttons are in the group, so the bound gender checks its button.
+            RadioGroupOptions.SetBinding(CyvotorBindableRadioGroup.SelectedIndexProperty, nameof(RegistrationUserDetailsViewModel.SelectedOption), BindingMode.TwoWay);
 
             E3 = new CyvotorEntry2 { Placeholder = RegistrationUserDetailsResources.UsernamePlaceholder };
             E3.SetBinding(CyvotorEntry2.TextProperty, nameof(RegistrationUserDetailsViewModel.Username), BindingMode.TwoWay);
