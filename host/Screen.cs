@@ -206,7 +206,8 @@ namespace SelfCare.Host
             }
             foreach (Page root in new[] { OpenFlyout(), page, Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
             {
-                KeyValuePair<Element, string> named = Names(root).FirstOrDefault(p => string.Equals(p.Value, nameOrText, StringComparison.OrdinalIgnoreCase));
+                KeyValuePair<Element, string> named = Names(root).FirstOrDefault(p => string.Equals(p.Value, nameOrText, StringComparison.OrdinalIgnoreCase)
+                    && !(p.Key is VisualElement v && !v.IsVisible) && !Ancestors(p.Key, root).Any(a => a is VisualElement av && !av.IsVisible));
                 if (named.Key != null)
                 {
                     return named.Key;
@@ -270,9 +271,10 @@ namespace SelfCare.Host
 
         /// <summary>
         /// Taps an element: a button's click, a toolbar or menu item, the tap gesture of the element or of the nearest
-        /// element around it, else the first button inside it. Returns false when nothing there takes a tap.
+        /// element around it, else the first button inside it; of a label's links, the one with the text first. Returns false
+        /// when nothing there takes a tap.
         /// </summary>
-        public static bool Tap(Element element)
+        public static bool Tap(Element element, string text = null)
         {
             switch (element)
             {
@@ -290,7 +292,7 @@ namespace SelfCare.Host
                     ((IMenuItemController)menuItem).Activate();
                     return true;
                 case Label label when label.FormattedText != null:
-                    foreach (Span span in label.FormattedText.Spans)
+                    foreach (Span span in label.FormattedText.Spans.OrderBy(s => !string.Equals(s.Text, text, StringComparison.OrdinalIgnoreCase)))
                     {
                         if (SendTaps(span.GestureRecognizers, label))
                         {

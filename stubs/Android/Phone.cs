@@ -258,6 +258,8 @@ namespace Android.StandIn
         {
             lock (Notifications)
             {
+                // One shown under the same id is replaced, as Android's NotificationManager.Notify does.
+                Notifications.RemoveAll(n => notification.Shown && n.Shown && n.Id == notification.Id);
                 Notifications.Add(notification);
             }
             NotificationPosted?.Invoke(notification);

@@ -54,7 +54,7 @@ namespace SelfCareApi.Routes
                     InformationDocumentName = $"Povzetek pogodbe {plan.Name}.pdf",
                     ContractDocumentId = "contract-" + plan.Id + "-" + line.Service,
                     ContractDocumentName = $"Pogodba {plan.Name}.pdf",
-                    PreContractMessage = $"Paket {plan.Name} ({plan.Price}) bo aktiviran s prvim dnem naslednjega obračunskega obdobja.",
+                    PreContractMessage = $"Paket {plan.Name} ({plan.Price}) bo aktiviran s prvim dnem naslednjega obračunskega obdobja. Pred spremembo preberi #linkInfo# in #linkContract#.",
                 });
             });
 
@@ -187,7 +187,7 @@ namespace SelfCareApi.Routes
                 }
 
                 OptionModel sameGroup = state.Options[group].FirstOrDefault(o => !string.IsNullOrEmpty(option.Group) && o.Group == option.Group && line.Options.Contains(o.Id));
-                if (sameGroup != null)
+                if (sameGroup != null && (sameGroup.PreventDeactivation || sameGroup.CancelationDisabled))
                 {
                     throw Api.Bad(ActivateOptionRequest.OrderValidationError, $"v skupini je že aktivna opcija {sameGroup.Name}.");
                 }
@@ -203,6 +203,8 @@ namespace SelfCareApi.Routes
                     line.Balance -= price;
                 }
 
+                // Activating an option of a group replaces the group's active option.
+                line.Options.Remove(sameGroup?.Id);
                 line.Options.Add(option.Id);
                 api.Log.LogInformation("{Service}: option {Option} activated.", line.Service, option.Id);
                 return Api.Json(Order(api, $"Opcija {option.Name} je vklopljena."));
@@ -315,7 +317,16 @@ namespace SelfCareApi.Routes
             PackagePostpaidLineUsernameModel copy = Mark(plan, line);
             copy.FixDropActive = copy.IsProduct && line.Options.Contains("FixDrop");
             copy.TvDropActive = copy.IsProduct && line.Options.Contains("TvDrop");
-            copy.MonthlyFeeActual = (copy.FixDropActive ? plan.FixFeeDropped : copy.TvDropActive ? plan.TvFeeDropped : plan.MonthlyFee ?? plan.Price) + " / m";
+            // The fees follow the line's drops: each drop takes off its own reduction of the full fee.
+            double fee = UsageRoutes.Price(plan.MonthlyFee ?? plan.Price);
+            double fix = plan.FixFeeDropped != null ? fee - UsageRoutes.Price(plan.FixFeeDropped) : 0;
+            double tv = plan.TvFeeDropped != null ? fee - UsageRoutes.Price(plan.TvFeeDropped) : 0;
+            double actual = fee - (copy.FixDropActive ? fix : 0) - (copy.TvDropActive ? tv : 0);
+            copy.MonthlyFeeActual = BillRoutes.Money(actual) + " / m";
+            copy.FixFeeActivated = plan.FixFeeActivated != null ? BillRoutes.Money(actual + (copy.FixDropActive ? fix : 0)) : null;
+            copy.FixFeeDropped = plan.FixFeeDropped != null ? BillRoutes.Money(actual - (copy.FixDropActive ? 0 : fix)) : null;
+            copy.TvFeeActivated = plan.TvFeeActivated != null ? BillRoutes.Money(actual + (copy.TvDropActive ? tv : 0)) : null;
+            copy.TvFeeDropped = plan.TvFeeDropped != null ? BillRoutes.Money(actual - (copy.TvDropActive ? 0 : tv)) : null;
             return copy;
         }
 
