@@ -206,8 +206,7 @@ namespace SelfCare.Host
             }
             foreach (Page root in new[] { OpenFlyout(), page, Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
             {
-                KeyValuePair<Element, string> named = Names(root).FirstOrDefault(p => string.Equals(p.Value, nameOrText, StringComparison.OrdinalIgnoreCase)
-                    && !(p.Key is VisualElement v && !v.IsVisible) && !Ancestors(p.Key, root).Any(a => a is VisualElement av && !av.IsVisible));
+                KeyValuePair<Element, string> named = Names(root).FirstOrDefault(p => string.Equals(p.Value, nameOrText, StringComparison.OrdinalIgnoreCase) && Showing(p.Key, root));
                 if (named.Key != null)
                 {
                     return named.Key;
@@ -219,7 +218,7 @@ namespace SelfCare.Host
                         return item;
                     }
                 }
-                Element byText = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible)
+                Element byText = Descendants(root).FirstOrDefault(e => Showing(e, root)
                     && string.Equals((ElementText(e) ?? AreaText(e))?.Trim(), nameOrText, StringComparison.OrdinalIgnoreCase));
                 if (byText != null)
                 {
@@ -229,7 +228,7 @@ namespace SelfCare.Host
             // Only when no element anywhere has exactly that name or text: one whose text contains it.
             foreach (Page root in new[] { OpenFlyout(), page, Application.Current?.MainPage as FlyoutPage is FlyoutPage f ? f.Flyout : null }.Where(p => p != null))
             {
-                Element containing = Descendants(root).FirstOrDefault(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible) && ElementText(e)?.IndexOf(nameOrText, StringComparison.OrdinalIgnoreCase) >= 0);
+                Element containing = Descendants(root).FirstOrDefault(e => Showing(e, root) && ElementText(e)?.IndexOf(nameOrText, StringComparison.OrdinalIgnoreCase) >= 0);
                 if (containing != null)
                 {
                     return containing;
@@ -595,7 +594,7 @@ namespace SelfCare.Host
             }
             root.BindingContext = item;
             IEnumerable<string> texts = Descendants(root)
-                .Where(e => !(e is VisualElement v && !v.IsVisible) && !Ancestors(e, root).Any(a => a is VisualElement av && !av.IsVisible))
+                .Where(e => Showing(e, root))
                 .Select(ElementText)
                 .Where(t => !string.IsNullOrWhiteSpace(t));
             return string.Join(" | ", texts);
@@ -629,6 +628,14 @@ namespace SelfCare.Host
             string command = item.BindingContext?.GetType().GetProperties()
                 .FirstOrDefault(p => typeof(ICommand).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0 && p.GetValue(item.BindingContext) == item.Command)?.Name;
             return command?.Replace("Command", string.Empty) ?? "(icon)";
+        }
+
+        /// <summary>
+        /// Whether the element and every element between it and the root are visible.
+        /// </summary>
+        private static bool Showing(Element element, Element root)
+        {
+            return !(element is VisualElement v && !v.IsVisible) && !Ancestors(element, root).Any(a => a is VisualElement av && !av.IsVisible);
         }
 
         private static IEnumerable<Element> Ancestors(Element element, Element root)

@@ -61,7 +61,8 @@ namespace NORVARIO.SelfCare.App.Views.User
                 }
             };
 
-            // Bound after the buttons are in the group, so the bound gender checks its button.
+            // Bound after the buttons are in the group: the binding sets the index at once, and only
+            // buttons already in the group are checked from it.
             RadioGroupOptions.SetBinding(CyvotorBindableRadioGroup.SelectedIndexProperty, nameof(RegistrationUserDetailsViewModel.SelectedOption), BindingMode.TwoWay);
 
             E3 = new CyvotorEntry2 { Placeholder = RegistrationUserDetailsResources.UsernamePlaceholder };
