@@ -666,11 +666,11 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
                     // The itemized option can only be changed when both the bill type model and
                     // the itemized response allow it.
                     CanChangeBillItemized = IsChangePossible && result.IsChangePossible;
-                    DetailedBill = result.IsBillItemized;
-                    ItemizedBillDisclaimer = result.Disclaimer;
                     // Recorded as the baseline for BillItemizedChanged. It must match DetailedBill
                     // as loaded, or SaveData would enable with no edit.
                     _originalBillItemizedValue = result.IsBillItemized;
+                    DetailedBill = result.IsBillItemized;
+                    ItemizedBillDisclaimer = result.Disclaimer;
                     _eventAggregator.GetEvent<BillTypeSettingsReceivedEvent>().Publish();
                 },
                 () =>
