@@ -47,7 +47,7 @@ namespace SelfCare.Tests.App.Jobs
             TapWhen(app, "vrsta računa");
             // Her itemised bill loads as on; nothing is changed yet, so there is nothing to save.
             BillTypeSettingsViewModel bill = AppSession.Until(() => Screen.CurrentPage()?.BindingContext is BillTypeSettingsViewModel vm && vm.DetailedBill ? vm : null, 20);
-            Assert.False(Phone.Ui.Invoke(() => AppSession.All(Screen.CurrentPage()).OfType<Button>().Single(b => b.Command == bill?.SaveData).IsEnabled));
+            Assert.False(Phone.Ui.Invoke(() => AppSession.All(Screen.CurrentPage()).OfType<Button>().Single(b => b.Command == bill.SaveData).IsEnabled));
             TapWhen(app, "Papirni račun");
             app.Answer("da");
             TapWhen(app, "shrani spremembe");
