@@ -94,8 +94,8 @@ namespace NORVARIO.SelfCare.App.CustomControls
                     // Grouping
                     if (!(item is IEnumerable<object> groupedItems))
                     {
-                        // This leaves the whole method, so all later groups are skipped.
-                        return;
+                        // This skips only this group; later groups are still rendered.
+                        continue;
                     }
 
                     foreach (object groupItem in groupedItems)
