@@ -47,7 +47,7 @@ namespace NORVARIO.SelfCare.App.CustomControls
             // Runs each time Group changes, so the button is handed to whichever group is assigned
             // last.
             var groupSet = (CyvotorBindableRadioGroup)newvalue;
-            groupSet.AddRadioButton((CyvotorRadioButton)bindable);
+            groupSet?.AddRadioButton((CyvotorRadioButton)bindable);
 
         }
         public CyvotorBindableRadioGroup Group
