@@ -77,6 +77,8 @@ namespace NORVARIO.SelfCare.App.CustomControls
         protected override void OnParentSet()
         {
             base.OnParentSet();
+            if (ProgressBar != null)
+                return;
             ProgressBar = new CyvotorAwesomeProgressBar {
                 HorizontalOptions = LayoutOptions.Fill,
                 VerticalOptions = LayoutOptions.Center,
