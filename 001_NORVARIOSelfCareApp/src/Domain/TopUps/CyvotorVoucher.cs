@@ -25,9 +25,9 @@ namespace NORVARIO.SelfCare.App.Domain.TopUps
             DateTime = topUp.RechargingDate.ToString(
                 "dd.MM.yyyy HH:mm",
                 CultureInfo.InvariantCulture);
-            // N2 follows the current culture, and every '.' is then turned into ','. Under a
-            // '.'-decimal culture, 12.5 shows as "12,50" followed by a space and Currency.
-            Amount = topUp.Amount.Value.ToString("N2").Replace(".", ",") + " " + topUp.Amount.Currency;
+            // F2 with the invariant culture has no group separator, and its '.' is then turned into ','.
+            // 12.5 shows as "12,50" followed by a space and Currency.
+            Amount = topUp.Amount.Value.ToString("F2", CultureInfo.InvariantCulture).Replace(".", ",") + " " + topUp.Amount.Currency;
             Comment = topUp.Description;
             // Starts true for every voucher.
             ShowDivider = true;
