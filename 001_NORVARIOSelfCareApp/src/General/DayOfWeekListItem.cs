@@ -35,6 +35,7 @@ namespace NORVARIO.SelfCare.App.General
                 // This binds to EventExtensions.Invoke, which wraps the bool in EventArgs and does
                 // nothing when there are no subscribers.
                 CheckedChanged.Invoke(this, value);
+                OnPropertyChanged();
             }
         }
 
