@@ -67,7 +67,7 @@ new Dictionary<string, string>(){
         }
         // This is a single reference assignment, so a getter on another thread reads either the
         // old culture or the new one.
-        _selectedCulture = culture;
+        _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
             }
 
         /// <summary>
