@@ -23,7 +23,7 @@ new Dictionary<string, string>(){
         if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase))) {
             throw new ArgumentException("Unsupported culture (" + culture + ")", "culture");
         }
-        _selectedCulture = culture;
+        _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
             }
 
         public static string ReconnectSuccessMessage {
