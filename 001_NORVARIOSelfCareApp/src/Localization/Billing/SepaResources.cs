@@ -82,7 +82,7 @@ banka" },{
         if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase))) {
             throw new ArgumentException("Unsupported culture (" + culture + ")", "culture");
         }
-        _selectedCulture = culture;
+        _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
     }
 
         public static string SepaOrderButtonConfirmSmsCode {
