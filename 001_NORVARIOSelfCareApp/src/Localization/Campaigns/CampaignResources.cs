@@ -33,7 +33,7 @@ namespace NORVARIO.SelfCare.App.Localization.Campaigns
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
             }
             
-            _selectedCulture = culture; 
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
         }
         /// <summary>
         /// Each of these needs a same-named key under every culture in Entries.
