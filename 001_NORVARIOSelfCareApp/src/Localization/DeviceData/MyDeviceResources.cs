@@ -68,7 +68,7 @@ namespace NORVARIO.SelfCare.App.Localization.DeviceData
 			if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)))
 				throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
 
-			_selectedCulture = culture;
+			_selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
 		}
 
 		public static string ChangeDevice => Entries[_selectedCulture]["ChangeDevice"];
