@@ -55,7 +55,7 @@ namespace NORVARIO.SelfCare.App.Localization
 			if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)))
 				throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
 
-			_selectedCulture = culture;
+			_selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
 		}
 		
 		/// <summary>
