@@ -85,12 +85,12 @@ namespace NORVARIO.SelfCare.App.Localization.General
             if (string.IsNullOrWhiteSpace(culture))
                 throw new ArgumentNullException(nameof(culture));
 
-            // The comparison ignores case. The stored value keeps the caller's casing and is used
-            // directly as the Entries key.
+            // The comparison ignores case. The stored value takes the casing listed in
+            // SupportedCultures and is used directly as the Entries key.
             if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)))
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
 
-            _selectedCulture = culture;
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
         }
 
         public static string ActionSheetNumberChangeCancel { get { return Entries[_selectedCulture]["ActionSheetNumberChangeCancel"]; } }
