@@ -50,12 +50,12 @@ namespace NORVARIO.SelfCare.App.Localization.General
             if (string.IsNullOrWhiteSpace(culture))
                 throw new ArgumentNullException(nameof(culture));
 
-            // Matching here ignores case, but the stored string is later used as an exact
-            // dictionary key.
+            // Matching here ignores case; the listed spelling is stored because it is later used
+            // as an exact dictionary key.
             if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)))
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
 
-            _selectedCulture = culture;
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
