@@ -43,9 +43,9 @@ namespace NORVARIO.SelfCare.App.Localization.General
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
             }
             
-            // The value is stored exactly as the caller passed it. The support check above ignores
+            // The value is stored as listed in SupportedCultures. The support check above ignores
             // case, but the later Entries lookups use the dictionary's default comparison.
-            _selectedCulture = culture; 
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)); 
         }
         /// <summary>
         /// The info box text and its link text are separate entries, so the screen can show the
