@@ -97,14 +97,14 @@ namespace NORVARIO.SelfCare.App.Localization.Packages
             if (string.IsNullOrWhiteSpace(culture))
                 throw new ArgumentNullException(nameof(culture));
 
-            // The membership check ignores case. The value is stored exactly as passed, and the
+            // The membership check ignores case. The matching supported entry is stored, and the
             // getters then index Entries with that exact string.
             if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)))
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
 
             // Nothing is stored unless both checks passed, so a rejected call leaves the previous
             // culture active.
-            _selectedCulture = culture;
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
         }
         public static string EnableEbill { get { return Entries[_selectedCulture]["EnableEbill"]; } }
         public static string EnableEbillHeaderInfoText { get { return Entries[_selectedCulture]["EnableEbillHeaderInfoText"]; } }
