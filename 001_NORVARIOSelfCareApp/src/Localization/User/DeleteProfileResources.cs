@@ -39,7 +39,7 @@ namespace NORVARIO.SelfCare.App.Localization.User
 			if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)))
 				throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
 
-			_selectedCulture = culture;
+			_selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
 		}
 
 		public static string DeleteProfileLabel => Entries[_selectedCulture]["DeleteProfileLabel"];
