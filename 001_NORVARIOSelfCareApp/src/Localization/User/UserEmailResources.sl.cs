@@ -38,7 +38,7 @@ namespace NORVARIO.SelfCare.App.Localization.User
         {
             if (string.IsNullOrWhiteSpace(culture)) { throw new System.ArgumentNullException(nameof(culture)); }
             if (!System.Linq.Enumerable.Any(SupportedCultures, o => o.Equals(culture, System.StringComparison.OrdinalIgnoreCase))) { throw new System.ArgumentException("Unsupported culture (" + culture + ")", nameof(culture)); }
-            _selectedCulture = culture;
+            _selectedCulture = System.Linq.Enumerable.First(SupportedCultures, o => o.Equals(culture, System.StringComparison.OrdinalIgnoreCase));
         }
 
         public static string SubscriberAndBillEmail => Entries[_selectedCulture]["SubscriberAndBillEmail"];
