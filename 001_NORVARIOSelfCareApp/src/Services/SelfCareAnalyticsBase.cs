@@ -112,7 +112,7 @@ namespace NORVARIO.SelfCare.App.Services
             // Onboarding and logins
             public const string PageName = "page_name";
             public const string SignUpMethod = "sign_up_method";
-            public const string OnboardingType = "onboarding_type ";
+            public const string OnboardingType = "onboarding_type";
 
             // Monthly bill payment and package activation
             public const string ContentType = "content_type";
