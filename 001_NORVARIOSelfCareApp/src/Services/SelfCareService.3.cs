@@ -405,7 +405,7 @@ namespace NORVARIO.SelfCare.App.Services
                     Service = msisdn,
                     ServiceType = serviceType
                 };
-                response.Result = await this.FetchAndCache(() => _client.Customer().GetBasicCustomerProfileAsync(request), _policyRetry3XAndLog, CacheDurationMedium, nameof(GetCustomerProfileForRegistrationAsync));
+                response.Result = await this.FetchAndCache(() => _client.Customer().GetBasicCustomerProfileAsync(request), _policyRetry3XAndLog, CacheDurationMedium, $"{nameof(GetCustomerProfileForRegistrationAsync)}_{msisdn}_{serviceType}");
             }
             catch (Exception e)
             {
@@ -439,7 +439,7 @@ namespace NORVARIO.SelfCare.App.Services
                 }
                 else
                 {
-                    response.Result = await this.FetchAndCache(() => _client.Packages().GetPostpaidPlanAsync(request), _policyRetry3XAndLog, 1, nameof(GetPostpaidPackagePlanAsync));
+                    response.Result = await this.FetchAndCache(() => _client.Packages().GetPostpaidPlanAsync(request), _policyRetry3XAndLog, 1, $"{nameof(GetPostpaidPackagePlanAsync)}_{packageId}");
                 }
             }
             catch (Exception e)
@@ -473,6 +473,10 @@ namespace NORVARIO.SelfCare.App.Services
                 }
                 else
                 {
+                    // The key stays the method name, which the fixed and TV orders invalidate, so a
+                    // cached plan of another package is dropped first.
+                    if (_cacheManager.Get<MPackage.PackagePostpaidLineUsernameModel>(nameof(GetLineUsernamePackagePlanAsync))?.Id != packageId)
+                        InvalidateCache(nameof(GetLineUsernamePackagePlanAsync));
                     response.Result = await this.FetchAndCache(() => _client.Packages().GetFixedPlanAsync(request), _policyRetry3XAndLog, 1, nameof(GetLineUsernamePackagePlanAsync));
                 }
             }
