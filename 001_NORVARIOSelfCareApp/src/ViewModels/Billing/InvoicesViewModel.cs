@@ -285,10 +285,10 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
                 response: response,
                 onSuccessAsync: async result =>
                 {
-                    // Returning false whenever a redirect URL is present (or the result is null)
-                    // lets the onSuccess path below navigate. Only a non-null order with no
-                    // redirect URL is treated here as "no data" and reported with NoDataAlert.
-                    if (result == null || result.RedirectUrl != null)
+                    // Returning false whenever a redirect URL is present lets the onSuccess path
+                    // below navigate. A null order, or one with no redirect URL, is treated here
+                    // as "no data" and reported with NoDataAlert.
+                    if (result != null && result.RedirectUrl != null)
                     {
                         return false;
                     }
@@ -381,7 +381,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
                     onSuccess: result =>
                     {
                         Bills = result;
-                        ShowPaymentDelayOption = result.PaymentDelay;
+                        ShowPaymentDelayOption = result?.PaymentDelay ?? false;
 
                         _eventAggregator.GetEvent<BillsReceivedEvent>().Publish();
                     },
