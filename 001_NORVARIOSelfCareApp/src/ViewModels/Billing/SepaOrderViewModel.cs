@@ -186,10 +186,17 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
 
             ShowProgress = true;
 
+            var requestedIban = _iban;
+
             // Sends the text as typed, spaces included.
             var response = await _selfCareService.ValidateIbanAndGetBicAsync(_iban);
 
             ShowProgress = false;
+
+            if (requestedIban != _iban)
+            {
+                return;
+            }
 
             // Any server error disables confirm before the alert is shown. A BIC from an earlier
             // valid IBAN is kept.
@@ -244,6 +251,11 @@ namespace NORVARIO.SelfCare.App.ViewModels.Billing
         {
             // Written into the loaded settings object, the same instance sent on to the next
             // steps. The IBAN keeps its spaces.
+            if (_sepaSettings == null)
+            {
+                return;
+            }
+
             _sepaSettings.Iban = Iban;
             _sepaSettings.Bic = Bic;
 
