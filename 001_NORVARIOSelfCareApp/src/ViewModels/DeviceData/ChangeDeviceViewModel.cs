@@ -37,10 +37,9 @@ namespace NORVARIO.SelfCare.App.ViewModels.DeviceData
                 //This occurs when user closed dialog for choosing manufacturer. Values of SelectedManufacturer and SelectedModel should be reset.
                 if (value == null)
                 {
-                    // The backing field is cleared directly, so no change notification is raised
-                    // for SelectedModel and IsModelSelected keeps its old value.
+                    // The model is cleared through its property, so IsModelSelected is reset as well.
                     _selectedManufacturer = null;
-                    _selectedModel = null;
+                    SelectedModel = null;
                     RaisePropertyChanged(nameof(SelectedManufacturer));
                 }
                 else
