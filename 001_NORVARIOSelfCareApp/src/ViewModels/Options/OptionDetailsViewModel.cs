@@ -402,7 +402,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Options
 
             // For this product, if it is owned, the activation code is appended to its description
             // before the collection is built, so it appears in the expanded details.
-            if (response.HasError == false && response.Result.Any(o => o.Id == "O3261" && o.IsProduct == true))
+            if (response.HasError == false && response.Result != null && response.Result.Any(o => o.Id == "O3261" && o.IsProduct == true))
             {
                 var hboGoCode = await _selfCareService.GetHboGoCode();
 
@@ -426,9 +426,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.Options
                 navigationFailedDelegate: NavigateBack,
                 noContentDelegate: async result =>
                 {
-                    // A null result is left to the success path; only a non-null empty list counts
-                    // as no data and navigates back.
-                    if (result is null || result.Any()) return false;
+                    // A null result or an empty list counts as no data and navigates back.
+                    if (!(result is null) && result.Any()) return false;
                     await NoDataAlert();
                     await NavigateBack();
                     return true;
