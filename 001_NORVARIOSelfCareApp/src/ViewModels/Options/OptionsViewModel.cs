@@ -87,7 +87,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.Options
             List<OptionItem> completeOptionsList = new List<OptionItem>();
 
 
-            _loggerService.Trace("PageAction", "[Page:Options] [GetOptionsList: ActiveUserProfile=" + JsonConvert.SerializeObject(XApp.UserProfile) + "]");
+            _loggerService.Trace("PageAction", "[Page:Options] [GetOptionsList: ActiveService=" + XApp.UserProfile.ActiveService + ", ActivePricePlan=" + XApp.UserProfile.ActivePricePlan + "]");
 
             // Railway users get only the data option and return early, so NoData is never set on
             // this path.
