@@ -106,15 +106,15 @@ namespace NORVARIO.SelfCare.App.ViewModels.Usage
                 PageCount = response.Result.UsageAnalysisData.Count;
                 MapResponse(response.Result.UsageAnalysisData);
             }
-            else if ((response.Result?.UsageAnalysisData == null) || response.Result.UsageAnalysisData.Count == 0)
+            else if (!response.HasError && ((response.Result?.UsageAnalysisData == null) || response.Result.UsageAnalysisData.Count == 0))
             {
                 NoData = true;
             }
             else
             {
 
-                // This branch is reached only when data is present but HasError is set.
-                await DefaultProcessErrorCode(response.ErrorCode);
+                // This branch is reached whenever HasError is set, with or without data.
+                await DefaultProcessErrorCode(response.ErrorCode ?? string.Empty);
             }
 
         }
