@@ -95,14 +95,13 @@ namespace NORVARIO.SelfCare.App.ViewModels.Usage
                 PageCount = pastUsageResponse.Result.UsageAnalysisData.Count;
                 MapResponse(pastUsageResponse.Result.UsageAnalysisData);
             }
-            else if (pastUsageResponse.Result?.UsageAnalysisData == null ||
-                     !pastUsageResponse.Result.UsageAnalysisData.Any())
+            else if (!pastUsageResponse.HasError)
             {
                 NoData = true;
             }
             else
             {
-                await DefaultProcessErrorCode(pastUsageResponse.ErrorCode, "");
+                await DefaultProcessErrorCode(pastUsageResponse.ErrorCode ?? string.Empty, "");
             }
         }
 
