@@ -124,6 +124,11 @@ namespace SelfCare.Tests.App.Jobs
             Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "SMS") as Label, 10));
             Assert.True(BoxBeside(app, "SMS") && BoxBeside(app, "Neposredno trženje") && BoxBeside(app, "Prilagojene ponudbe"));
             Assert.False(BoxBeside(app, "e-pošta"));
+
+            app.Toggle("SMS");
+            Assert.False(BoxBeside(app, "Neposredno trženje"));
+            app.Tap("shrani");
+            Assert.True(AppSession.Until(() => app.Alerts.Count(a => a.Contains("podatki so se uspešno shranili")) == 2, 10), "the withdrawal was not saved");
         }
 
         [Fact]

@@ -226,6 +226,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
             // Rebuilt on every load so validation never sees attributes from an earlier response.
             _attributes = new List<CyvotorGdprItem>();
 
+            if (consentList.ConsentGroups != null)
             foreach (var consentGroup in consentList.ConsentGroups)
             {
                 var groupItem = new CyvotorGdprItem()
@@ -329,9 +330,9 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
 
                             // Validity is set inside the loop, so only the result after the last
                             // sub-item counts. Example: with a minimum of 1 and a maximum of 2,
-                            // three checked values end as invalid, and none checked also ends as
-                            // invalid.
-                            if (numberOfSelectedItems < cyvotorAttribute.MinSubItemsChecked || numberOfSelectedItems > cyvotorAttribute.MaxSubItemsChecked)
+                            // three checked values end as invalid, while none checked withdraws the
+                            // consent and stays valid.
+                            if ((numberOfSelectedItems > 0 && numberOfSelectedItems < cyvotorAttribute.MinSubItemsChecked) || numberOfSelectedItems > cyvotorAttribute.MaxSubItemsChecked)
                             {
                                 cyvotorAttribute.IsValid = false;
                             }
@@ -347,6 +348,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                         // siblings are selected; the walk stops at the first level that has an
                         // unselected item.
                         SelectAllParents(parent, true);
+                        SaveDataCommand.RaiseCanExecuteChanged();
                     };
                     cyvotorAttribute.SubItems.Add(newValue);
                 }
@@ -391,7 +393,9 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                 {
                     // Child attributes are attached to the attribute's parent, not to this list
                     // value, so their changes update that same consent.
-                    gdprListValue.Attributes.Add(ProcessAttribute(attribute, parent));
+                    var childAttribute = ProcessAttribute(attribute, parent);
+                    _attributes.Add(childAttribute);
+                    gdprListValue.Attributes.Add(childAttribute);
                 }
             }
 
