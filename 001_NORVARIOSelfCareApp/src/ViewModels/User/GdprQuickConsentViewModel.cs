@@ -106,13 +106,13 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
             await ProcessResponse(response, null, ReturnToLanding, async result =>
             {
                 // Has consents or no consents?
-                if ((result == null || result.QuickConsentInfoTexts != null && result.QuickConsentInfoTexts.Any()) == false)
+                if (result == null || (result.QuickConsentInfoTexts != null && result.QuickConsentInfoTexts.Any()) == false)
                 {
                     await NoDataAlert();
                     await ReturnToLanding();
                     return true;
                 }
-                // A null result or one that has info texts continues to the success handler below.
+                // A result that has info texts continues to the success handler below.
                 return false;
             }, result =>
             {
