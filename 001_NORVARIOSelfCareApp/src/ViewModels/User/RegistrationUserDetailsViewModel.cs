@@ -263,8 +263,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
         }
 
         /// <summary>
-        /// This is async void, so exceptions from the service calls or the error lookup are not
-        /// observed by any caller.
+        /// This is async void, so exceptions from the service calls are not observed by any
+        /// caller.
         /// </summary>
         private async void CreateProfileCommand_Execute()
         {            
@@ -362,10 +362,10 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
         {
             // Each message is looked up by error code, except "length_error", which is keyed by
             // code plus property name, e.g. "length_error" on "Password" uses
-            // "length_errorPassword". A code or code/property pair not in _formErrors throws
-            // KeyNotFoundException inside this async void handler. Messages are joined with
+            // "length_errorPassword". A code or code/property pair not in _formErrors shows the
+            // generic error message instead. Messages are joined with
             // newlines and the trailing newline is trimmed.
-            var errorText = o.Aggregate(string.Empty, (result, error) => result + (error.ErrorCode.Equals("length_error", StringComparison.OrdinalIgnoreCase) ? _formErrors[error.ErrorCode + error.PropertyName] : _formErrors[error.ErrorCode]) + Environment.NewLine).TrimEnd('\r', '\n');
+            var errorText = o.Aggregate(string.Empty, (result, error) => result + (_formErrors.TryGetValue(error.ErrorCode.Equals("length_error", StringComparison.OrdinalIgnoreCase) ? error.ErrorCode + error.PropertyName : error.ErrorCode, out var message) ? message : CommonResources.GenericError) + Environment.NewLine).TrimEnd('\r', '\n');
             // Property names outside these five cases are ignored, so their errors are never
             // shown.
             switch (o.Key)
