@@ -63,12 +63,12 @@ namespace NORVARIO.SelfCare.App.Views.DeviceData
             ModelList.SelectedItem = null;
             Task.Delay(1);
 
-            ViewModel.IsManufacturerOpen = false;
+            ViewModel.IsModelOpen = false;
 
             Task.Delay(1);
         }
 
-        private void ManufacturerList_ItemTapped(object sender, ItemTappedEventArgs e)
+        private async void ManufacturerList_ItemTapped(object sender, ItemTappedEventArgs e)
         {
             if (e.Item == null)
             {
@@ -86,7 +86,7 @@ namespace NORVARIO.SelfCare.App.Views.DeviceData
 
             ManufacturerList.SelectedItem = null;
 
-            Task.Delay(1000).Wait();
+            await Task.Delay(1000);
 
             // The manufacturer list closes before the model list opens.
             ViewModel.IsManufacturerButtonEnabled = false;
