@@ -5,14 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace NORVARIO.SelfCare.App.Views.DeviceData
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChangeDevice : Domain.CyvotorBaseContentPage, INavigatedAware
     {
-        public ChangeDevice()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// The factory lambda runs once for each realized cell, so every cell gets its own Tapped
         /// handler and view tree.
