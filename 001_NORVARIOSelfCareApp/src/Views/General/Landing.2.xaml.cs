@@ -538,7 +538,7 @@ namespace NORVARIO.SelfCare.App.Views.General
             if (model.CombineAndSave?.CombineAndSaveMember != null)
             {
                 var characteristicsString = new FormattedString();
-                var firstGroupMember = model.CombineAndSave.CombineAndSaveMember.First();              
+                var firstGroupMember = model.CombineAndSave.CombineAndSaveMember.FirstOrDefault();              
                 // The text lists SearchOtherGroupMembers of every member, joined with ", ".
                 var serviceMsisdnList = string.Join(", ", model.CombineAndSave.CombineAndSaveMember.Select(x => x.SearchOtherGroupMembers));
                 
