@@ -82,10 +82,13 @@ namespace NORVARIO.SelfCare.App.Views.General
                 // mobilna plačila
                 if (XApp.UserProfile?.ActiveService == SubscriberServiceType.Mobile)
                 {
-                    // MobilePaymentsFrame is only ever set to true here, never reset inside this
-                    // branch, so a Landline admin keeps whatever visibility the frame had before;
-                    // the else branch hides it only when the whole usage condition fails.
+                    // MobilePaymentsFrame is shown here for Mobile and hidden below for Landline;
+                    // the outer else branch hides it when the whole usage condition fails.
                     MobilePaymentsFrame.IsVisible = true;
+                }
+                else
+                {
+                    MobilePaymentsFrame.IsVisible = false;
                 }
             }
             else
