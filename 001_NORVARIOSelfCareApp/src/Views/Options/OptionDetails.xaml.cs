@@ -85,6 +85,7 @@ namespace NORVARIO.SelfCare.App.Views.Options
 
                 MainContent.Children.Add(infoBox);
 
+                _uiComplete = true;
                 return;
             }
                         
