@@ -259,7 +259,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 					var dataPlaceHolder = CreateDataPlaceHolder();
 					// The inner layout is InputTransparent so taps reach the cross and the link
 					// gesture instead of stopping at the text overlay.
-					var outerStackLayoutValue = new StackLayout { Spacing = 0, InputTransparent = true };
+					var outerStackLayoutValue = new StackLayout { Spacing = 0, InputTransparent = true, CascadeInputTransparent = false };
 					var tvSchemaLinksStackLayout = outerStackLayoutValue;
 					var tvSchemaText = CreateLabel(packageDetails.PackageData.TvSchema, size: 14, labelStyle: "LabelNormal");
 					tvSchemaText.Margin = new Thickness(0, 8, 0, 0);
