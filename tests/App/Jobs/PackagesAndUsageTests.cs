@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Android.StandIn;
+using NORVARIO.SelfCare.App;
 using NORVARIO.SelfCare.App.ViewModels.Packages;
 using NORVARIO.SelfCare.App.Views.Packages;
 using SelfCare.Host;
@@ -65,6 +66,20 @@ namespace SelfCare.Tests.App.Jobs
             Sees("Mobilni L");
             TapWhen(app, "podroben pregled paketa >");
             Sees("do 300 Mbit/s");
+        }
+
+        [Fact]
+        public void CurrentPackageDetails_OpenedAgain_ShowsTheEuDisclaimerOnce()
+        {
+            using AppSession app = Home("ana.novak", "Geslo123!", "paketi in opcije", "paketi");
+            XApp.ApplicationConfig.EuRr42Active = false;
+            TapWhen(app, "podroben pregled paketa >");
+            Sees("Informativni prikaz");
+            Phone.PressBack();
+            TapWhen(app, "podroben pregled paketa >");
+            Sees("do 300 Mbit/s");
+            AppSession.Settle();
+            Assert.Single(Phone.Ui.Invoke(Labels), t => t.Contains("Informativni prikaz"));
         }
 
         [Fact]

@@ -257,7 +257,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 
             // Runs after the merges above, so it tests the final property set. Messages and
             // minutes may already have been replaced by ShowFreeMinutesSMSandMMS at this point.
-            if (!_euRegulationActive)
+            if (!_euRegulationActive && !packageGroupConfiguration.Properties.Contains("ShowEUDisclaimer"))
             {
                 if (packageGroupConfiguration.Properties.Contains("ShowFreeMinutesSMSandMMS")
                     || packageGroupConfiguration.Properties.Contains("ShowDataFreeAllowanceEU") 
@@ -393,7 +393,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
                 packageGroupConfiguration.Properties.Add("ShowMoreInfo");
             }
 
-            if (!_euRegulationActive)
+            if (!_euRegulationActive && !packageGroupConfiguration.Properties.Contains("ShowEUDisclaimer"))
             {
                 if (packageGroupConfiguration.Properties.Contains("ShowFreeMinutesSMSandMMS")
                     || packageGroupConfiguration.Properties.Contains("ShowDataFreeAllowanceEU") 
