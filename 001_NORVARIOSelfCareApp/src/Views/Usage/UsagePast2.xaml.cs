@@ -43,7 +43,7 @@ namespace NORVARIO.SelfCare.App.Views.Usage
             var vm = viewModelBase as UsagePast2ViewModel;
             if (vm != null)
             {
-                if (vm.PastUsageList?.Count >= e.NewValue)
+                if (vm.PastUsageList?.Count > e.NewValue)
                 {
                     vm.MonthLeft = vm.PastUsageList[e.NewValue].MonthLeft;
                     vm.MonthRight = vm.PastUsageList[e.NewValue].MonthRight;
