@@ -18,6 +18,11 @@ namespace NORVARIO.SelfCare.App.Views.User
         public GdprConsents()
         {
             InitializeComponent();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
 
             // InitAttributes and InitConsent both replace ConsentContent.Content, so the list
             // shown is whichever one was set last.
