@@ -60,8 +60,12 @@ namespace NORVARIO.SelfCare.App.Views.User
             TreeView<CyvotorGdprItem> treeView1 = GdprConsentElements as TreeView<CyvotorGdprItem>;
 
             // BindingContext must be a GdprViewModel and GdprConsentElements a
-            // TreeView<CyvotorGdprItem>. If either is not, its cast yields null and this line throws.
-            treeView1.BindingContext = (this.BindingContext as GdprViewModel).GdprFirstLevel;
+            // TreeView<CyvotorGdprItem>. A context that is not a GdprViewModel (such as null) is skipped;
+            // if the tree view cast yields null, this line throws.
+            var gdprViewModel = this.BindingContext as GdprViewModel;
+            if (gdprViewModel == null)
+                return;
+            treeView1.BindingContext = gdprViewModel.GdprFirstLevel;
         }
 
         #endregion
