@@ -295,7 +295,7 @@ namespace NORVARIO.SelfCare.App.Views.User
         /// </summary>
         private FormattedString GetFormattedString(string textData)
         {
-            Regex rex = new Regex("(<b>.*</b>)|(<i>.*</i>)|(<a.*>.*</a>)|/gimU");
+            Regex rex = new Regex("(<b>.*?</b>)|(<i>.*?</i>)|(<a.*?>.*?</a>)|/gimU");
             // Because the pattern has capture groups, Split returns each matched tagged segment as
             // its own element between the plain pieces. For example, "Read <b>this</b> now" gives
             // ["Read ", "<b>this</b>", " now"]. Empty strings can appear at the ends or between
