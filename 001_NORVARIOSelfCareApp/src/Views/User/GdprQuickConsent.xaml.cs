@@ -143,7 +143,7 @@ namespace NORVARIO.SelfCare.App.Views.User
 
         private StackLayout RenderTextData(string textData)
         {
-            var regexp = new Regex("(<b>.*</b>)|(<i>.*</i>)|(<a.*>.*</a>)|/gimU");
+            var regexp = new Regex("(<b>.*?</b>)|(<i>.*?</i>)|(<a.*?>.*?</a>)|/gimU");
             // Because the patterns are in capture groups, Split keeps each matched tag as its own
             // element between the plain-text pieces. For example, "a <b>x</b> c" gives "a ",
             // "<b>x</b>" and " c".
