@@ -51,8 +51,8 @@ namespace NORVARIO.SelfCare.App.Droid.Helpers
         /// </summary>
         protected virtual void HandleShapeDraw(Canvas canvas)
         {
-            var x = GetX() + Resize(ShapeView.Padding.Left);
-            var y = GetY() + Resize(ShapeView.Padding.Top);
+            var x = Resize(ShapeView.Padding.Left);
+            var y = Resize(ShapeView.Padding.Top);
 
             switch (ShapeView.ShapeType)
             {
