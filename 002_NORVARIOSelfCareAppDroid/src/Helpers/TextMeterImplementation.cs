@@ -11,6 +11,7 @@ namespace NORVARIO.SelfCare.App.Droid.Helpers
     public class TextMeterImplementation : ITextMeter
     {
         private Typeface _textTypeface;
+        private string _textTypefaceName;
 
         /// <summary>
         /// The height argument is used as the maximum width. The text may wrap within it, and the
@@ -41,11 +42,12 @@ namespace NORVARIO.SelfCare.App.Droid.Helpers
                 return Typeface.Default;
             }
 
-            // The first typeface created is cached and then returned for every later non-null
-            // fontName, even a different one.
-            if (_textTypeface == null)
+            // The last typeface created is cached and returned again while the same fontName
+            // is asked for.
+            if (_textTypeface == null || _textTypefaceName != fontName)
             {
                 _textTypeface = Typeface.Create(fontName, TypefaceStyle.Normal);
+                _textTypefaceName = fontName;
             }
 
             return _textTypeface;
