@@ -274,8 +274,8 @@ namespace NORVARIO.SelfCare.App.Droid
             finally
             {
                 remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_refresh, hasError && isManualRefresh ? ViewStates.Visible : ViewStates.Gone);
-                remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_usage_layout, ViewStates.Gone);
-                remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_alert_layout, ViewStates.Visible);
+                remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_usage_layout, ViewStates.Visible);
+                remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_alert_layout, ViewStates.Gone);
                 appWidgetManager.UpdateAppWidget(widgetId, remoteViews);
             }
 

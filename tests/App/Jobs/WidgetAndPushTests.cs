@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Appwidget;
 using Android.StandIn;
+using Android.Views;
 using Android.Widget;
 using Firebase.Messaging;
 using NORVARIO.SelfCare.App.Droid;
@@ -58,6 +59,7 @@ namespace SelfCare.Tests.App.Jobs
             manager.GetViews(id).Views[Resource.Id.moja1_widget_quota_user_services].Click.Send();
 
             Assert.True(AppSession.Until(() => Heading() == "041111333", 20), $"the widget shows {Heading()}; alerts: {string.Join(" | ", app.Alerts)}");
+            Assert.Equal(ViewStates.Visible, manager.GetViews(id).Views[Resource.Id.moja1_widget_quota_usage_layout].Visibility);
         }
 
         [Fact]
