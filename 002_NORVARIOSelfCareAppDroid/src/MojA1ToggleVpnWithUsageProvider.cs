@@ -35,13 +35,14 @@ namespace NORVARIO.SelfCare.App.Droid
         public override async void OnReceive(Context context, Intent intent)
         {
             base.OnReceive(context, intent);
+            var pendingResult = GoAsync();
 
             var appWidgetManager = AppWidgetManager.GetInstance(context);
 
             if (ToggleButtonClicked.Equals(intent?.Action))
             {
                 int[] appWidgetIds = intent.Extras.GetIntArray("appWidgetIds");
-                var toogleWidgetView = new RemoteViews(context.PackageName, Resource.Layout.VpnUsageWidgetWithToggleVPN);
+                var toogleWidgetView = BuildRemoteViews(context, appWidgetIds);
 
                 try
                 {
@@ -100,6 +101,8 @@ namespace NORVARIO.SelfCare.App.Droid
                 }
                 catch (TaskCanceledException)
                 {
+                    toogleWidgetView.SetViewVisibility(Resource.Id.widget_Toggle_loadingToggle, ViewStates.Gone);
+                    toogleWidgetView.SetViewVisibility(Resource.Id.widget_Toggle_btnToggle, ViewStates.Visible);
                     var connectivity = ConnectivityManager.FromContext(context);
                     if (connectivity.GetNetworkCapabilities(connectivity.ActiveNetwork)
                         ?.HasCapability(NetCapability.Internet) != true)
@@ -257,6 +260,7 @@ namespace NORVARIO.SelfCare.App.Droid
                     appWidgetManager,
                     AppWidgetManager.GetInstance(context).GetAppWidgetIds(new ComponentName(context, Java.Lang.Class.FromType(typeof(MojA1ToggleVpnWithUsageProvider)).Name)));
             }
+            pendingResult?.Finish();
         }
 
         // Draws in stages: spinner first, then cached usage if any, then fresh usage. Errors only
@@ -371,9 +375,9 @@ namespace NORVARIO.SelfCare.App.Droid
                 widgetBaseView.SetViewVisibility(Resource.Id.widget_Toggle_loadingUsage, ViewStates.Gone);
             }
             // Reached after the finally block, so a fresh response is bound and cached even though
-            // the spinner was already hidden; if the fetch failed, response still holds the cached
-            // copy and is re-bound and re-saved with a new timestamp.
-            if (response != null)
+            // the spinner was already hidden; if the fetch failed, the cached copy bound earlier
+            // is kept as is.
+            if (response != null && !hasError)
             {
                 // Passing 0 marks the data as fresh rather than cached.
                 Bind(widgetBaseView, response, context, 0);
@@ -450,11 +454,11 @@ namespace NORVARIO.SelfCare.App.Droid
         }
 
         // Usage is expected as "<value> <unit>", for example "1.5 GB": the first token goes into
-        // the large text and the second into the small one. Null response shows the "no data"
-        // alert.
+        // the large text and the second into the small one. A null response, or one without
+        // usage, shows the "no data" alert.
         protected void Bind(RemoteViews widgetView, VpnUsage response, Context context, long cachedTime = 0)
         {
-            if (response != null)
+            if (response?.Usage != null)
             {
                 var usageSplit = response.Usage.Split(' ');
                 TextMeterImplementation txm = new TextMeterImplementation();

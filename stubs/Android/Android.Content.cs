@@ -106,6 +106,24 @@ namespace Android.Content
         /// Handles a broadcast.
         /// </summary>
         public abstract void OnReceive(Context context, Intent intent);
+
+        /// <summary>
+        /// Keeps the broadcast open after OnReceive returns, until the result is finished.
+        /// </summary>
+        public PendingResult GoAsync() => new PendingResult();
+
+        /// <summary>
+        /// A broadcast kept open by GoAsync.
+        /// </summary>
+        public sealed class PendingResult
+        {
+            /// <summary>
+            /// Ends the broadcast.
+            /// </summary>
+            public void Finish()
+            {
+            }
+        }
     }
 
     /// <summary>
