@@ -219,11 +219,11 @@ namespace NORVARIO.SelfCare.App.Droid
             appWidgetManager.UpdateAppWidget(widgetId, _remoteViews);
         }
 
-        // Usage is expected in the form "<number> <unit>". A null Usage would throw here, because
-        // nothing checks it.
+        // Usage is expected in the form "<number> <unit>". A null Usage is treated like a missing
+        // response.
         protected void Bind(VpnUsage response, Context context, long cachedTime = 0)
         {
-            if (response != null)
+            if (response?.Usage != null)
             {
                 var usageArray = response.Usage.Split(' ');
                 var tv = new Helpers.TextMeterImplementation();
