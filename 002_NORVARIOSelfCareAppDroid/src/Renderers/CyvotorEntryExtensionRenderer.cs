@@ -78,7 +78,7 @@ public class CyvotorEntryExtensionRenderer : EntryRenderer
 		{
 			if ((Element as CyvotorBaseEntry).ShowError)
 			{
-				Control.Background?.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(ControlColor.ToAndroid(), BlendModeCompat.SrcIn));
+				Control.Background?.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(ErrorColor.ToAndroid(), BlendModeCompat.SrcIn));
 			}
 			else
 			{
