@@ -34,8 +34,8 @@ namespace NORVARIO.SelfCare.App.Droid
         private const string SetTunnelDown = "moj.a1.app.action.SET_TUNNEL_DOWN";
         protected WebApiClient Client;
 
-        // async void returns to the system at the first await. Anything after the API call runs
-        // after the broadcast already counts as handled.
+        // async void returns to the system at the first await. The tap branch keeps the broadcast
+        // open with GoAsync until the widgets have been updated.
         public override async void OnReceive(Context context, Intent intent)
         {
             // The base class dispatches standard widget actions first. So an update broadcast with
@@ -47,6 +47,7 @@ namespace NORVARIO.SelfCare.App.Droid
             // ExtraAppwidgetIds, so otherwise a tap would be handled as a state refresh.
             if (ToggleButtonClicked.Equals(intent?.Action) == true)
             {
+                var pendingResult = GoAsync();
                 var remoteViews = new RemoteViews(context.PackageName, Resource.Layout.ToggleVpnWidgetProvider);
                 // These ids were stored in the tap intent by GetPendingSelfIntent.
                 int[] appWidgetIds = intent.Extras.GetIntArray(AppWidgetManager.ExtraAppwidgetIds);
@@ -106,13 +107,17 @@ namespace NORVARIO.SelfCare.App.Droid
                 }
                 catch (TaskCanceledException)
                 {
-                    // A timeout only shows an alert when the active network lacks Internet
-                    // capability. Otherwise the views pushed below still show the progress bar.
+                    // A timeout shows the connection alert when the active network lacks Internet
+                    // capability, and the generic alert otherwise.
                     ConnectivityManager connectivityManager = ConnectivityManager.FromContext(context);
                     var connectivityManagerCapabilities = connectivityManager.GetNetworkCapabilities(connectivityManager.ActiveNetwork);
                     if (connectivityManagerCapabilities?.HasCapability(NetCapability.Internet) != true)
                     {
                         SetAlert(remoteViews, "Prenos podatkov ni na voljo. Preverite povezavo in/ali nastavitve za varčevanje z energijo.");
+                    }
+                    else
+                    {
+                        SetAlert(remoteViews, "Prišlo je do napake pri inicializaciji VPN.");
                     }
                 }
                 catch (HttpRequestException hre)
@@ -165,6 +170,7 @@ namespace NORVARIO.SelfCare.App.Droid
                 {
                     appWidgetManager.UpdateAppWidget(widgetId, remoteViews);
                 }
+                pendingResult.Finish();
             }
             else if (intent?.HasExtra(AppWidgetManager.ExtraAppwidgetId) == true)
             {
