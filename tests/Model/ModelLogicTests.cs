@@ -51,10 +51,11 @@ namespace SelfCare.Tests.Model
         [Fact]
         public void KnownTypeConverter_FallsBackToTheSubtypeHoldingEveryJsonProperty()
         {
-            List<PhoneSettingsBaseModel> settings = ReadSettings("[{\"PhoneSettingsType\":\"Other\",\"Amount\":5.5,\"Currency\":\"EUR\"}]");
+            List<PhoneSettingsBaseModel> settings = ReadSettings("[{\"PhoneSettingsType\":\"Other\",\"Amount\":5.5,\"Currency\":\"EUR\"},{\"Amount\":2,\"Currency\":\"EUR\"}]");
 
             MobilePaymentLimitation limitation = Assert.IsType<MobilePaymentLimitation>(settings[0]);
             Assert.Equal(5.5, limitation.Amount);
+            Assert.IsType<MobilePaymentLimitation>(settings[1]);
         }
 
         [Fact]

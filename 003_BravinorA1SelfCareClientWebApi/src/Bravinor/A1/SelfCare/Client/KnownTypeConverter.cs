@@ -43,9 +43,9 @@ namespace Bravinor.A1.SelfCare.Client
                     if (phoneSettingsTypeAttribute != null)
                     {
                         // A subtype with PhoneSettingsType is chosen when the JSON field's string
-                        // equals the enum name; a JSON object without that field makes this line
-                        // throw rather than fall through.
-                        if (jobject["PhoneSettingsType"].Value<string>() == phoneSettingsTypeAttribute.PhoneSettingsType.ToString())
+                        // equals the enum name; a JSON object without that field falls through to
+                        // the property-name match.
+                        if (jobject["PhoneSettingsType"]?.Value<string>() == phoneSettingsTypeAttribute.PhoneSettingsType.ToString())
                         {
                             object objKnownType = Activator.CreateInstance(knownType.Type);
                             serializer.Populate(jobject.CreateReader(), objKnownType);
