@@ -6,9 +6,10 @@ namespace Bravinor.A1.SelfCare.Client
     public static class ModelExtensions
     {
         /// <summary>
-        /// Shared static buffer reset on each call, so concurrent calls on different threads can
-        /// mix their output.
+        /// Per-thread static buffer reset on each call, so concurrent calls on different threads
+        /// keep their output separate.
         /// </summary>
+        [ThreadStatic]
         private static string queryString = string.Empty;
 
         public static string ToQueryString(this DetailedUsageFilter request)
