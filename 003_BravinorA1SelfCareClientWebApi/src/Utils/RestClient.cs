@@ -110,7 +110,7 @@ namespace Bravinor.A1.SelfCare.Client.Utils
 		/// <param name="needsCaching">Reuses the reply of the same call for one minute.</param>
 		/// <param name="deleteWithBody">A DELETE sends the request as a JSON body instead of the query string.</param>
 		/// <param name="ignoreVersion">Accepted for the calls that pass it. This client adds no API version of its own (routes that need one carry it in the path), so there is nothing for it to leave out.</param>
-		/// <param name="additionalHeaders">The call relies on headers the caller put on the HttpClient's DefaultRequestHeaders (such as a Basic Authorization), so no bearer token is set on it.</param>
+		/// <param name="additionalHeaders">The call carries its own Authorization (such as a Basic one), so no bearer token is set on it.</param>
 		/// <param name="headers">Fills extra headers for this one call.</param>
 		/// <param name="auth">False sends the call without the user's token, like an [Anonymous] method.</param>
 		public async Task<T> SendAsync<T>(object request = null, [CallerMemberName] string methodName = null, string queryString = null,

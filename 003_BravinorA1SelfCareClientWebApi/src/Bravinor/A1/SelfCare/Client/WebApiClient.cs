@@ -322,11 +322,8 @@ namespace Bravinor.A1.SelfCare.Client
 			var credentials = $"{request.Username}:{request.SecretKey}";
 			var base64 = Convert.ToBase64String(Encoding.UTF8.GetBytes(credentials));
 
-			// The header is set on the HttpClient's DefaultRequestHeaders, so it applies to every
-			// later request sent through this same HttpClient.
-			Client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", base64);
-
-			return await SendAsync<HealthCheckModel>(request, additionalHeaders: true);
+			// The header is sent with this request alone, not set on the shared HttpClient.
+			return await SendAsync<HealthCheckModel>(request, additionalHeaders: true, headers: h => h["Authorization"] = "Basic " + base64);
 		}
 
 		[Get("HealthCheck/Reset")]
