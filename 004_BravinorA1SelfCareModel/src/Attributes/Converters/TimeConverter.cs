@@ -23,7 +23,7 @@ namespace Bravinor.A1.SelfCare.Model.Attributes.Converters
         {
             DateTime time = (DateTime)value;
             // Seconds are dropped, so 19:05:42 round-trips as 19:05.
-            writer.WriteValue(time.ToString("HH:mm"));
+            writer.WriteValue(time.ToString("HH:mm", CultureInfo.InvariantCulture));
         }
         #endregion
     }
