@@ -37,9 +37,9 @@ namespace Bravinor.A1.SelfCare.Model.Sso
         /// </summary>
         public override string ToString()
         {
-            // string.Join fails with an exception when Roles is null, so Roles must be assigned
-            // before this is logged.
-            string roles = String.Join(", ", Roles);
+            // string.Join fails with an exception when Roles is null, so a null Roles
+            // is logged as empty.
+            string roles = Roles == null ? string.Empty : String.Join(", ", Roles);
             return $"Username: {Username}, SubscriberService: {SubscriberService}, SubscriberServiceType: {SubscriberServiceType}, SubscriberBan: {SubscriberBan}, SubscriberBen: {SubscriberBen}, SubscriberType: {SubscriberType}, PackageType: {PackageType}, Roles({roles}), PricePlanGroup: {PricePlanGroup}.";
         }
     }
