@@ -32,8 +32,8 @@ namespace Bravinor.A1.SelfCare.Model.Usage
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
-            // reader.Value is null for a JSON null, so a null unit throws here.
-            string value = reader.Value.ToString();
+            // reader.Value is null for a JSON null, which is read as an empty string.
+            string value = reader.Value?.ToString() ?? string.Empty;
             Unit unit;
             if (Enum.TryParse(value, true, out unit))
             {
