@@ -54,7 +54,7 @@ namespace NORVARIO.SelfCare.App.Localization.Advertising {
                 throw new System.ArgumentException(("Unsupported culture (" 
                                 + (culture + ")")), "culture");
             }
-            _selectedCulture = culture;
+            _selectedCulture = System.Linq.Enumerable.First(SupportedCultures, o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
         }
         
         public static string AdvertizingCampaignTitle {

@@ -33,8 +33,8 @@ namespace NORVARIO.SelfCare.App.Localization.Billing
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
             }
             
-            // Stored as given and used as the Entries key.
-            _selectedCulture = culture; 
+            // Stored in its supported spelling and used as the Entries key.
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)); 
         }
         /// <summary>
         /// vrsta računa - potrditev

@@ -34,8 +34,8 @@ namespace NORVARIO.SelfCare.App.Localization.Billing
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
             }
             
-            // Stored as given, then used directly as the Entries key.
-            _selectedCulture = culture; 
+            // Stored in its supported spelling, then used directly as the Entries key.
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)); 
         }
         /// <summary>
         /// vrsta računa

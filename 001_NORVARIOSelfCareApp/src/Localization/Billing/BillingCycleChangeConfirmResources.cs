@@ -36,8 +36,8 @@ namespace NORVARIO.SelfCare.App.Localization.Billing
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
             }
             
-            // Stored as given. Lookups then use it as the key into Entries.
-            _selectedCulture = culture; 
+            // Stored in its supported spelling. Lookups then use it as the key into Entries.
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)); 
         }
         /// <summary>
         /// obračunsko obdobje - potrditev

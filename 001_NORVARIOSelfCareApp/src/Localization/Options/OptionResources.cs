@@ -57,12 +57,12 @@ namespace NORVARIO.SelfCare.App.Localization.Options
             if (string.IsNullOrWhiteSpace(culture))
                 throw new ArgumentNullException(nameof(culture));
 
-            // This check ignores case, but the culture is stored as passed and later used as an
+            // This check ignores case; the listed spelling is stored, as it is later used as an
             // exact Entries key.
             if (!SupportedCultures.Any(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase)))
                 throw new ArgumentException($"Unsupported culture ({culture})", nameof(culture));
 
-            _selectedCulture = culture;
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
         }
 
         public static string BroadbandContractSpeed { get { return Entries[_selectedCulture]["BroadbandContractSpeed"]; } }

@@ -23,7 +23,7 @@ namespace NORVARIO.SelfCare.App.Localization.Packages {
                 throw new ArgumentException($"Unsupported culture ({culture})", "culture");
             }
 
-            _selectedCulture = culture;
+            _selectedCulture = SupportedCultures.First(o => o.Equals(culture, StringComparison.OrdinalIgnoreCase));
         }
 
         #endregion

@@ -19,7 +19,7 @@ namespace NORVARIO.SelfCare.App.Localization.User
          if (!System.Linq.Enumerable.Any(SupportedCultures, o => o.Equals(culture, System.StringComparison.OrdinalIgnoreCase)))
             throw new System.ArgumentException($"Unsupported culture ("+culture+")", nameof(culture));
 
-         _selectedCulture = culture;
+         _selectedCulture = System.Linq.Enumerable.First(SupportedCultures, o => o.Equals(culture, System.StringComparison.OrdinalIgnoreCase));
       }
 
       /// <summary>Looks for a localized string similar to "uporabniško ime:".</summary>>
