@@ -385,7 +385,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 
             // The asterisk disclaimer row is added only while the EU roaming regulation flag is
             // off.
-            if (!_euRegulationActive)
+            if (!_euRegulationActive && !mergedPropertiesList.Contains("ShowEUDisclaimer"))
             {
                 if (mergedPropertiesList.Contains("ShowFreeMinutesSMSandMMS") ||
                     mergedPropertiesList.Contains("ShowTariffFreeMessages") ||
@@ -548,8 +548,8 @@ namespace NORVARIO.SelfCare.App.Views.Packages
             // comparison data.
             var myPackageGroupConfig = packageConfiguration.First();
 
-            // If a render event fires again, Contains stops ShowMoreInfo being added twice. The
-            // ShowEUDisclaimer additions further down have no such check.
+            // If a render event fires again, Contains stops ShowMoreInfo being added twice, as it
+            // stops the ShowEUDisclaimer additions further down.
             if (!myPackageGroupConfig.Properties.Contains("ShowMoreInfo"))
             {
                 myPackageGroupConfig.Properties.Add("ShowMoreInfo");
@@ -595,7 +595,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 
             var mergedPropertiesList = myPackageGroupConfig.Properties.Union(comparingPackageGroupConfig.Properties).ToList().Distinct().ToList();
 
-            if (!_euRegulationActive)
+            if (!_euRegulationActive && !mergedPropertiesList.Contains("ShowEUDisclaimer"))
             {
                 if (mergedPropertiesList.Contains("ShowFreeMinutesSMSandMMS") ||
                     mergedPropertiesList.Contains("ShowTariffFreeMessages") ||
