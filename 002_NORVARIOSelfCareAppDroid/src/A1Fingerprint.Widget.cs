@@ -41,10 +41,12 @@ namespace NORVARIO.SelfCare.App.Droid
             AppWidgetManager widgetManager = AppWidgetManager.GetInstance(context);
             if (intent?.HasExtra(AppWidgetManager.ExtraAppwidgetId) == true)
             {
+                var pendingResult = GoAsync();
                 await UpdateWidget(context,
                                    widgetManager,
                                    intent.GetIntExtra(AppWidgetManager.ExtraAppwidgetId, 0),
                                    intent.GetBooleanExtra(ManualRefreshIntentKey, false));
+                pendingResult.Finish();
                 return;
             }
             else

@@ -43,12 +43,14 @@ namespace NORVARIO.SelfCare.App.Droid
             // widget of this provider through OnUpdate.
             if (intent?.HasExtra(AppWidgetManager.ExtraAppwidgetId) == true)
             {
+                var pendingResult = GoAsync();
                 await UpdateWidget(
                     context: context,
                     appWidgetManager: updateAppWidgetManager,
                     widgetId: intent.GetIntExtra(AppWidgetManager.ExtraAppwidgetId, 0),
                     isManualRefresh: intent.GetBooleanExtra(ManualRefreshIntentKey, false)
                 );
+                pendingResult.Finish();
             }
             else
             {

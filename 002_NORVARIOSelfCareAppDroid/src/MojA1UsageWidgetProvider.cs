@@ -42,12 +42,14 @@ namespace NORVARIO.SelfCare.App.Droid
             
             if (intent?.HasExtra(AppWidgetManager.ExtraAppwidgetId) == true)
             {
+                var pendingResult = GoAsync();
                 int widgetId = intent.GetIntExtra(AppWidgetManager.ExtraAppwidgetId, 0);
                 // The flag is true only on taps from the refresh button set up below. A system
                 // update carries no flag and so counts as automatic.
                 bool refresh = intent.GetBooleanExtra(ManualRefreshIntentKey, defaultValue: false);
 
                 await UpdateWidget(context, manager, widgetId, refresh);
+                pendingResult.Finish();
             }   
             else
             {

@@ -44,10 +44,12 @@ namespace NORVARIO.SelfCare.App.Droid
 
             if (intent?.HasExtra(AppWidgetManager.ExtraAppwidgetId) == true)
             {
+                var pendingResult = GoAsync();
                 int widgetId = intent.GetIntExtra(AppWidgetManager.ExtraAppwidgetId, 0);
                 bool refresh = intent.GetBooleanExtra(ManualRefreshIntentKey, defaultValue: false);
 
                 await UpdateWidget(context, manager, widgetId, refresh);
+                pendingResult.Finish();
             }
             else
             {
