@@ -2,6 +2,7 @@ using NORVARIO.SelfCare.App.Annotations;
 using Bravinor.A1.SelfCare.Model.Limitations;
 using Prism.Commands;
 using System;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 
 namespace NORVARIO.SelfCare.App.Domain.Invoices
@@ -38,9 +39,9 @@ namespace NORVARIO.SelfCare.App.Domain.Invoices
             CheckedChangedCommand = new DelegateCommand(CheckedChangedCommand_Execute);
             // The cast reads InvoiceNumber as declared on UnconfirmedPaymentBase.
             InvoiceNumber = ((UnconfirmedPaymentBase)unconfirmedPayment).InvoiceNumber;
-            // N2 follows the current culture, then every dot becomes a comma: 12.5 with a
-            // dot-decimal culture gives "12.50", then "12,50 €".
-            Amount = unconfirmedPayment.Amount.ToString("N2").Replace(".", ",") + " €";
+            // F2 with the invariant culture has no group separator, then its dot becomes a comma:
+            // 12.5 gives "12.50", then "12,50 €".
+            Amount = unconfirmedPayment.Amount.ToString("F2", CultureInfo.InvariantCulture).Replace(".", ",") + " €";
             // Invariant culture keeps the day.month.year pattern with literal dots whatever the
             // device locale.
             DueDate = unconfirmedPayment.DueDate.ToString("dd.MM.yyyy", global::System.Globalization.CultureInfo.InvariantCulture);
