@@ -1,5 +1,6 @@
 using Bravinor.A1.SelfCare.Model.Usage;
 using System;
+using System.Globalization;
 
 namespace Bravinor.A1.SelfCare.Client
 {
@@ -22,10 +23,10 @@ namespace Bravinor.A1.SelfCare.Client
             AttachQS("BenNumber", request.BenNumber);
             AttachQS("OrderBy", request.OrderBy);
             AttachQS("SortOrder", request.SortOrder);
-            // Fixed ISO-like format without zone, e.g. 2024-03-05T14:30:00; MinDate and MaxDate
-            // below use culture-dependent ToString instead.
-            AttachQS("FromDate", request.FromDate?.ToString("yyyy-MM-ddTHH:mm:ss") ?? String.Empty);
-            AttachQS("ToDate", request.ToDate?.ToString("yyyy-MM-ddTHH:mm:ss") ?? String.Empty);
+            // Fixed ISO-like format without zone in the invariant culture, e.g. 2024-03-05T14:30:00;
+            // MinDate and MaxDate below use culture-dependent ToString instead.
+            AttachQS("FromDate", request.FromDate?.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) ?? String.Empty);
+            AttachQS("ToDate", request.ToDate?.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) ?? String.Empty);
             AttachQS("SubscriberType", request.SubscriberType.ToString());
 
             if (request.CallTypes != null)
