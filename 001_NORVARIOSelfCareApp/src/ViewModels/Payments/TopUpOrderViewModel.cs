@@ -155,6 +155,10 @@ namespace NORVARIO.SelfCare.App.ViewModels.Payments
                     ShowProgress = false;
                     ProcessErrorCode(transferResponse);
                 }
+                else if (transferResponse.Result == null)
+                {
+                    await NoDataAlert();
+                }
                 else
                 {
                     PreparePayment(transferResponse.Result.RedirectUrl);
