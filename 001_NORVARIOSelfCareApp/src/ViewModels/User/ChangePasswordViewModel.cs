@@ -15,8 +15,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
     public class ChangePasswordViewModel : ViewModelBase, INavigatedAware
     {
         /// <summary>
-        /// Maps server error codes to field messages. ProcessErrorField uses the indexer, so every
-        /// validation code the server can send needs a key here.
+        /// Maps server error codes to field messages. ProcessErrorField shows the DEFAULT message
+        /// for a validation code that has no key here.
         /// </summary>
         private readonly Dictionary<string, string> _formErrors = new Dictionary<string, string>
         {
@@ -232,7 +232,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
         /// </summary>
         private void ProcessErrorField(IGrouping<string, Bravinor.A1.SelfCare.Model.ValidationError> o)
         {
-            var result = o.Aggregate(string.Empty, (result, error) => result + _formErrors[error.ErrorCode] + Environment.NewLine, result => result.TrimEnd('\r', '\n'));
+            var result = o.Aggregate(string.Empty, (result, error) => result + (_formErrors.TryGetValue(error.ErrorCode, out var message) ? message : _formErrors["DEFAULT"]) + Environment.NewLine, result => result.TrimEnd('\r', '\n'));
             switch (o.Key)
             {
                 case "CurrentPassword":
