@@ -43,12 +43,14 @@ namespace NORVARIO.SelfCare.App.Droid
             // widget of this provider through OnUpdate.
             if (intent?.HasExtra(AppWidgetManager.ExtraAppwidgetId) == true)
             {
+                var pendingResult = GoAsync();
                 await UpdateWidget(
                     context: context,
                     appWidgetManager: updateAppWidgetManager,
                     widgetId: intent.GetIntExtra(AppWidgetManager.ExtraAppwidgetId, 0),
                     isManualRefresh: intent.GetBooleanExtra(ManualRefreshIntentKey, false)
                 );
+                pendingResult.Finish();
             }
             else
             {
@@ -274,8 +276,8 @@ namespace NORVARIO.SelfCare.App.Droid
             finally
             {
                 remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_refresh, hasError && isManualRefresh ? ViewStates.Visible : ViewStates.Gone);
-                remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_usage_layout, ViewStates.Gone);
-                remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_alert_layout, ViewStates.Visible);
+                remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_usage_layout, ViewStates.Visible);
+                remoteViews.SetViewVisibility(Resource.Id.moja1_widget_quota_alert_layout, ViewStates.Gone);
                 appWidgetManager.UpdateAppWidget(widgetId, remoteViews);
             }
 
