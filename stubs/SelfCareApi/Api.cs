@@ -1,6 +1,6 @@
 // Stand-in for the operator's self-care web API (not available here): request binding, JSON answers,
 // error bodies, tokens, verification codes and small PDF documents shared by the routes.
-// Written from this project's web client (003) and model classes (004).
+// Written from this project's web client (Bravinor.A1.SelfCare.Client.WebApi) and model classes (Bravinor.A1.SelfCare.Model).
 using System;
 using System.Collections.Generic;
 using System.IO;
