@@ -13,7 +13,7 @@ using Xunit;
 namespace SelfCare.Tests.App.Jobs
 {
     /// <summary>
-    /// Account access (jobs J1–J7) done as the user does it, against the web API stand-in.
+    /// Account access done as the user does it, against the web API stand-in.
     /// </summary>
     [Collection("App statics")]
     public class AccountTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace SelfCare.Tests.App.Jobs
 {
     /// <summary>
-    /// Bills and top-ups (jobs J16–J19, J21, J30–J33) done as the user does them, against the web API stand-in.
+    /// Bills and top-ups done as the user does them, against the web API stand-in.
     /// </summary>
     [Collection("App statics")]
     public class BillsAndTopUpsTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace SelfCare.Tests.App.Jobs
 {
     /// <summary>
-    /// Home overview, usage, packages and options (jobs J8–J15) done as the user does them, against the web API stand-in.
+    /// Home overview, usage, packages and options done as the user does them, against the web API stand-in.
     /// </summary>
     [Collection("App statics")]
     public class PackagesAndUsageTests

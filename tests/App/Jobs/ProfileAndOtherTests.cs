@@ -17,7 +17,7 @@ using Xunit;
 namespace SelfCare.Tests.App.Jobs
 {
     /// <summary>
-    /// Profile and other jobs (J22–J29, J34–J40) done as the user does it, against the web API stand-in.
+    /// Profile and other jobs done as the user does it, against the web API stand-in.
     /// </summary>
     [Collection("App statics")]
     public class ProfileAndOtherTests
