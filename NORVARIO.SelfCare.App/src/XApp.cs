@@ -145,8 +145,7 @@ namespace NORVARIO.SelfCare.App
             }
             catch (Exception e)
             {
-                // _loggerService is not assigned in this class, so this line depends on it being
-                // set elsewhere.
+                // _loggerService is set in RegisterTypes, which runs before any caller of this.
                 _loggerService.Error(e, "Workaround try/catch for failed Fingerprint query!");
             }
             // Reached only when the query throws, so callers get Unknown instead of an exception.
