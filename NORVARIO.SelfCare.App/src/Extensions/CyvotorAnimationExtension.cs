@@ -47,8 +47,7 @@ namespace NORVARIO.SelfCare.App.Extensions
             tweener.Finished += HandleTweenerFinished;
 
             double start = element.Scale;
-            double end = scale;
-            Func<double, double> transform = Interpolate(start, end);
+            Func<double, double> transform = Interpolate(start, scale);
 			
             info.Tweener = tweener;
             info.Callback = d =>
@@ -93,15 +92,12 @@ namespace NORVARIO.SelfCare.App.Extensions
             tweener.Finished += HandleTweenerFinished;
 
             double startX = element.TranslationX;
-            double endX = toX;
             double startY = element.TranslationY;
-            double endY = toY;
             double startScale = element.Scale;
-            double endScale = scale;
 
-            Func<double, double> transformX = Interpolate(startX, endX);
-            Func<double, double> transformY = Interpolate(startY, endY);
-            Func<double, double> transform = Interpolate(startScale, endScale);
+            Func<double, double> transformX = Interpolate(startX, toX);
+            Func<double, double> transformY = Interpolate(startY, toY);
+            Func<double, double> transform = Interpolate(startScale, scale);
 
             info.Tweener = tweener;
             info.Callback = d =>
@@ -144,12 +140,10 @@ namespace NORVARIO.SelfCare.App.Extensions
             tweener.Finished += HandleTweenerFinished;
 
             double startX = element.TranslationX;
-            double endX = toX;
             double startY = element.TranslationY;
-            double endY = toY;
 
-            Func<double, double> transformX = Interpolate(startX, endX);
-            Func<double, double> transformY = Interpolate(startY, endY);
+            Func<double, double> transformX = Interpolate(startX, toX);
+            Func<double, double> transformY = Interpolate(startY, toY);
 
             info.Tweener = tweener;
             info.Callback = d =>
@@ -192,9 +186,8 @@ namespace NORVARIO.SelfCare.App.Extensions
             tweener.Finished += HandleTweenerFinished;
 
             double startY = element.TranslationY;
-            double endY = toY;
 
-            Func<double, double> transformY = Interpolate(startY, endY);
+            Func<double, double> transformY = Interpolate(startY, toY);
 
             info.Tweener = tweener;
             info.Callback = d =>
