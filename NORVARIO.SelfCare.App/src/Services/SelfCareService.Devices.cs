@@ -304,7 +304,7 @@ namespace NORVARIO.SelfCare.App.Services
                 // The prepaid tariff list is cached for only 1. The key does not include the
                 // msisdn, so within that window a call for another number can get the earlier
                 // list.
-                response.Result = await FetchAndCache(() => _client.Packages().GetPrepaidTariffsAsync(request), _policyRetry3XAndLog, 1, nameof(GetPrepaidPackageListAsync));
+                response.Result = await FetchAndCache(() => _client.Packages().GetPrepaidTariffsAsync(request), _policyRetry3XAndLog, CacheDurationBrief, nameof(GetPrepaidPackageListAsync));
             }
             catch (Exception exception)
             {

@@ -255,7 +255,7 @@ namespace NORVARIO.SelfCare.App.Services
 
             try
             {
-                response.Result = await this.FetchAndCache(() => _client.Packages().GetPostpaidPlansAsync(GetRequestBase()), _policyRetry3XAndLog, 1, nameof(GetPostpaidPackageListAsync));
+                response.Result = await this.FetchAndCache(() => _client.Packages().GetPostpaidPlansAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, nameof(GetPostpaidPackageListAsync));
             }
             catch (Exception e)
             {
@@ -271,7 +271,7 @@ namespace NORVARIO.SelfCare.App.Services
 
             try
             {
-                response.Result = await this.FetchAndCache(() => _client.Packages().GetFixedPlansAsync(GetRequestBase()), _policyRetry3XAndLog, 1, nameof(GetLineUsernamePackageListAsync));
+                response.Result = await this.FetchAndCache(() => _client.Packages().GetFixedPlansAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, nameof(GetLineUsernamePackageListAsync));
             }
             catch (Exception e)
             {
@@ -288,7 +288,7 @@ namespace NORVARIO.SelfCare.App.Services
             try
             {
                 // Usage figures use a cache duration of 5, and the package lists use 1.
-                response.Result = await this.FetchAndCache(() => _client.Usage().GetUsageOverviewAsync(GetRequestBase()), _policyRetry3XAndLog, 5, nameof(GetUsageOverviewAsync));
+                response.Result = await this.FetchAndCache(() => _client.Usage().GetUsageOverviewAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationShort, nameof(GetUsageOverviewAsync));
             }
             catch (Exception e)
             {
@@ -304,7 +304,7 @@ namespace NORVARIO.SelfCare.App.Services
 
             try
             {
-                response.Result = await this.FetchAndCache(() => _client.Usage().GetUsageOverviewGOU4Async(GetRequestBase()), _policyRetry3XAndLog, 5, nameof(GetUsageOverviewGou4Async));
+                response.Result = await this.FetchAndCache(() => _client.Usage().GetUsageOverviewGOU4Async(GetRequestBase()), _policyRetry3XAndLog, CacheDurationShort, nameof(GetUsageOverviewGou4Async));
             }
             catch (Exception e)
             {
@@ -332,7 +332,7 @@ namespace NORVARIO.SelfCare.App.Services
                     ServiceType = requestBase.ServiceType
                 };
 
-                response.Result = await this.FetchAndCache(() => _client.Usage().GetUsageMobilePaymentsAsync(request), _policyRetry3XAndLog, 5, nameof(GetUsageMobilePaymentsAsync));
+                response.Result = await this.FetchAndCache(() => _client.Usage().GetUsageMobilePaymentsAsync(request), _policyRetry3XAndLog, CacheDurationShort, nameof(GetUsageMobilePaymentsAsync));
             }
             catch (Exception e)
             {
@@ -364,7 +364,7 @@ namespace NORVARIO.SelfCare.App.Services
                     PageSize = 1000
                 };
 
-                response.Result = await this.FetchAndCache(() => _client.Usage().GetUsageMobilePaymentsAsync(request), _policyRetry3XAndLog, 5, nameof(GetUsageMobilePaymentsExAsync));
+                response.Result = await this.FetchAndCache(() => _client.Usage().GetUsageMobilePaymentsAsync(request), _policyRetry3XAndLog, CacheDurationShort, nameof(GetUsageMobilePaymentsExAsync));
             }
             catch (Exception e)
             {
@@ -439,7 +439,7 @@ namespace NORVARIO.SelfCare.App.Services
                 }
                 else
                 {
-                    response.Result = await this.FetchAndCache(() => _client.Packages().GetPostpaidPlanAsync(request), _policyRetry3XAndLog, 1, $"{nameof(GetPostpaidPackagePlanAsync)}_{packageId}");
+                    response.Result = await this.FetchAndCache(() => _client.Packages().GetPostpaidPlanAsync(request), _policyRetry3XAndLog, CacheDurationBrief, $"{nameof(GetPostpaidPackagePlanAsync)}_{packageId}");
                 }
             }
             catch (Exception e)
@@ -477,7 +477,7 @@ namespace NORVARIO.SelfCare.App.Services
                     // cached plan of another package is dropped first.
                     if (_cacheManager.Get<MPackage.PackagePostpaidLineUsernameModel>(nameof(GetLineUsernamePackagePlanAsync))?.Id != packageId)
                         InvalidateCache(nameof(GetLineUsernamePackagePlanAsync));
-                    response.Result = await this.FetchAndCache(() => _client.Packages().GetFixedPlanAsync(request), _policyRetry3XAndLog, 1, nameof(GetLineUsernamePackagePlanAsync));
+                    response.Result = await this.FetchAndCache(() => _client.Packages().GetFixedPlanAsync(request), _policyRetry3XAndLog, CacheDurationBrief, nameof(GetLineUsernamePackagePlanAsync));
                 }
             }
             catch (Exception e)

@@ -27,25 +27,25 @@ namespace NORVARIO.SelfCare.App.Services
                     case OptionTypeEnum.PublicAdministrationOption:
                         // Each category caches under its own string key; reusing a key across two
                         // cases would let one category's list be returned for the other.
-                        response.Result = await FetchAndCache(() => _client.Options().GetPublicAdministrationOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "PublicAdministrationOption");
+                        response.Result = await FetchAndCache(() => _client.Options().GetPublicAdministrationOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "PublicAdministrationOption");
                         break;
                     case OptionTypeEnum.MessageOption:
-                        response.Result = await FetchAndCache(() => _client.Options().GetMessagesOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "MessageOption");
+                        response.Result = await FetchAndCache(() => _client.Options().GetMessagesOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "MessageOption");
                         break;
                     case OptionTypeEnum.CallOption:
-                        response.Result = await FetchAndCache(() => _client.Options().GetCallOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "CallOption");
+                        response.Result = await FetchAndCache(() => _client.Options().GetCallOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "CallOption");
                         break;
                     case OptionTypeEnum.Data:
-                        response.Result = await FetchAndCache(() => _client.Options().GetDataOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "Data");
+                        response.Result = await FetchAndCache(() => _client.Options().GetDataOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "Data");
                         break;
                     case OptionTypeEnum.RoamingOption:
-                        response.Result = await FetchAndCache(() => _client.Options().GetRoamingOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "RoamingOption");
+                        response.Result = await FetchAndCache(() => _client.Options().GetRoamingOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "RoamingOption");
                         break;
                     case OptionTypeEnum.OtherOption:
-                        response.Result = await FetchAndCache(() => _client.Options().GetOtherOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "OtherOption");
+                        response.Result = await FetchAndCache(() => _client.Options().GetOtherOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "OtherOption");
                         break;
                     case OptionTypeEnum.InternetSpeed:
-                        response.Result = await FetchAndCache(() => _client.Options().GetInternetSpeedsOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "InternetSpeed");
+                        response.Result = await FetchAndCache(() => _client.Options().GetInternetSpeedsOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "InternetSpeed");
                         break;
                     case OptionTypeEnum.TvExclusiveOption:
                         // TV categories build the request from the active subscriber's TV service
@@ -57,7 +57,7 @@ namespace NORVARIO.SelfCare.App.Services
                             Ben = XApp.UserProfile.ActiveSubscriberBen,
                             Service = XApp.UserProfile.ActiveSubscriberTvService,
                             ServiceType = SubscriberServiceType.Tv
-                        }), _policyRetry3XAndLog, 1, "TvExclusiveOption");
+                        }), _policyRetry3XAndLog, CacheDurationBrief, "TvExclusiveOption");
                         break;
                     case OptionTypeEnum.TvVodOption:
                         response.Result = await FetchAndCache(() => _client.Options().GetTvVodOptionsAsync(new RequestBase()
@@ -66,7 +66,7 @@ namespace NORVARIO.SelfCare.App.Services
                             Ben = XApp.UserProfile.ActiveSubscriberBen,
                             Service = XApp.UserProfile.ActiveSubscriberTvService,
                             ServiceType = SubscriberServiceType.Tv
-                        }), _policyRetry3XAndLog, 1, "TvVodOption");
+                        }), _policyRetry3XAndLog, CacheDurationBrief, "TvVodOption");
                         break;
                     case OptionTypeEnum.TvOtherOption:
                         response.Result = await FetchAndCache(() => _client.Options().GetTvOtherOptionsAsync(new RequestBase()
@@ -75,16 +75,16 @@ namespace NORVARIO.SelfCare.App.Services
                             Ben = XApp.UserProfile.ActiveSubscriberBen,
                             Service = XApp.UserProfile.ActiveSubscriberTvService,
                             ServiceType = SubscriberServiceType.Tv
-                        }), _policyRetry3XAndLog, 1, "TvOtherOption");
+                        }), _policyRetry3XAndLog, CacheDurationBrief, "TvOtherOption");
                         break;
                     case OptionTypeEnum.A1Play:
-                        response.Result = await FetchAndCache(() => _client.Options().GetPlayOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "A1Play");
+                        response.Result = await FetchAndCache(() => _client.Options().GetPlayOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "A1Play");
                         break;
                     case OptionTypeEnum.A1PlayPrepaid:
-                        response.Result = await FetchAndCache(() => _client.Options().GetPrepaidA1PlayOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "A1PlayPrepaid");
+                        response.Result = await FetchAndCache(() => _client.Options().GetPrepaidA1PlayOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "A1PlayPrepaid");
                         break;
                     case OptionTypeEnum.SimplOptions:
-                        response.Result = await FetchAndCache(() => _client.Options().GetPrepaidOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, 1, "SimplOptions");
+                        response.Result = await FetchAndCache(() => _client.Options().GetPrepaidOptionsAsync(GetRequestBase()), _policyRetry3XAndLog, CacheDurationBrief, "SimplOptions");
                         break;
                     default:
                         // An unmapped enum value returns an error model with a null Result and
@@ -122,7 +122,7 @@ namespace NORVARIO.SelfCare.App.Services
                     Ben = XApp.UserProfile.ActiveSubscriberBen,
                     Service = XApp.UserProfile.ActiveSubscriberTvService,
                     ServiceType = SubscriberServiceType.Tv
-                }), _policyRetry3XAndLog, 1, "GetMobiaTvDetailsAsync");
+                }), _policyRetry3XAndLog, CacheDurationBrief, "GetMobiaTvDetailsAsync");
             }
             catch (Exception e)
             {

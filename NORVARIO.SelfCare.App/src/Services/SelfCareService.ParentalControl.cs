@@ -452,7 +452,7 @@ namespace NORVARIO.SelfCare.App.Services
             {
                 response.Result = await FetchAndCache(
                     () => _client.Options().GetTvProgramSetsAsync(GetRequestBase()),
-                    _policyRetry3XAndLog, 5, nameof(GetTvProgramSetsAsync));
+                    _policyRetry3XAndLog, CacheDurationShort, nameof(GetTvProgramSetsAsync));
             }
             catch (Exception ex)
             {
@@ -646,7 +646,7 @@ namespace NORVARIO.SelfCare.App.Services
             {
                 response.Result = await FetchAndCache(
                     () => _client.Options().GetDiscountOptionsAsync(GetRequestBase()),
-                    _policyRetry3XAndLog, 1, nameof(GetDiscount));
+                    _policyRetry3XAndLog, CacheDurationBrief, nameof(GetDiscount));
             }
             catch (Exception ex)
             {
