@@ -996,7 +996,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                 // Dismissal is stored as a day (DateTime.Today), so the box comes back three whole
                 // days later. Dismissed on day D, it shows again from day D+3. A setting without a
                 // date keeps the box hidden, while a missing setting shows it.
-                if (emailVerificationSetting.DateValue.HasValue && emailVerificationSetting.DateValue.Value.AddDays(3) <= DateTime.Today)
+                if (emailVerificationSetting.DateValue.HasValue && emailVerificationSetting.DateValue.Value.AddDays(Domain.Constants.EmailVerificationDaySpan) <= DateTime.Today)
                 {
                     ShowEmailVerificationInfoBox = true;
                 }
@@ -1014,7 +1014,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
                 {
                     // This reminder uses a rolling 24 hours against the exact dismissal time.
                     // Dismissed at 18:00, it shows again from 18:00 the next day.
-                    if (placeOfBirthSetting.DateValue.HasValue && placeOfBirthSetting.DateValue.Value.AddHours(24) <= DateTime.Now)
+                    if (placeOfBirthSetting.DateValue.HasValue && placeOfBirthSetting.DateValue.Value.AddHours(Domain.Constants.PlaceOfBirthHourSpan) <= DateTime.Now)
                     {
                         ShowPlaceOfBirthInfoBox = true;
                     }
@@ -1100,7 +1100,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             DateTime? lastDisplayed = (await GetUserSetting("EBillInfoBoxDisplayedDate"))?.DateValue;
             // The e-bill reminder stays hidden for 30 days after its last dismissal or settings
             // visit. Dismissed at time T, it can show again from T+30 days.
-            if (lastDisplayed.HasValue && lastDisplayed.Value.AddDays(30) > DateTime.Now)
+            if (lastDisplayed.HasValue && lastDisplayed.Value.AddDays(Domain.Constants.EbillInfoBoxDaySpan) > DateTime.Now)
             {
                 return;
             }
@@ -1186,7 +1186,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             UserSettings zppSetting = await GetUserSetting("ZppInfoboxClosedDate");
             // A missing setting or a missing date shows the box. Otherwise it is hidden on the
             // dismissal day and shows again from the next calendar day.
-            if (zppSetting?.DateValue == null || zppSetting.DateValue.Value.AddDays(1) <= DateTime.Today)
+            if (zppSetting?.DateValue == null || zppSetting.DateValue.Value.AddDays(Domain.Constants.ZppInfoboxSpan) <= DateTime.Today)
             {
                 ShowZppInfobox = true;
                 _eventAggregator.GetEvent<RenderZppInfoBoxEvent>().Publish();
