@@ -148,8 +148,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.Usage
 
                 // The percentage becomes a 0..1 fraction, and null becomes 0. For example 45 gives
                 // 0.45, and 130 would give 1.3, which is capped to 1 on the next line.
-                double tmp = QuickUsageModel.DaysPassedInBillingCyleInProcents / 100 ?? 0;
-                BillingProgress = tmp > 1 ? 1 : tmp;
+                double billingProgress = QuickUsageModel.DaysPassedInBillingCyleInProcents / 100 ?? 0;
+                BillingProgress = billingProgress > 1 ? 1 : billingProgress;
 
                 // Without a total, the amount text keeps its previous value instead of being
                 // cleared.
