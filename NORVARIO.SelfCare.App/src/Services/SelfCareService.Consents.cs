@@ -274,9 +274,7 @@ namespace NORVARIO.SelfCare.App.Services
                     UserChannel = UserChannel.APP
                 };
 
-                // The duration is the literal 5, not one of the named constants, and is read in
-                // the same unit FetchAndCache uses for them.
-                response.Result = await FetchAndCache(() => _client.Consents().IsEligibleAsync(request), _policyRetry3XAndLog, 5, nameof(IsUserEligibleForGdpr));
+                response.Result = await FetchAndCache(() => _client.Consents().IsEligibleAsync(request), _policyRetry3XAndLog, CacheDurationShort, nameof(IsUserEligibleForGdpr));
             }
             catch (Exception exception)
             {

@@ -99,10 +99,10 @@ namespace NORVARIO.SelfCare.App.Services
             try
             {
                 var request = new PrepaidRequestBase() { Msisdn = msisdn };
-                // Prepaid balance is cached for 5, far shorter than the named durations, because
-                // the balance changes with every use. The cache key is the method name alone, so
-                // the msisdn passed in is not part of the key.
-                response.Result = await FetchAndCache(() => _client.Usage().GetPrepaidAccountStatusAsync(request), _policyRetry3XAndLog, 5, nameof(GetPrepaidAccountStatusAsync));
+                // Prepaid balance is cached only briefly, because the balance changes with every
+                // use. The cache key is the method name alone, so the msisdn passed in is not part
+                // of the key.
+                response.Result = await FetchAndCache(() => _client.Usage().GetPrepaidAccountStatusAsync(request), _policyRetry3XAndLog, CacheDurationShort, nameof(GetPrepaidAccountStatusAsync));
             }
             catch (Exception exception)
             {
