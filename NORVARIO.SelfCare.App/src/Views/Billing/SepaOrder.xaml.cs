@@ -33,16 +33,15 @@ public partial class SepaOrder : CyvotorBaseContentPage
 
 	private async void RefreshPageOnProfileChange()
 	{
-		var viewModel = viewModelBase;
 		// Return to payment settings only when both menu items stay visible for the new profile;
 		// otherwise go to landing.
 		if (AppUserPermissions.IsInvoicesItemVisible() && AppUserPermissions.IsPaymentSettingsItemVisible())
 		{
-			viewModel.ReturnToPaymentSettings();
+			viewModelBase.ReturnToPaymentSettings();
 		}
 		else
 		{
-			await viewModel.ReturnToLanding();
+			await viewModelBase.ReturnToLanding();
 		}
 	}
 }

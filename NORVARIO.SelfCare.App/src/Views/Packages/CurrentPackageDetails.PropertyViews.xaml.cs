@@ -19,10 +19,9 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 	{
 		View HandleCustomPropertyData(PropertyData propertyData, ProductPackage packageDetails)
 		{
-			var package = packageDetails;
 			if (propertyData.Name == "ShowDescription")
 			{
-				var propertyModel = GetPropertyValue("Description", package);
+				var propertyModel = GetPropertyValue("Description", packageDetails);
 				return AddPropertyData(propertyData, propertyModel, 14, "LabelNormalShadow");
 			}
 
@@ -39,7 +38,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 
 			if(propertyData.Name == "ShowReferenceDesc")
 			{
-				var propertyModel = GetPropertyValue("ReferenceDesc", package);
+				var propertyModel = GetPropertyValue("ReferenceDesc", packageDetails);
 				return AddPropertyData(propertyData, propertyModel, 14, "LabelNormalShadow");
 			}
 			return null;
@@ -259,8 +258,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 					var dataPlaceHolder = CreateDataPlaceHolder();
 					// The inner layout is InputTransparent so taps reach the cross and the link
 					// gesture instead of stopping at the text overlay.
-					var outerStackLayoutValue = new StackLayout { Spacing = 0, InputTransparent = true, CascadeInputTransparent = false };
-					var tvSchemaLinksStackLayout = outerStackLayoutValue;
+					var tvSchemaLinksStackLayout = new StackLayout { Spacing = 0, InputTransparent = true, CascadeInputTransparent = false };
 					var tvSchemaText = CreateLabel(packageDetails.PackageData.TvSchema, size: 14, labelStyle: "LabelNormal");
 					tvSchemaText.Margin = new Thickness(0, 8, 0, 0);
 					var tvSchemaInfoText = CreateLabel(propertyData.InfoText, size: 14, labelStyle: "LabelNormalShadow");
@@ -302,8 +300,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 				else
 				{
 					var dataPlaceHolder = CreateDataPlaceHolder();
-					var outerStackLayoutValue = new StackLayout { Spacing = 0, InputTransparent = true };
-					var fixMinutesStackLayout = outerStackLayoutValue;
+					var fixMinutesStackLayout = new StackLayout { Spacing = 0, InputTransparent = true };
 					propertyModel = GetPropertyValue(propertyData.PropertyName, packageDetails);
 
 					// Text values are mapped here and then drawn directly by CreateLabel, not

@@ -177,8 +177,7 @@ namespace NORVARIO.SelfCare.App.Views.User
                 }
                 else
                 {
-                    var parsedText = tag;
-                    formattedString.Spans.Add(GetSpan(parsedText));
+                    formattedString.Spans.Add(GetSpan(tag));
                 }
             }
 
