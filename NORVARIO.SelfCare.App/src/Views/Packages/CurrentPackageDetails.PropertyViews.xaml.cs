@@ -263,22 +263,22 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 					tvSchemaText.Margin = new Thickness(0, 8, 0, 0);
 					var tvSchemaInfoText = CreateLabel(propertyData.InfoText, size: 14, labelStyle: "LabelNormalShadow");
 					tvSchemaInfoText.Margin = new Thickness(0, 5, 0, 8);
-					((StackLayout)tvSchemaLinksStackLayout).Children.Insert(0, tvSchemaInfoText);
+					tvSchemaLinksStackLayout.Children.Insert(0, tvSchemaInfoText);
 
 					if (!string.IsNullOrEmpty(packageDetails.PackageData.TvSchemaURL))
 					{
 						var tvSchemaUrl = CreateLink("Prikaži shemo", packageDetails.PackageData.TvSchemaURL, 14, "LabelNormal", "ArrowColor", 14, false);
 						tvSchemaUrl.Margin = new Thickness(0, 5, 0, 0);
-						((StackLayout)tvSchemaLinksStackLayout).Children.Insert(0, tvSchemaUrl);
+						tvSchemaLinksStackLayout.Children.Insert(0, tvSchemaUrl);
 					}
-					((StackLayout)tvSchemaLinksStackLayout).Children.Insert(0, tvSchemaText);
+					tvSchemaLinksStackLayout.Children.Insert(0, tvSchemaText);
 
 					var tvSchemaGestureLayout = CreateDeactivationGesture("DeactivateTvCommand");
 					// The proportional (0,0,1,1) rectangle stretches the content over the whole
 					// AbsoluteLayout, under the cross that was added first at the top right.
 					tvSchemaGestureLayout.Children.Add(tvSchemaLinksStackLayout, new Rectangle(0, 0, 1, 1), AbsoluteLayoutFlags.All);
 
-					((StackLayout)dataPlaceHolder).Children.Insert(0, tvSchemaGestureLayout);
+					dataPlaceHolder.Children.Insert(0, tvSchemaGestureLayout);
 
 					return dataPlaceHolder;
 				}
@@ -311,14 +311,14 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 					}
 					
 					var fixMinutesText = CreateLabel(propertyModel.Value, propertyModel.TextType, size: 14, labelStyle: "LabelNormal");
-					((StackLayout)fixMinutesStackLayout).Children.Add(fixMinutesText);
+					fixMinutesStackLayout.Children.Add(fixMinutesText);
 					var fixMinutes = CreateLabel(propertyData.InfoText, size: 14, labelStyle: "LabelNormalShadow");
-					((StackLayout)fixMinutesStackLayout).Children.Add(fixMinutes);
+					fixMinutesStackLayout.Children.Add(fixMinutes);
 
 					var fixMinutesGestureLayout = CreateDeactivationGesture("DeactivateFixCommand");
 					fixMinutesGestureLayout.Children.Add(fixMinutesStackLayout, new Rectangle(0, 0, 1, 1), AbsoluteLayoutFlags.All);
 
-					((StackLayout)dataPlaceHolder).Children.Insert(0, fixMinutesGestureLayout);
+					dataPlaceHolder.Children.Insert(0, fixMinutesGestureLayout);
 
 					return dataPlaceHolder;
 				}
@@ -423,7 +423,7 @@ namespace NORVARIO.SelfCare.App.Views.Packages
 				AttachDataToLayout(propertyValueLabel, propertyInfoValue, propertyLayout, propertyData.InfoTextPosition);
 			}
 
-			((StackLayout)dataPlaceHolder).Children.Insert(0, propertyLayout);
+			dataPlaceHolder.Children.Insert(0, propertyLayout);
 			return dataPlaceHolder;
 		}
 
