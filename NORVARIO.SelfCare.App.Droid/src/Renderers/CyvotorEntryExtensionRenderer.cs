@@ -53,7 +53,7 @@ public class CyvotorEntryExtensionRenderer : EntryRenderer
 
 		if ((Element as CyvotorBaseEntry).CenterVertical)
 		{
-			(Control as Android.Widget.TextView).Gravity = GravityFlags.CenterVertical;
+			Control.Gravity = GravityFlags.CenterVertical;
 		}
 
 		// With the background removed, later tint calls through ?. do nothing.
@@ -106,14 +106,14 @@ public class CyvotorEntryExtensionRenderer : EntryRenderer
 			// Gravity is applied only when the flag is true; clearing it keeps the last gravity.
 			if ((Element as CyvotorBaseEntry).HintAlignBottom)
 			{
-				(Control as Android.Widget.TextView).Gravity = GravityFlags.Bottom | GravityFlags.Left;
+				Control.Gravity = GravityFlags.Bottom | GravityFlags.Left;
 			}
 		}
 		else if (e.PropertyName == CyvotorBaseEntry.CenterVerticalProperty.PropertyName)
 		{
 			if ((Element as CyvotorBaseEntry).CenterVertical)
 			{
-				(Control as Android.Widget.TextView).Gravity = GravityFlags.CenterVertical;
+				Control.Gravity = GravityFlags.CenterVertical;
 			}
 		}
 	}
