@@ -84,7 +84,7 @@ namespace Bravinor.A1.SelfCare.Model.Usage
             {
                 // Page is 1-based: with PageSize 20, page 3 keeps items 41 to 60. With one page or
                 // none, the list is left as is.
-                this.Usage = this.Usage.Skip((int)(DetailedUsageFilter.Page - 1) * (int)DetailedUsageFilter.PageSize.Value).Take((int)DetailedUsageFilter.PageSize).ToList();
+                this.Usage = this.Usage.Skip((int)(DetailedUsageFilter.Page - 1) * DetailedUsageFilter.PageSize.Value).Take((int)DetailedUsageFilter.PageSize).ToList();
             }
         }
 

@@ -40,7 +40,7 @@ namespace Bravinor.A1.SelfCare.Model.Usage
             Filter.SetPageCount<Payment>(this.Payments);
             // Page is 1-based: (Page - 1) * PageSize items are skipped. A page past the end gives
             // an empty list.
-            this.Payments = this.Payments.Skip((int)(Filter.Page - 1) * (int)Filter.PageSize.Value).Take((int)Filter.PageSize).ToList();
+            this.Payments = this.Payments.Skip((int)(Filter.Page - 1) * Filter.PageSize.Value).Take((int)Filter.PageSize).ToList();
         }
 
         /// <summary>
