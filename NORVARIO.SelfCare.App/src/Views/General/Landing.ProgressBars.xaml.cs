@@ -261,9 +261,9 @@ namespace NORVARIO.SelfCare.App.Views.General
             
             // Values of 1024 MB and up are shown in GB; 1536 becomes 1.5 before truncation. A dot
             // separator is swapped for a comma. A null value gives an empty string.
-            if (value >= 1024)
+            if (value >= Gigabyte)
             {
-                value = value / 1024;
+                value = value / Gigabyte;
                 value = HelperFunctions.TruncateDecimal(value);
 
                 convertedValue = value.ToString().Replace(".", ",") + " GB";
