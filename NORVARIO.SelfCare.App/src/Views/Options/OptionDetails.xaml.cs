@@ -592,9 +592,9 @@ namespace NORVARIO.SelfCare.App.Views.Options
         /// </summary>
         private async void RefreshPageOnProfileChange()
         {
-            var bv109PermissionForProduct = AppUserPermissions.IsItemAvailableForClosed();
+            var isItemAvailableForClosed = AppUserPermissions.IsItemAvailableForClosed();
 
-            var returnBackToLandingPage = !(AppUserPermissions.IsPackagesAndOptionGroupVisible() && bv109PermissionForProduct
+            var returnBackToLandingPage = !(AppUserPermissions.IsPackagesAndOptionGroupVisible() && isItemAvailableForClosed
                                             && AppUserPermissions.IsOptionGroupVisible());
             if (returnBackToLandingPage)
             {
