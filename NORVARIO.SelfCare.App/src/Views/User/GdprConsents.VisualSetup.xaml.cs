@@ -57,7 +57,7 @@ namespace NORVARIO.SelfCare.App.Views.User
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
-            TreeView<CyvotorGdprItem> treeView1 = GdprConsentElements as TreeView<CyvotorGdprItem>;
+            TreeView<CyvotorGdprItem> consentTreeView = GdprConsentElements as TreeView<CyvotorGdprItem>;
 
             // BindingContext must be a GdprViewModel and GdprConsentElements a
             // TreeView<CyvotorGdprItem>. A context that is not a GdprViewModel (such as null) is skipped;
@@ -65,7 +65,7 @@ namespace NORVARIO.SelfCare.App.Views.User
             var gdprViewModel = this.BindingContext as GdprViewModel;
             if (gdprViewModel == null)
                 return;
-            treeView1.BindingContext = gdprViewModel.GdprFirstLevel;
+            consentTreeView.BindingContext = gdprViewModel.GdprFirstLevel;
         }
 
         #endregion

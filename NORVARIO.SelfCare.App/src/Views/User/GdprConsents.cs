@@ -238,12 +238,12 @@ namespace NORVARIO.SelfCare.App.Views.User
         {
             if (gdprItem != null)
             {
-                var fl = false;
+                var hasUnselectedSubItem = false;
                 if (sameLevelCheck && gdprItem.HasSubItems)
                 {
-                    fl = gdprItem.SubItems.Any(x => !x.IsSelected);
+                    hasUnselectedSubItem = gdprItem.SubItems.Any(x => !x.IsSelected);
                 }
-                if (!fl)
+                if (!hasUnselectedSubItem)
                 {
                     gdprItem.IsSelected = true;
                     SelectAllParents(gdprItem.Parent, sameLevelCheck); 
