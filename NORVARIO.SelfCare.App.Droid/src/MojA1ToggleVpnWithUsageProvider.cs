@@ -476,10 +476,10 @@ namespace NORVARIO.SelfCare.App.Droid
 
                 // Unit text is 6 sp smaller than the value, but never below 6. Example: size 20
                 // gives 14; size 10 gives 6.
-                var size2 = size - 6 > 6 ? size - 6 : 6;
+                var unitSize = size - 6 > 6 ? size - 6 : 6;
 
                 widgetView.SetTextViewTextSize(Resource.Id.tvMojA1Vpnus, (int)global::Android.Util.ComplexUnitType.Sp, size);
-                widgetView.SetTextViewTextSize(Resource.Id.tvMojA1Vpnds, (int)global::Android.Util.ComplexUnitType.Sp, size2);
+                widgetView.SetTextViewTextSize(Resource.Id.tvMojA1Vpnds, (int)global::Android.Util.ComplexUnitType.Sp, unitSize);
 
                 if (usageSplit.Length > 0)
                 {

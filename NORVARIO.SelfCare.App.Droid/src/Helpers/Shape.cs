@@ -104,13 +104,13 @@ namespace NORVARIO.SelfCare.App.Droid.Helpers
             };
             paint.SetStyle(Paint.Style.Stroke);
 
-            var paint2 = new Paint();
-            paint2.SetStyle(Paint.Style.Fill);
-            paint2.Color = ShapeView.Color.ToAndroid();
+            var fillPaint = new Paint();
+            fillPaint.SetStyle(Paint.Style.Fill);
+            fillPaint.Color = ShapeView.Color.ToAndroid();
 
             if (drawFill)
             {
-                drawShape(paint2);
+                drawShape(fillPaint);
             }
 
             drawShape(paint);
