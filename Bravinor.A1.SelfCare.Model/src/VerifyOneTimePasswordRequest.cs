@@ -16,7 +16,7 @@ namespace Bravinor.A1.SelfCare.Model
 
         public override string ToString()
         {
-            return string.Format("SmsVerificationId: {0}, SmsCode: {1}", SmsVerificationId, SmsCode);
+            return string.Format("SmsVerificationId: {0}, SmsCode: ###", SmsVerificationId);
         }
 
         public const string SmsVerificationNotFound = "SmsVerificationNotFound";

@@ -218,6 +218,7 @@ namespace NORVARIO.SelfCare.App.Droid
                         remoteViews.SetViewVisibility(Resource.Id.ProgressBar, ViewStates.Gone);
                         remoteViews.SetViewVisibility(Resource.Id.lytAlert, ViewStates.Visible);
                         remoteViews.SetViewVisibility(Resource.Id.lytLoading, ViewStates.Gone);
+                        SetAlert(remoteViews, "Prišlo je do napake pri inicializaciji VPN.");
                     }
                     else
                     {

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
+using Android.StandIn;
 using Bravinor.A1.SelfCare.Client;
 using Bravinor.A1.SelfCare.Model;
 using Bravinor.A1.SelfCare.Model.App;
@@ -19,6 +20,7 @@ using NORVARIO.SelfCare.App.Domain;
 using NORVARIO.SelfCare.App.Domain.System;
 using NORVARIO.SelfCare.App.Domain.User;
 using NORVARIO.SelfCare.App.Enums;
+using NORVARIO.SelfCare.App.Extensions;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Services;
 using NORVARIO.SelfCare.App.ViewModels.Billing;
@@ -28,6 +30,7 @@ using NORVARIO.SelfCare.App.ViewModels.Payments;
 using NORVARIO.SelfCare.App.ViewModels.User;
 using Polly;
 using Prism.Services;
+using SelfCare.Host;
 using SelfCare.Tests.Client;
 using Xunit;
 
@@ -296,6 +299,27 @@ namespace SelfCare.Tests.App
             Assert.Equal(new[] { OptionTypeEnum.Data }, Options(railway: true, incomingSms: true));
             Assert.Equal(new[] { OptionTypeEnum.Data }, Options(railway: false, incomingSms: false));
             Assert.Equal(new[] { OptionTypeEnum.Data, OptionTypeEnum.OtherOption }, Options(railway: false, incomingSms: true));
+        }
+
+        [Fact]
+        public void Animation_AbortedWhileItsFinishedCallbackStartsAnotherUnderItsName_EndsOnceAndTheNewOneRunsToItsEnd()
+        {
+            using AppSession app = AppSession.Start(false);
+            var box = new Xamarin.Forms.BoxView();
+            var ends = new List<bool>();
+            Phone.Ui.Invoke(() =>
+            {
+                box.CyvotorAnimate("Grow", v => { }, length: 60000, finished: (v, aborted) =>
+                {
+                    ends.Add(aborted);
+                    if (ends.Count == 1) box.CyvotorAnimate("Grow", v2 => { }, length: 50, finished: (v2, aborted2) => ends.Add(aborted2));
+                });
+                CyvotorAnimationExtension.AbortAnimation(box, "Grow");
+            });
+
+            Assert.True(AppSession.Until(() => ends.Count >= 2, 10), "the new animation did not end");
+            AppSession.Settle();
+            Assert.Equal(new[] { true, false }, Phone.Ui.Invoke(() => ends.ToArray()));
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Bravinor.A1.SelfCare.Model.Auth
         #region Operations
         public override string ToString()
         {
-            return string.Format("SmsVerificationId: {0}, SmsCode:{1}", SmsVerificationId, SmsCode);
+            return string.Format("SmsVerificationId: {0}, SmsCode:###", SmsVerificationId);
         }
         #endregion
     }

@@ -15,8 +15,7 @@ namespace Bravinor.A1.SelfCare.Model.Auth
         #region Operations
         public override string ToString()
         {
-            // Quotes around the token make an empty or whitespace value visible in the output.
-            return "SecurityToken: '" + SecurityToken + "'.";
+            return "SecurityToken: '###'.";
         }
         #endregion
     }

@@ -9,7 +9,7 @@ namespace Bravinor.A1.SelfCare.Model.Sso
 
         public override string ToString()
         {
-            return "Auth ticket: " + AuthTicket;
+            return "Auth ticket: ###";
         }
     }
 }

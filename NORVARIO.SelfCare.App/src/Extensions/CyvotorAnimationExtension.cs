@@ -307,9 +307,10 @@ namespace NORVARIO.SelfCare.App.Extensions
             info.Tweener.Stop();
 
             // Abort reports a final value of 1.0 and true to the finished callback, whatever point
-            // the animation had reached.
-            info.Finished?.Invoke(1.0, true);
+            // the animation had reached. The entry is removed first, so a finished callback that
+            // starts a new animation under the same key keeps it.
             SAnimations.Remove(key);
+            info.Finished?.Invoke(1.0, true);
         }
 
         private static void CyvotorAnimateInternal<T>(

@@ -6,6 +6,7 @@ using NORVARIO.SelfCare.App;
 using NORVARIO.SelfCare.App.CustomControls;
 using NORVARIO.SelfCare.App.Helpers;
 using NORVARIO.SelfCare.App.Services;
+using NORVARIO.SelfCare.App.ViewModels.User;
 using NORVARIO.SelfCare.App.Views.Campaigns;
 using NORVARIO.SelfCare.App.Views.DeviceData;
 using NORVARIO.SelfCare.App.Views.General;
@@ -93,6 +94,7 @@ namespace SelfCare.Tests.App.Jobs
             Until<ProfileSettings>(app);
             app.Tap("E-mail");
             Assert.NotNull(AppSession.Until(() => Screen.Find(Screen.CurrentPage(), "racuni@ana.si"), 10));
+            Assert.Equal("racuni@ana.si", Phone.Ui.Invoke(() => ((UserEmailsViewModel)app.Current.BindingContext).SubscriberEmail));
             app.Tap("nastavitve profila");
             app.Tap("Address");
             app.Tap("naslov naročnika");

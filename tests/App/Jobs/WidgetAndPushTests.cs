@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using Android.App;
 using Android.Appwidget;
+using Android.Content;
 using Android.StandIn;
 using Android.Views;
 using Android.Widget;
@@ -43,6 +45,12 @@ namespace SelfCare.Tests.App.Jobs
                 Assert.True(AppSession.Until(() => Button()?.Ints.GetValueOrDefault("setBackgroundResource") == icon && Settings.LastBroadcastedVpnState == on, 20),
                     $"the widget does not show the tunnel {(on ? "on" : "off")}");
             }
+
+            // A failed tunnel request comes back as the receiver sends it: the alert says what failed.
+            Phone.Ui.Invoke(() => PendingIntent.GetBroadcast(Android.App.Application.Context, 0, new Intent(Android.App.Application.Context, typeof(ToggleVpnWidgetProvider))
+                .SetAction(AppWidgetManager.ActionAppwidgetUpdate).PutExtra(AppWidgetManager.ExtraAppwidgetIds, new[] { id }).PutExtra("ErrorCode", "NotSupportedException"),
+                PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable).Send());
+            Assert.True(AppSession.Until(() => widgets.GetViews(id)?.Views.GetValueOrDefault(Resource.Id.txtAlert)?.Text?.Length > 0, 20), "the alert is empty");
         }
 
         [Fact]

@@ -401,7 +401,7 @@ namespace NORVARIO.SelfCare.App.ViewModels.General
             var parameters = new NavigationParameters
             {
                 { "page", "EmailVerification" },
-                { "Email", ProfileData.EmailAddress }
+                { "Email", ProfileData?.EmailAddress }
             };
             // Navigation goes through the menu event with a target page name instead of the
             // navigation service.

@@ -625,6 +625,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                 new NavigationParameters() { { "Firstname", firstName }, { "Lastname", lastName }, { "Gender", gender } },
                 useModalNavigation: true,
                 animated: true);
+
+            ShowProgress = false;
         }
 
         public void OnNavigatedFrom(INavigationParameters parameters)
@@ -634,7 +636,10 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
 
         public void OnNavigatedTo(INavigationParameters parameters)
         {
-            SelectedOption = (int)MobileOrFixed.MobileNumber;
+            if (parameters.ContainsKey("SelectedOptionParam"))
+            {
+                SelectedOption = (int)parameters["SelectedOptionParam"];
+            }
         }
 
         public void OnNavigatingTo(INavigationParameters parameters)

@@ -123,9 +123,8 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
         }
 
         /// <summary>
-        /// Only the invoice address is filled from the navigation data. The user and subscriber
-        /// properties keep their defaults, false and null, so those types never pass the guard
-        /// above.
+        /// Fills the invoice, user and subscriber addresses and their flags from the navigation
+        /// data.
         /// </summary>
         public void OnNavigatedTo(INavigationParameters parameters)
         {
@@ -137,6 +136,12 @@ namespace NORVARIO.SelfCare.App.ViewModels.User
                 _emailData = (EmailAddressesData)parameters["EmailData"];
                 InvoiceEmailChangeable = _emailData.BillEmailAddressChangeable;
                 InvoiceEmail = _emailData.BillEmailAddress;
+                InvoiceEmailVisible = _emailData.BillEmailAddressVisible;
+                UserEmailChangeable = _emailData.UserEmailAddressChangeable;
+                UserEmail = _emailData.UserEmailAddress;
+                SubscriberEmailChangeable = _emailData.SubscriberEmailAddressChangeable;
+                SubscriberEmail = _emailData.SubscriberEmailAddress;
+                IsSubscriberEmailVisible = _emailData.SubscriberEmailAddress != null;
             }
         }
     }

@@ -236,12 +236,11 @@ namespace NORVARIO.SelfCare.App.Views.Usage
 
         /// <summary>
         /// Keeps only the first child, which is taken as the section header, and drops earlier
-        /// rows. The layout must have at least one child, because First throws on an empty
-        /// sequence. With exactly one child nothing changes.
+        /// rows. With no child or exactly one child nothing changes.
         /// </summary>
         private void PurgeStaleElements(StackLayout layout)
         {
-            if (layout.Children.Count != 1)
+            if (layout.Children.Count > 1)
             {
                 var header = layout.Children.Take(1).First();
                 layout.Children.Clear();
